@@ -1,0 +1,15 @@
+using GameBase;
+using TMPro;
+using UI;
+using UI.BattleGuide;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace GameScripts.UI.UIEndless
+{
+    public class UIEndlessTowerBuildCellView : UIWidgetView
+    {
+        public UIButton Button;
+        public UIImage Icon;
+    }
+}

@@ -1,0 +1,17 @@
+using GameBase;
+using TMPro;
+using UI;
+using UI.BattleTipPanel;
+using UniFramework.Utility;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace GameScripts.UI.UIEndless
+{
+    public class UIEndlessTowerBuildView : UIBaseView
+    {
+        public UIButton MaskBtn;
+        public RectTransform CellRoot;
+    }
+}

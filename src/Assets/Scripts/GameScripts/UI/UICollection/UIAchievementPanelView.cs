@@ -1,0 +1,10 @@
+using UnityEngine;
+using UI;
+
+namespace GameScripts.UI.UICollection
+{
+    public class UIAchievementPanelView : UIWidgetView
+    {
+        public Transform ContentRoot;
+    }
+}

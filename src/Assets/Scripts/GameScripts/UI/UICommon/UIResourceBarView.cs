@@ -1,0 +1,10 @@
+using UnityEngine;
+using UI;
+
+namespace GameScripts.UI.UICommon
+{
+    public class UIResourceBarView : UIBaseView
+    {
+        public Transform root;
+    }
+}

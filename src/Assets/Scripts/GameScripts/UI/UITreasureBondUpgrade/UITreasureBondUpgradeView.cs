@@ -1,0 +1,16 @@
+using GameScripts.Config;
+using TMPro;
+using UI;
+using UnityEngine;
+
+namespace GameScripts.UI.UITreasureBondUpgrade
+{
+    public class UITreasureBondUpgradeView : UIBaseView
+    {
+        public TextMeshProUGUI NameLabel;
+        public TextMeshProUGUI DesLabel;
+        public RectTransform ItemRoot;
+        public RectTransform PanelRoot;
+        public UILabelButton ConfirmBtn;
+    }
+}

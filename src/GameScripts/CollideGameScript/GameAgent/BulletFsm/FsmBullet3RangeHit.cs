@@ -1,0 +1,61 @@
+using GameScripts.Enum;
+using GameScripts.GameBattle.MonsterBuff;
+using UniFramework.Machine;
+using UnityEngine;
+
+namespace GameScripts.GameAgent.BulletFsm
+{
+    public class FsmBullet3RangeHit : IStateNode
+    {
+        private Bullet3Agent _owner;
+        private StateMachine _machine;
+
+        void IStateNode.OnCreate(StateMachine machine)
+        {
+            _machine = machine;
+            _owner = _machine.Owner as Bullet3Agent;
+        }
+
+        void IStateNode.OnEnter()
+        {
+            BattleAgentBase battleAgent = GameBase.Locator.BattleManager.BattleAgent;
+            if (battleAgent == null)
+            {
+                return;
+            }
+
+            //当前伤害类型可作用的怪物
+            var monsters = battleAgent.FindRangeMonsters(_owner.TargetPosition, _owner.HitRange);
+            foreach (var monster in monsters)
+            {
+                monster.TakeDamage(_owner.TowerGuid, _owner.DamageType, _owner.Damage);
+
+                //增加减速效果
+                monster.ApplyBuff(new MonsterSlowingBuff(_owner.TowerGuid, monster, _owner.SlowRate, 3));
+            }
+
+            battleAgent.RemoveBullet(_owner);
+
+            CreateEffect();
+        }
+
+        void IStateNode.OnUpdate()
+        {
+        }
+
+        void IStateNode.OnExit()
+        {
+        }
+        
+        //攻击爆炸特效
+        private void CreateEffect()
+        {
+            BattleAgentBase battleAgent = GameBase.Locator.BattleManager.BattleAgent;
+            if (battleAgent == null) return;
+            EffectAgent effectAgent = battleAgent.CreateEffect(EFFECT_AGENT_TYPE.BULLET3);
+            //攻击范围倍数
+            effectAgent.Position = _owner.TargetPosition;
+            effectAgent.Scale =  Vector3.one * _owner.HitRange * 2 / 1.6f;
+        }
+    }
+}

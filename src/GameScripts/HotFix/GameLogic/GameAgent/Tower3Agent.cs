@@ -1,0 +1,154 @@
+using System.Collections.Generic;
+using GameScripts.DataModel;
+using GameScripts.Enum;
+using GameScripts.GameActor;
+using UnityEngine;
+
+namespace GameScripts.GameAgent
+{
+    public class Tower3Agent : TowerAgent
+    {
+        // 装备属性
+        private float _equipSlowRange;
+        private float _equipSlowRate;
+
+        // 天赋属性
+        private float _tachSlowRange;
+        private float _techSlowRate;
+        private int _techTrajectory;
+
+        // 技能附灵
+        private float _skillSlowRange;
+        private float _skillSlowRate;
+        private int _skillTrajectory;
+        
+        public Tower3Agent(string towerGuid) : base(towerGuid)
+        {
+        }
+
+        protected override void ResetEquipInfo()
+        {
+            base.ResetEquipInfo();
+
+            for (int i = 1; i <= 6; i++)
+            {
+                var equipGuid = GameBase.Locator.DataManager.GetTowerEquipGuid((int)_towerType, i);
+                if (string.IsNullOrEmpty(equipGuid))
+                    continue;
+                var data = GameBase.Locator.DataManager.GetEquipData(equipGuid);
+                if (data.DicEquipEntry == null)
+                    continue;
+                foreach (var (_, dataValue) in data.DicEquipEntry)
+                {
+                    if (!GameFunc.EquipFunc.GetEntryIsValid(data.Id, i))
+                        continue;
+                    var valueData = dataValue;
+                    var entryInfo = GameBase.Locator.ConfigManager.GetEquipEntry(valueData.EntryId);
+                    if (entryInfo.Type == (int)EQUIP_ENTRY.SLOW_RANGE)
+                    {
+                        _equipSlowRange = valueData.UsedParams[0] / 10000f;
+                    }
+                    else if (entryInfo.Type == (int)EQUIP_ENTRY.SLOW_RATE)
+                    {
+                        _equipSlowRate = valueData.UsedParams[0] / 10000f;
+                    }
+                }
+            }
+        }
+
+        protected override void ResetExtraInfo()
+        {
+            base.ResetExtraInfo();
+
+            if (SkillDic.ContainsKey((int)EXTRA_SKILL.SLOW_RANGE_ADD))
+            {
+                _skillSlowRange = SkillDic[(int)EXTRA_SKILL.SLOW_RANGE_ADD]/ 10000f;
+            }
+
+            if (SkillDic.ContainsKey((int)EXTRA_SKILL.SLOW_RATE))
+            {
+                _skillSlowRate = SkillDic[(int)EXTRA_SKILL.SLOW_RATE]/ 10000f;
+            }
+
+            if (SkillDic.ContainsKey((int)EXTRA_SKILL.TRAJECTORY))
+            {
+                _skillTrajectory = SkillDic[(int)EXTRA_SKILL.TRAJECTORY];
+            }
+        }
+
+        public override List<(int, int)> GetFeatureList()
+        {
+            var list = new List<(int, int)>();
+            list.Add(((int)EXTRA_SKILL.SLOW_RANGE_ADD, Mathf.FloorToInt(GetSlowRange() * 10000f)));
+            list.Add(((int)EXTRA_SKILL.SLOW_RATE, Mathf.FloorToInt(GetSlowRate() * 10000f)));
+            list.Add(((int)EXTRA_SKILL.TRAJECTORY, GetBulletCount()));
+            return list;
+        }
+
+        protected override void ResetTechInfo()
+        {
+            base.ResetTechInfo();
+            var techAttrs = GameFunc.TowerFunc.GetTowerTechFeature(TOWER_TYPE.TOWER3);
+            if (techAttrs.ContainsKey((int)EXTRA_SKILL.SLOW_RANGE_ADD))
+            {
+                _tachSlowRange = techAttrs[(int)EXTRA_SKILL.SLOW_RANGE_ADD] / 10000f;
+            }
+            if (techAttrs.ContainsKey((int)EXTRA_SKILL.SLOW_RATE))
+            {
+                _techSlowRate = techAttrs[(int)EXTRA_SKILL.SLOW_RATE] / 10000f;
+            }
+            if (techAttrs.ContainsKey((int)EXTRA_SKILL.TRAJECTORY))
+            {
+                _techTrajectory = techAttrs[(int)EXTRA_SKILL.TRAJECTORY];
+            }
+        }
+
+        public float GetSlowRate()
+        {
+            return _techSlowRate + _skillSlowRate + _equipSlowRate;
+        }
+
+        public float GetSlowRange()
+        {
+            return _tachSlowRange + _skillSlowRange + _equipSlowRange;
+        }
+
+        public int GetBulletCount()
+        {
+            return 1 + _techTrajectory + _skillTrajectory;
+        }
+        
+        public override void CreateBullet()
+        {
+            var bulletCount = GetBulletCount();
+            for (int i = 0; i < TargetMonsterList.Count && i < bulletCount; i++)
+            {
+                GameBase.Locator.BattleManager.BattleAgent?.CreateBullet(TowerGuid, TargetMonsterList[i]);
+            }
+        }
+
+        public override bool GetIsChangeTarget()
+        {
+            foreach (var monster in TargetMonsterList)
+            {
+                if (monster.IsDead)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+        
+        public override void PlayAttackEffect()
+        {   
+            var effect = new EffectActor("Attack_3_Effect");
+            effect.Parent = Actor.Transform;
+            effect.Position = new Vector3(0, 0.154f, 0);
+        }
+        
+        public override void PlayAttackSound()
+        {
+            GameBase.Locator.AudioManager.PlaySound("ta3", 0.1f);
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace UI
+{
+    public class UIBaseView : MonoBehaviour
+    {
+        public virtual void InitView()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace UI
+{
+    public class UIWidgetView:UIBaseView
+    {
+
+    }
+}

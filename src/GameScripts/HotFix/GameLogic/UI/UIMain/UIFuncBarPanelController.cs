@@ -1,0 +1,201 @@
+using System.Collections.Generic;
+using Cysharp.Threading.Tasks;
+using GameScripts.Enum;
+using UI;
+using UI.UIFunc;
+using UI.UIMain;
+using UI.UIShop;
+using UI.UITech;
+using UniFramework.Event;
+using UnityEngine;
+using YooAsset;
+using static GameScripts.EventDefines.GameEventDefine;
+
+namespace GameScripts.UI.UIMain
+{
+    public class UIFuncBarPanelController : UIWidgetController
+    {
+   
+        private UIFuncBarPanelView _view;
+
+        public UIFuncBarPanelController(List<object> arguments) : base(arguments)
+        {
+        }
+
+        protected override void Init()
+        {
+            base.Init();
+            _prefabPath = "UIFuncBarPanel";
+        }
+
+        protected override void Inited()
+        {
+            base.Inited();
+            _view = _viewObj.GetComponent<UIFuncBarPanelView>();
+            UpdatePlayerLevel();
+            UpdatePlayerExp();
+            UpdateFuncOpen();
+            BtnAddListener();
+            UpdateItemCount();
+            UpdateBuildCount();
+            bool isBag = (_arguments != null && _arguments.Count > 0 && (bool)_arguments[0]);
+            UpdateIsBag(isBag);
+            RegisterRedDot();
+        }
+
+        private void UpdateIsBag(bool isBag)
+        {
+            _view.SetIsBag(isBag);
+            if (!isBag)
+            {
+                _view.MoreBtn.SetClick(() =>
+                {
+                    GameBase.Locator.UIManager.OpenWindow(WINDOWSIGN.SETTING, null);
+                });
+            }
+            else
+            {
+                _view.MoreBtn.SetClick(() =>
+                {
+                    GameBase.Locator.UIManager.CloseWindow(WINDOWSIGN.BAG);
+                });
+            }
+        }
+
+        private void UpdateItemCount()
+        {
+            int itemId = 1006;
+            var itemConfig = GameBase.Locator.ConfigManager.GetItem((int) ITEM_TYPE.MATERIAL, itemId);
+            int count = GameBase.Locator.DataManager.GetItemValueCount(itemId);
+            _view.BuildMatCountLabel.text = $"{itemConfig.Name}:{count}";
+        }
+
+        private void UpdateBuildCount()
+        {
+            int buildCount = GameBase.Locator.DataManager.TowerSaveDataList.Count;
+            int maxCount = GameScripts.GameFunc.CoreFunc.GetMaxTowerCount();
+            _view.BuildLimitLabel.text = $"可建造数量:{maxCount - buildCount}";
+        }
+
+        private void RegisterRedDot()
+        {
+            RedDotRootDic["Tech"] =(_view.TechBtn.transform, new Vector2(30, 41));
+            GameBase.Locator.RedDotManager.Register("Tech", this);
+            RedDotRootDic["Bag"] =(_view.BagBtn.transform, new Vector2(30, 41));
+            GameBase.Locator.RedDotManager.Register("Bag", this);
+            RedDotRootDic["DailyTask"] =(_view.TaskBtn.transform, new Vector2(30, 41));
+            GameBase.Locator.RedDotManager.Register("DailyTask", this);
+            RedDotRootDic["Treasure"] =(_view.CollectionBtn.transform, new Vector2(30, 41));
+            GameBase.Locator.RedDotManager.Register("Treasure", this);
+        }
+
+        private void BtnAddListener()
+        {
+            _view.TechBtn.SetClick(OnTechBtnClick);
+            _view.BagBtn.SetClick(OnBagBtnClick);
+            _view.TaskBtn.SetClick(OnDailyTaskBtnClick);
+            _view.CollectionBtn.SetClick(OnCollectionClick);
+        }
+
+        private void UpdatePlayerLevel()
+        {
+            _view.LevelLabel.text = GameBase.Locator.DataManager.Level.ToString();
+        }
+
+        private void UpdatePlayerExp()
+        {
+            int lastExp = 0;
+            int currLevel = GameBase.Locator.DataManager.Level;
+            if (currLevel > 1)
+            {
+                lastExp = GameBase.Locator.ConfigManager.GetPlayerLevel(currLevel - 1).Exp;
+            }
+
+            int currExp = GameBase.Locator.ConfigManager.GetPlayerLevel(currLevel).Exp;
+            int currentTotalExp = GameBase.Locator.DataManager.PlayerExp;
+            float progress = (float)(currentTotalExp - lastExp) / (currExp - lastExp);
+            Debug.Log($"UpdatePlayerExp {progress} {currentTotalExp} {lastExp} {currExp}");
+            _view.SetExpProgress(progress);
+        }
+
+        private void OnTechBtnClick()
+        {
+            if (!GameScripts.GameFunc.CommonFunc.CheckFuncOpen(1000))
+            {
+                return;
+            }
+            GameBase.Locator.UIManager.OpenWindow(WINDOWSIGN.TECH, null);
+        }
+
+        private void OnBagBtnClick()
+        {
+            GameBase.Locator.UIManager.OpenWindow(WINDOWSIGN.BAG, null);
+        }
+
+        private void OnDailyTaskBtnClick()
+        {
+            if (!GameScripts.GameFunc.CommonFunc.CheckFuncOpen(1001))
+            {
+                return;
+            }
+            GameBase.Locator.UIManager.OpenWindow(WINDOWSIGN.DAILY_TASK, null);
+        }
+
+        private void OnCollectionClick()
+        {
+            var funcOpenIdList = new List<int> { 1004, 1003, 1005 };
+            if (!GameScripts.GameFunc.CommonFunc.CheckFuncOpen(funcOpenIdList))
+            {
+                return;
+            }
+            GameBase.Locator.UIManager.OpenWindow(WINDOWSIGN.COLLECTION, null);
+        }
+
+        private void UpdateFuncOpen()
+        {
+            _view.TechBtn.SetGray(!GameScripts.GameFunc.CommonFunc.GetIsFuncOpen(1000));
+            _view.TaskBtn.SetGray(!GameScripts.GameFunc.CommonFunc.GetIsFuncOpen(1001));
+            _view.CollectionBtn.SetGray(!GameScripts.GameFunc.CommonFunc.GetIsFuncOpen(1003) 
+                && !GameScripts.GameFunc.CommonFunc.GetIsFuncOpen(1004) && 
+                !GameScripts.GameFunc.CommonFunc.GetIsFuncOpen(1005));
+        }
+
+
+        protected override void AddListeners()
+        {
+            _eventGroup.AddListener<PlayerLevelUpEvent>(OnHandleEventMessage);
+            _eventGroup.AddListener<PlayerExpUpdateEvent>(OnHandleEventMessage);
+            _eventGroup.AddListener<ItemUpdateEvent>(OnHandleEventMessage);
+            _eventGroup.AddListener<BuildTowerEvent>(OnHandleEventMessage);
+            _eventGroup.AddListener<CoreTechUnlockEvent>(OnHandleEventMessage);
+        }
+
+        private void OnHandleEventMessage(IEventMessage message)
+        {
+            if (message is PlayerLevelUpEvent)
+            {
+                UpdatePlayerLevel();
+                UpdateFuncOpen();
+            }
+            else if (message is PlayerExpUpdateEvent)
+            {
+                UpdatePlayerExp();
+            }
+            else if(message is ItemUpdateEvent itemUpdateEvent)
+            {
+                if(itemUpdateEvent.ItemId == 1006)
+                {
+                    UpdateItemCount();
+                }
+            }
+            else if (message is BuildTowerEvent)
+            {
+                UpdateBuildCount();
+            }
+            else if(message is CoreTechUnlockEvent)
+            {
+                UpdateBuildCount();
+            }
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using cfg;
+using GameBase;
+using GameScripts.Enum;
+
+namespace GameScripts.GameFunc
+{
+    public class BagFunc
+    {
+
+        public static bool IsEnableUse(ITEM_TYPE_SUB type)
+        {
+            if (type == ITEM_TYPE_SUB.RandomPackage ||
+                type == ITEM_TYPE_SUB.SelectablePackage)
+            {
+                return true;
+            }
+            return false;
+        }
+
+        public static void UseItem(int type, int itemId)
+        {
+            if (type == 1)
+            {
+                Item item = Locator.ConfigManager.GetItem(type, itemId);
+                if (item.ItemType == (int)ITEM_TYPE_SUB.RandomPackage)
+                {
+                    Locator.DataManager.UseRandomPackage(itemId);
+                }
+                else if (item.ItemType == (int)ITEM_TYPE_SUB.SelectablePackage)
+                {
+                    Locator.UIManager.OpenWindow(global::UI.WINDOWSIGN.BAG_USE_SELECTABLE_PACKAGE_POP,
+                        new System.Collections.Generic.List<object>() { itemId });
+                }
+            }
+        }
+
+    }
+}

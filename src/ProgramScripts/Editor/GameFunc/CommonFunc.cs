@@ -1,0 +1,177 @@
+using System.Collections.Generic;
+using cfg;
+using GameBase;
+using GameScripts.Enum;
+using UI;
+using UnityEngine;
+using Random = System.Random;
+
+namespace GameScripts.GameFunc
+{
+    public class CommonFunc
+    {
+        public static string GetIconBg(int quality)
+        {
+            if (quality < (int)ITEM_QUALITY.COLOR_BLUE)
+            {
+                quality = (int)ITEM_QUALITY.COLOR_BLUE;
+            }
+            if (quality > (int)ITEM_QUALITY.COLOR_Orang)
+            {
+                quality = (int)ITEM_QUALITY.COLOR_Orang;
+            }
+            return string.Format("wupin_icon_0{0}", quality);
+        }
+
+        public static Color GetQualityColor(int quality)
+        {
+            switch ((ITEM_QUALITY)quality)
+            {
+                case ITEM_QUALITY.COLOR_WHITE:
+                case ITEM_QUALITY.COLOR_BLUE:
+                    return new Color(44f/255f,106f/255f,101f/255f);
+                case ITEM_QUALITY.COLOR_PURPLE:
+                    return new Color(44f/255f,64f/255f,106f/255f);
+                case ITEM_QUALITY.COLOR_GOLDEN:
+                    return new Color(78f/255f,44f/255f,106f/255f);
+                case ITEM_QUALITY.COLOR_PINK:
+                    return new Color(106f/255f,73f/255f,44f/255f);
+                case ITEM_QUALITY.COLOR_RED:
+                    return new Color(117f/255f,33f/255f,48f/255f);
+                case ITEM_QUALITY.COLOR_Orang:
+                    return new Color(208f / 255f, 145 / 255f, 0);
+                default:
+                    return Color.white;
+            }
+        }
+
+        public static string GetAttributeDes(ATTRIBUTE_TYPE attributeId,int count)
+        {
+            switch (attributeId)
+            {
+                case ATTRIBUTE_TYPE.HP_PERCENT:
+                case ATTRIBUTE_TYPE.ATTACK_PERCENT:
+                case ATTRIBUTE_TYPE.SPEED_PERCENT:
+                case ATTRIBUTE_TYPE.DAMAGE_INCREASE:
+                case ATTRIBUTE_TYPE.DAMAGE_DECREASE:
+                case ATTRIBUTE_TYPE.DAMAGE_REDUCE:
+                    return $"{StringConfig.AttributeNameDic[attributeId]}+{count/100}%";
+                default:
+                    return $"{StringConfig.AttributeNameDic[attributeId]}+{count}";
+            }
+        }
+
+        public static void PopRewardView(List<TypeItemValue> rewardList)
+        {
+            Locator.UIManager.OpenWindow(WINDOWSIGN.REWARD_POP,
+                new List<object>() { rewardList });
+        }
+
+
+        public static List<TypeItemValue> GetRandomItems(List<TypeItemValueRate> itemList, int itemCount)
+        {
+            List<TypeItemValue> ret = new();
+            int rateCount = 0;
+            foreach (var item in itemList)
+            {
+                rateCount += item.Rate;
+            }
+            Random ra = new Random();
+            HashSet<int> isUsedIndex = new();
+            for(int i = 0;i<itemCount;i++)
+            {
+                int num = ra.Next(0, rateCount);
+                int count = 0;
+                for(int j = 0;j < itemList.Count; j++)
+                {
+                    var item = itemList[j];
+                    count += item.Rate;
+                    if(num < count && !isUsedIndex.Contains(j))
+                    {
+                        ret.Add(new TypeItemValue(item.Type, item.ItemId, item.Count));
+                        isUsedIndex.Add(j);
+                        break;
+                    }
+                }
+            }
+            return ret;
+        }
+
+        public static bool GetIsFuncOpen(int funcId)
+        {
+            if(funcId == 0)
+            {
+                return true;
+            }
+            var cfg = Locator.ConfigManager.GetFuncOpen(funcId);
+            return Locator.DataManager.Level >= cfg.PlayerLevel;
+
+        }
+
+        public static bool CheckFuncOpen(int funcId)
+        {
+            bool ret = GetIsFuncOpen(funcId);
+            if (!ret)
+            {
+                var cfg = Locator.ConfigManager.GetFuncOpen(funcId);
+                // 提示x级开启
+                Locator.NoticeManager.OnNotice($"该功能玩家{cfg.PlayerLevel}级开启");
+            }
+            return ret;
+        }
+
+        public static bool CheckFuncOpen(List<int> funcIdList)
+        {
+            int minPlayerLevel = int.MaxValue;
+            bool ret = false;
+            foreach(var funcId in funcIdList)
+            {
+                if(GetIsFuncOpen(funcId))
+                {
+                    ret = true;break;
+                }
+                var cfg = Locator.ConfigManager.GetFuncOpen(funcId);
+                if (cfg.PlayerLevel < minPlayerLevel)
+                {
+                    minPlayerLevel = cfg.PlayerLevel;
+                }
+            }
+            if(!ret && minPlayerLevel != int.MaxValue)
+            {
+                Locator.NoticeManager.OnNotice($"该功能玩家{minPlayerLevel}级开启");
+            }
+            return ret;
+        }
+
+        public static List<int> GetRandomValue(List<(int key, int weight)> dataList, int count)
+        {
+            List<(int, int)> l = new(dataList);
+            List<int> ret = new();
+            int total = 0;
+            foreach (var data in l)
+            {
+                total += data.Item2;
+            }
+            Random ra = new Random();
+            for (int i = 0; i < count; i++)
+            {
+                int num = ra.Next(0, total);
+                int s = 0;
+                for(int j = 0;j < l.Count; j++)
+                {
+                    var data = l[j];
+                    s += data.Item2;
+                    if(num < s)
+                    {
+                        ret.Add(data.Item1);
+                        total -= data.Item2;
+                        l.RemoveAt(j);
+                        break;
+                    }
+                }
+            }
+
+            return ret;
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using System.Collections.Generic;
+using GameScripts.EndlessGameAgent;
+
+namespace GameScripts.EndlessGameAgent
+{
+    public class EndlessTowerAttribute
+    {
+        private float _hpIncreasePercent;
+        private float _damageIncreasePercent;
+        private float _criticalPercent;
+        private float _criticalDamagePercent;
+        private float _hitDecreasePercent;
+
+        public float HpIncreasePercent => _hpIncreasePercent;
+        public float DamageIncreasePercent => _damageIncreasePercent;
+        public float CriticalPercent => 5.0f / 100 + _criticalPercent;
+        public float CriticalDamagePercent => _criticalDamagePercent;
+        public float HitDecreasePercent => _hitDecreasePercent;
+
+        public EndlessTowerAttribute(Dictionary<int, int> dic)
+        {
+            if (dic is null)
+            {
+                return;
+            }
+            foreach (var kv in dic)
+            {
+                switch (kv.Key)
+                {
+                    case 22: _hpIncreasePercent = kv.Value / 10000f; break;
+                    case 20: _damageIncreasePercent = kv.Value / 10000f; break;
+                    case 23: _criticalPercent = kv.Value / 10000f; break;
+                    case 24: _criticalDamagePercent = kv.Value / 10000f; break;
+                    case 25: _hitDecreasePercent = kv.Value / 10000f; break;
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,145 @@
+using System.Collections.Generic;
+using UnityEngine;
+using GameScripts.DataModel;
+using GameScripts.Enum;
+using GameScripts.GameFunc;
+
+namespace GameScripts.GameAgent
+{
+    public class Tower1Agent : TowerAgent
+    {
+        private int _equipReboundTime;
+        private int _equipExtraBulletCount;
+
+        private int _techReboundTime;
+        private int _techExtraBulletCount;
+
+        private int _skillReboundTime;
+        private int _skillExtraBulletCount;
+
+        public float AttackSpeedFactor => _attackSpeedFactor + _attackSpeedFactorSkill;
+
+        public Tower1Agent(string towerGuid) : base(towerGuid)
+        {
+        }
+
+        protected override void ResetEquipInfo()
+        {
+            base.ResetEquipInfo();
+            for (int i = 1; i <= 6; i++)
+            {
+                string equipGuid = GameBase.Locator.DataManager.GetTowerEquipGuid((int)_towerType, i);
+                if (string.IsNullOrEmpty(equipGuid) == false)
+                {
+                    EquipData equipData = GameBase.Locator.DataManager.GetEquipData(equipGuid);
+                    if (equipData.DicEquipEntry != null)
+                    {
+                        foreach (var kv in equipData.DicEquipEntry)
+                        {
+                            if (EquipFunc.GetEntryIsValid(equipData.Id, i))
+                            {
+                                var           entry    = kv.Value;
+                                cfg.EquipEntry equipCfg = GameBase.Locator.ConfigManager.GetEquipEntry(entry.EntryId);
+                                if (equipCfg.Type == (int)EQUIP_ENTRY.WEAPON_EX_BULLET_COUNT)
+                                {
+                                    _equipExtraBulletCount = entry.UsedParams[0];
+                                }
+                                else if (equipCfg.Type == (int)EQUIP_ENTRY.WEAPON_REBOUND)
+                                {
+                                    _equipReboundTime = entry.UsedParams[0];
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        protected override void ResetExtraInfo()
+        {
+            base.ResetExtraInfo();
+            if (SkillDic.ContainsKey(c_1Attribute))
+            {
+                _skillExtraBulletCount = SkillDic[c_1Attribute];
+            }
+
+            if (SkillDic.ContainsKey(c_2Attribute))
+            {
+                _attackSpeedFactorSkill = SkillDic[c_2Attribute] / 10000f;
+            }
+
+            if (SkillDic.ContainsKey(c_3Attribute))
+            {
+                _skillReboundTime = SkillDic[c_3Attribute];
+            }
+        }
+
+        protected override void ResetTechInfo()
+        {
+            base.ResetTechInfo();
+            Dictionary<int, int> features = TowerFunc.GetTowerTechFeature(TOWER_TYPE.TOWER1);
+            if (features.ContainsKey(c_1Attribute))
+            {
+                _techExtraBulletCount = features[c_1Attribute];
+            }
+
+            if (features.ContainsKey(c_2Attribute))
+            {
+                AddAttackSpeedFactor(features[c_2Attribute] / 10000f);
+            }
+
+            if (features.ContainsKey(c_3Attribute))
+            {
+                _techReboundTime = features[c_3Attribute];
+            }
+        }
+
+        public override List<(int, int)> GetFeatureList()
+        {
+            List<(int, int)> list = new List<(int, int)>();
+            list.Add((c_1Attribute, GetBulletCount()));
+            list.Add((c_2Attribute, Mathf.FloorToInt(AttackSpeedFactor * 10000f)));
+            list.Add((c_3Attribute, GetReboundTime()));
+
+            return list;
+        }
+
+        public int GetReboundTime()
+        {
+            return _skillReboundTime + _techReboundTime + _equipReboundTime;
+        }
+
+        public int GetBulletCount()
+        {
+            return 1 + _skillExtraBulletCount + _techExtraBulletCount + _equipExtraBulletCount;
+        }
+        
+        public override void CreateBullet()
+        {
+            int bulletCount = GetBulletCount();
+            for (int i = 0; i < TargetMonsterList.Count; i++)
+            {
+                if (i >= bulletCount) break;
+                GameBase.Locator.BattleManager.BattleAgent?.CreateBullet(TowerGuid, TargetMonsterList[i]);
+            }
+        }
+        
+        public override bool GetIsChangeTarget()
+        {
+            foreach (var monster in TargetMonsterList)
+            {
+                if (monster.IsDead)
+                {
+                    return true;
+                }
+            }
+
+            return false;
+        }
+
+        public override void PlayAttackSound()
+        {
+            GameBase.Locator.AudioManager.PlaySound("ta"+1,0.1f);
+        }
+    }
+}

@@ -1,0 +1,143 @@
+using System.Collections.Generic;
+using UnityEngine;
+using GameScripts.DataModel;
+using GameScripts.Enum;
+using GameScripts.GameActor;
+using GameScripts.GameFunc;
+
+namespace GameScripts.GameAgent
+{
+    public class Tower2Agent : TowerAgent
+    {
+        private float _equipExplosionDamage;
+        private float _equipExplosionRange;
+
+        private float _techExplosionDamage;
+        private float _techExplosionRange;
+        private float _techBurnDamage;
+
+        private float _skillExplosionDamage;
+        private float _skillExplosionRange;
+        private float _skillBurnDamage;
+
+        public Tower2Agent(string towerGuid) : base(towerGuid)
+        {
+        }
+
+        protected override void ResetEquipInfo()
+        {
+            base.ResetEquipInfo();
+            for (int i = 1; i <= 6; i++)
+            {
+                string equipGuid = GameBase.Locator.DataManager.GetTowerEquipGuid((int)_towerType, i);
+                if (string.IsNullOrEmpty(equipGuid) == false)
+                {
+                    EquipData equipData = GameBase.Locator.DataManager.GetEquipData(equipGuid);
+                    if (equipData.DicEquipEntry != null)
+                    {
+                        foreach (var kv in equipData.DicEquipEntry)
+                        {
+                            if (EquipFunc.GetEntryIsValid(equipData.Id, i))
+                            {
+                                var           entry    = kv.Value;
+                                cfg.EquipEntry equipCfg = GameBase.Locator.ConfigManager.GetEquipEntry(entry.EntryId);
+                                if (equipCfg.Type == (int)EQUIP_ENTRY.WEAPON_BURST_RANGE)
+                                {
+                                    _equipExplosionRange = entry.UsedParams[0] / 10000f;
+                                }
+                                else if (equipCfg.Type == (int)EQUIP_ENTRY.WEAPON_BURST_DAMAGE)
+                                {
+                                    _equipExplosionDamage = entry.UsedParams[0] / 10000f;
+                                    AddDamageFactor(_equipExplosionDamage);
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        protected override void ResetExtraInfo()
+        {
+            base.ResetExtraInfo();
+            if (SkillDic.ContainsKey(c_5Attribute))
+            {
+                _skillExplosionDamage = SkillDic[c_5Attribute] / 10000f;
+                _damageIncreaseSkill  = _skillExplosionDamage;
+            }
+
+            if (SkillDic.ContainsKey(c_4Attribute))
+            {
+                _skillExplosionRange = SkillDic[c_4Attribute] / 10000f;
+            }
+
+            if (SkillDic.ContainsKey(c_6Attribute))
+            {
+                _skillBurnDamage = SkillDic[c_6Attribute] / 10000f;
+            }
+        }
+
+        protected override void ResetTechInfo()
+        {
+            base.ResetTechInfo();
+            Dictionary<int, int> features = TowerFunc.GetTowerTechFeature(TOWER_TYPE.TOWER2);
+            if (features.ContainsKey(c_5Attribute))
+            {
+                _techExplosionDamage = features[c_5Attribute] / 10000f;
+                AddDamageFactor(_techExplosionDamage);
+            }
+
+            if (features.ContainsKey(c_4Attribute))
+            {
+                _techExplosionRange = features[c_4Attribute] / 10000f;
+            }
+
+            if (features.ContainsKey(c_6Attribute))
+            {
+                _techBurnDamage = features[c_6Attribute] / 10000f;
+            }
+        }
+
+        public override List<(int, int)> GetFeatureList()
+        {
+            List<(int, int)> list = new List<(int, int)>();
+            list.Add((c_5Attribute, Mathf.FloorToInt(GetExplosionDamage() * 10000f)));
+            list.Add((c_4Attribute, Mathf.FloorToInt(GetExplosionRange() * 10000f)));
+            list.Add((c_6Attribute, Mathf.FloorToInt(GetBurnDamageRate() * 10000f)));
+
+            return list;
+        }
+
+        public float GetExplosionDamage()
+        {
+            return _techExplosionDamage + _skillExplosionDamage + _equipExplosionDamage;
+        }
+
+        public float GetExplosionRange()
+        {
+            return _techExplosionRange + _skillExplosionRange + _equipExplosionRange;
+        }
+
+        public float GetBurnDamage()
+        {
+            return Damage * GetBurnDamageRate();
+        }
+
+        public float GetBurnDamageRate()
+        {
+            return _techBurnDamage + _skillBurnDamage;
+        }
+        
+        public override void PlayAttackEffect()
+        {
+            EffectActor actor = new EffectActor("Attack_2_Effect");
+            actor.Parent   = Actor.Transform;
+            actor.Position = new Vector3(0,0.154f,0);
+        }
+
+        public override void PlayAttackSound()
+        {
+            GameBase.Locator.AudioManager.PlaySound("ta"+2,0.1f);
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace GameScripts.GameActor
+{
+    public class Bullet3RangeEffectActor : BaseActor
+    {
+        protected override void Init()
+        {
+            PrefabPath = "RangeEffect3Explosion";
+        }
+    }
+}

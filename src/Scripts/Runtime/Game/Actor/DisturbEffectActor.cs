@@ -1,0 +1,28 @@
+using UnityEngine;
+
+namespace GameScripts.GameActor
+{
+    /// <summary>
+    /// 干扰效果
+    /// </summary>
+    public class DisturbEffectActor : BaseActor
+    {
+        private SpriteRenderer _spriteRenderer;
+
+        protected override void Init()
+        {
+            PrefabPath = "boss_jn_3001_0_pre";
+        }
+
+        protected override void Inited()
+        {
+            base.Inited();
+            ActorObject.layer = 6;
+            _spriteRenderer = ActorObject.GetComponent<SpriteRenderer>();
+            if (_spriteRenderer)
+            {
+                _spriteRenderer.sortingLayerName = "BattleEffect";
+            }
+        }
+    }
+}

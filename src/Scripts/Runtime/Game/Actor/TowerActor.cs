@@ -1,0 +1,46 @@
+using UnityEngine;
+
+namespace GameScripts.GameActor
+{
+    /// <summary>
+    /// 防御塔角色
+    /// </summary>
+    public class TowerActor : BaseActor
+    {
+        private SpriteRenderer _spriteRenderer;
+        private float _transparent = 1;
+
+        public TowerActor(string prefabPath) : base(prefabPath)
+        {
+        }
+
+        protected override void Inited()
+        {
+            SortLayer = "BattleEntity";
+            SortOrder = 3;
+            _spriteRenderer = Transform.GetComponent<SpriteRenderer>();
+            InnerSetTransparent();
+        }
+
+        /// <summary>
+        /// 设置透明度
+        /// </summary>
+        public void SetTransparent(float alpha)
+        {
+            _transparent = alpha;
+            InnerSetTransparent();
+        }
+
+        private void InnerSetTransparent()
+        {
+            if (_spriteRenderer == null)
+            {
+                return;
+            }
+
+            var a = _spriteRenderer.color;
+            a.a = _transparent;
+            _spriteRenderer.color = a;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace UI
+{
+    public class UITowerTransBtnView : UIBaseView
+    {
+        public UIButton TransBtn;
+
+    }
+}
