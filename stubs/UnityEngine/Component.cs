@@ -1,0 +1,73 @@
+// Stand-in for UnityEngine.Component (Unity engine is not available here).
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Component : Object
+    {
+        [NonSerialized] internal GameObject _gameObject;
+
+        public GameObject gameObject
+        {
+            get { return _gameObject; }
+        }
+
+        public Transform transform
+        {
+            get { return _gameObject._transform; }
+        }
+
+        public override string name
+        {
+            get { return _gameObject.name; }
+            set { _gameObject.name = value; }
+        }
+
+        public string tag
+        {
+            get { return _gameObject.tag; }
+            set { _gameObject.tag = value; }
+        }
+
+        public T GetComponent<T>()
+        {
+            return _gameObject.GetComponent<T>();
+        }
+
+        public Component GetComponent(Type type)
+        {
+            return _gameObject.GetComponent(type);
+        }
+
+        public T[] GetComponents<T>()
+        {
+            return _gameObject.GetComponents<T>();
+        }
+
+        public T GetComponentInChildren<T>()
+        {
+            return _gameObject.GetComponentInChildren<T>();
+        }
+
+        public T GetComponentInChildren<T>(bool includeInactive)
+        {
+            return _gameObject.GetComponentInChildren<T>(includeInactive);
+        }
+
+        public T[] GetComponentsInChildren<T>()
+        {
+            return _gameObject.GetComponentsInChildren<T>();
+        }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        {
+            return _gameObject.GetComponentsInChildren<T>(includeInactive);
+        }
+
+        public bool CompareTag(string tag)
+        {
+            return _gameObject.tag == tag;
+        }
+    }
+}

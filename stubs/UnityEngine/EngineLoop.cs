@@ -1,0 +1,166 @@
+// Stand-in only (Unity's player loop is not available here): the host runs the frames through it.
+// RunFrame: Time advances, Start for behaviours not started yet, Update for every active and enabled
+// MonoBehaviour, the AfterUpdate event, the destroys Destroy() asked for, then one-frame Input is cleared.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public static class EngineLoop
+    {
+        // Every parentless object, prefab assets included (they are filtered out of Roots).
+        internal static readonly List<Transform> s_roots = new List<Transform>();
+        private static readonly List<KeyValuePair<Object, float>> s_toDestroy = new List<KeyValuePair<Object, float>>();
+
+        public static event Action AfterUpdate;
+
+        public static IEnumerable<GameObject> Roots
+        {
+            get
+            {
+                foreach (Transform root in SceneRoots)
+                    yield return root._gameObject;
+            }
+        }
+
+        internal static List<Transform> SceneRoots
+        {
+            get
+            {
+                var roots = new List<Transform>();
+                foreach (Transform root in s_roots)
+                {
+                    if (!root._gameObject._isAsset && !root._gameObject._destroyed)
+                        roots.Add(root);
+                }
+                return roots;
+            }
+        }
+
+        public static void RunFrame(float deltaTime)
+        {
+            Time.unscaledDeltaTime = deltaTime;
+            Time.deltaTime = deltaTime * Time.timeScale;
+            Time.time += Time.deltaTime;
+            Time.unscaledTime += deltaTime;
+            Time.frameCount++;
+
+            List<MonoBehaviour> behaviours = ActiveBehaviours();
+            foreach (MonoBehaviour mb in behaviours)
+            {
+                if (!mb._started && !mb._destroyed && mb.isActiveAndEnabled)
+                {
+                    mb._started = true;
+                    mb.SendMessageInternal("Start");
+                }
+            }
+            foreach (MonoBehaviour mb in behaviours)
+            {
+                if (mb._started && !mb._destroyed && mb.isActiveAndEnabled)
+                    mb.SendMessageInternal("Update");
+            }
+            AfterUpdate?.Invoke();
+
+            foreach (KeyValuePair<Object, float> entry in s_toDestroy.ToArray())
+            {
+                if (entry.Value <= Time.time)
+                {
+                    s_toDestroy.Remove(entry);
+                    DestroyNow(entry.Key);
+                }
+            }
+            Input.EndFrame();
+        }
+
+        // Destroys every object (scene and prefab assets) and resets Time and Input, for a new game.
+        public static void Reset()
+        {
+            foreach (Transform root in s_roots.ToArray())
+                DestroyNow(root._gameObject);
+            s_roots.Clear();
+            s_toDestroy.Clear();
+            Time.deltaTime = 0f;
+            Time.unscaledDeltaTime = 0f;
+            Time.time = 0f;
+            Time.unscaledTime = 0f;
+            Time.frameCount = 0;
+            Time.timeScale = 1f;
+            Input.Reset();
+        }
+
+        // Enabled behaviours of active scene objects, in hierarchy order.
+        private static List<MonoBehaviour> ActiveBehaviours()
+        {
+            var result = new List<MonoBehaviour>();
+            foreach (Transform root in SceneRoots)
+                CollectActive(root, result);
+            return result;
+        }
+
+        private static void CollectActive(Transform t, List<MonoBehaviour> result)
+        {
+            if (!t._gameObject._activeSelf)
+                return;
+            foreach (Component c in t._gameObject._components)
+            {
+                if (c is MonoBehaviour mb && mb.enabled)
+                    result.Add(mb);
+            }
+            foreach (Transform child in t._children)
+                CollectActive(child, result);
+        }
+
+        internal static void ScheduleDestroy(Object obj, float time)
+        {
+            s_toDestroy.Add(new KeyValuePair<Object, float>(obj, time));
+        }
+
+        internal static void DestroyNow(Object obj)
+        {
+            if (obj._destroyed)
+                return;
+            if (obj is GameObject go)
+            {
+                CallOnDestroy(go);
+                go._transform.Siblings.Remove(go._transform);
+                MarkDestroyed(go);
+            }
+            else if (obj is Component c)
+            {
+                if (c is Transform)
+                {
+                    Debug.LogError("Destroying the transform component is not allowed.");
+                    return;
+                }
+                if (c is MonoBehaviour mb && mb._awoken)
+                    mb.SendMessageInternal("OnDestroy");
+                c._gameObject._components.Remove(c);
+                c._destroyed = true;
+            }
+            else
+            {
+                obj._destroyed = true;
+            }
+        }
+
+        private static void CallOnDestroy(GameObject go)
+        {
+            foreach (Component c in go._components.ToArray())
+            {
+                if (c is MonoBehaviour mb && mb._awoken)
+                    mb.SendMessageInternal("OnDestroy");
+            }
+            foreach (Transform child in go._transform._children.ToArray())
+                CallOnDestroy(child._gameObject);
+        }
+
+        private static void MarkDestroyed(GameObject go)
+        {
+            go._destroyed = true;
+            foreach (Component c in go._components)
+                c._destroyed = true;
+            foreach (Transform child in go._transform._children)
+                MarkDestroyed(child._gameObject);
+        }
+    }
+}
