@@ -7,7 +7,7 @@ namespace UnityEngine
     public partial class Object
     {
         private static int s_nextId;
-        private readonly int _instanceId = ++s_nextId;
+        private int _instanceId = ++s_nextId;
         [System.NonSerialized] internal bool _destroyed;
         private string _name;
 
