@@ -1,0 +1,26 @@
+// Stand-in for UnityEngine.Random (Unity engine is not available here).
+namespace UnityEngine
+{
+    public static class Random
+    {
+        private static readonly System.Random s_random = new System.Random();
+
+        // Max exclusive; a max not above min gives min.
+        public static int Range(int minInclusive, int maxExclusive)
+        {
+            return maxExclusive <= minInclusive ? minInclusive : s_random.Next(minInclusive, maxExclusive);
+        }
+
+        // Max inclusive.
+        public static float Range(float minInclusive, float maxInclusive)
+        {
+            return minInclusive + (maxInclusive - minInclusive) * value;
+        }
+
+        // 0 to 1, both inclusive.
+        public static float value
+        {
+            get { return (float)(s_random.Next(0, 16777217) / 16777216.0); }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for UnityEngine.Renderer (Unity engine is not available here); nothing is drawn.
+namespace UnityEngine
+{
+    public class Renderer : Component
+    {
+        public bool enabled { get; set; } = true;
+        public string sortingLayerName { get; set; } = "Default";
+        public int sortingOrder { get; set; }
+    }
+}
