@@ -116,7 +116,7 @@ namespace UnityEngine
                 bool builtIn = t.Assembly == stubs;
                 foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (field.IsNotSerialized || field.IsInitOnly)
+                    if (field.IsInitOnly || field.IsDefined(typeof(NonSerializedAttribute), false))
                         continue;
                     if (!builtIn && !field.IsPublic && !field.IsDefined(typeof(SerializeField), true))
                         continue;
