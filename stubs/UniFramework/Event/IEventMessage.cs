@@ -1,0 +1,7 @@
+// Stand-in for UniFramework.Event.IEventMessage (UniFramework is not available here).
+namespace UniFramework.Event
+{
+    public interface IEventMessage
+    {
+    }
+}

@@ -1,0 +1,67 @@
+// Stand-in for UniFramework.Machine.StateMachine (UniFramework is not available here).
+using System;
+using System.Collections.Generic;
+
+namespace UniFramework.Machine
+{
+    public class StateMachine
+    {
+        private readonly Dictionary<string, IStateNode> _nodes = new Dictionary<string, IStateNode>();
+        private IStateNode _curNode;
+
+        public object Owner { private set; get; }
+
+        /// <summary>
+        /// Full type name of the current node (empty before Run).
+        /// </summary>
+        public string CurrentNode
+        {
+            get { return _curNode != null ? _curNode.GetType().FullName : string.Empty; }
+        }
+
+        public StateMachine(object owner)
+        {
+            Owner = owner;
+        }
+
+        public void Update()
+        {
+            _curNode?.OnUpdate();
+        }
+
+        public void AddNode<TNode>() where TNode : IStateNode
+        {
+            var nodeName = typeof(TNode).FullName;
+            if (_nodes.ContainsKey(nodeName))
+            {
+                return;
+            }
+            var node = (IStateNode)Activator.CreateInstance(typeof(TNode));
+            node.OnCreate(this);
+            _nodes.Add(nodeName, node);
+        }
+
+        public void Run<TNode>() where TNode : IStateNode
+        {
+            _curNode = GetNode(typeof(TNode).FullName);
+            _curNode.OnEnter();
+        }
+
+        public void ChangeState<TNode>() where TNode : IStateNode
+        {
+            var node = GetNode(typeof(TNode).FullName);
+            _curNode?.OnExit();
+            _curNode = node;
+            _curNode.OnEnter();
+        }
+
+        private IStateNode GetNode(string nodeName)
+        {
+            if (!_nodes.TryGetValue(nodeName, out var node))
+            {
+                throw new InvalidOperationException($"State node not found: {nodeName}");
+            }
+            return node;
+        }
+    }
+}
