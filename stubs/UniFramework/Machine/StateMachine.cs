@@ -1,6 +1,7 @@
 // Stand-in for UniFramework.Machine.StateMachine (UniFramework is not available here).
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 namespace UniFramework.Machine
 {
@@ -34,6 +35,7 @@ namespace UniFramework.Machine
             var nodeName = typeof(TNode).FullName;
             if (_nodes.ContainsKey(nodeName))
             {
+                Debug.LogError($"State node already existed : {nodeName}");
                 return;
             }
             var node = (IStateNode)Activator.CreateInstance(typeof(TNode));
@@ -43,25 +45,25 @@ namespace UniFramework.Machine
 
         public void Run<TNode>() where TNode : IStateNode
         {
-            _curNode = GetNode(typeof(TNode).FullName);
+            var nodeName = typeof(TNode).FullName;
+            if (!_nodes.TryGetValue(nodeName, out _curNode))
+            {
+                throw new InvalidOperationException($"Not found entry node : {nodeName}");
+            }
             _curNode.OnEnter();
         }
 
         public void ChangeState<TNode>() where TNode : IStateNode
         {
-            var node = GetNode(typeof(TNode).FullName);
+            var nodeName = typeof(TNode).FullName;
+            if (!_nodes.TryGetValue(nodeName, out var node))
+            {
+                Debug.LogError($"Can not found state node : {nodeName}");
+                return;
+            }
             _curNode?.OnExit();
             _curNode = node;
             _curNode.OnEnter();
-        }
-
-        private IStateNode GetNode(string nodeName)
-        {
-            if (!_nodes.TryGetValue(nodeName, out var node))
-            {
-                throw new InvalidOperationException($"State node not found: {nodeName}");
-            }
-            return node;
         }
     }
 }
