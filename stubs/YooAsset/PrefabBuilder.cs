@@ -192,7 +192,7 @@ namespace YooAsset
             {
                 foreach (var field in type.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
                 {
-                    if ((!field.IsPublic && field.GetCustomAttribute<SerializeField>() == null) || field.IsNotSerialized || field.IsInitOnly)
+                    if ((!field.IsPublic && field.GetCustomAttribute<SerializeField>() == null) || field.IsDefined(typeof(NonSerializedAttribute)) || field.IsInitOnly)
                     {
                         continue;
                     }
