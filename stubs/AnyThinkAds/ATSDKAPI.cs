@@ -3,17 +3,17 @@ namespace AnyThinkAds.Api
 {
     public class ATSDKAPI
     {
-        public static bool IsLogDebug { private set; get; }
-        public static string AppId { private set; get; }
+        private static bool _isLogDebug;
+        private static string _appId;
 
         public static void setLogDebug(bool isDebug)
         {
-            IsLogDebug = isDebug;
+            _isLogDebug = isDebug;
         }
 
         public static void initSDK(string appId, string appKey)
         {
-            AppId = appId;
+            _appId = appId;
         }
     }
 }
