@@ -2,31 +2,31 @@ namespace cfg.Game
 {
 public partial class TBAchievement
 {
-    readonly System.Collections.Generic.Dictionary<int, cfg.Game.Achievement> _dataMap;
-    readonly System.Collections.Generic.List<cfg.Game.Achievement> _dataList;
+    readonly System.Collections.Generic.Dictionary<int, cfg.Achievement> _dataMap;
+    readonly System.Collections.Generic.List<cfg.Achievement> _dataList;
     
     public TBAchievement(SimpleJSON.JSONNode _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, cfg.Game.Achievement>();
-        _dataList = new System.Collections.Generic.List<cfg.Game.Achievement>();
+        _dataMap = new System.Collections.Generic.Dictionary<int, cfg.Achievement>();
+        _dataList = new System.Collections.Generic.List<cfg.Achievement>();
         
         foreach(SimpleJSON.JSONNode _ele in _buf.Children)
         {
             if(!_ele.IsObject) { throw new Luban.SerializationException(); }
-            cfg.Game.Achievement _v;
-            _v = cfg.Game.Achievement.DeserializeAchievement(_ele);
+            cfg.Achievement _v;
+            _v = cfg.Achievement.DeserializeAchievement(_ele);
             _dataList.Add(_v);
             _dataMap.Add(_v.Id, _v);
         }
         PostInit();
     }
 
-    public System.Collections.Generic.Dictionary<int, cfg.Game.Achievement> DataMap => _dataMap;
-    public System.Collections.Generic.List<cfg.Game.Achievement> DataList => _dataList;
+    public System.Collections.Generic.Dictionary<int, cfg.Achievement> DataMap => _dataMap;
+    public System.Collections.Generic.List<cfg.Achievement> DataList => _dataList;
 
-    public cfg.Game.Achievement GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public cfg.Game.Achievement Get(int key) => _dataMap[key];
-    public cfg.Game.Achievement this[int key] => _dataMap[key];
+    public cfg.Achievement GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public cfg.Achievement Get(int key) => _dataMap[key];
+    public cfg.Achievement this[int key] => _dataMap[key];
 
     public void ResolveRef(Tables tables)
     {

@@ -2,15 +2,15 @@ namespace cfg.Game
 {
 public partial class TBEndlessBase
 {
-    private readonly cfg.Game.EndlessBase _data;
+    private readonly cfg.EndlessBase _data;
 
-    public cfg.Game.EndlessBase Data => _data;    
+    public cfg.EndlessBase Data => _data;    
 
     public TBEndlessBase(SimpleJSON.JSONNode _buf)
     {
         if (_buf.Count != 1) { throw new Luban.SerializationException("table mode=one, but size != 1"); }
         if(!_buf[0].IsObject) { throw new Luban.SerializationException(); }
-        _data = cfg.Game.EndlessBase.DeserializeEndlessBase(_buf[0]);
+        _data = cfg.EndlessBase.DeserializeEndlessBase(_buf[0]);
         PostInit();
     }
 

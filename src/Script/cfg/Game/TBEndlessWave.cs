@@ -2,23 +2,23 @@ namespace cfg.Game
 {
 public partial class TBEndlessWave
 {
-    readonly System.Collections.Generic.List<cfg.Game.EndlessWave> _dataList;
+    readonly System.Collections.Generic.List<cfg.EndlessWave> _dataList;
     
     public TBEndlessWave(SimpleJSON.JSONNode _buf)
     {
-        _dataList = new System.Collections.Generic.List<cfg.Game.EndlessWave>();
+        _dataList = new System.Collections.Generic.List<cfg.EndlessWave>();
         
         foreach(SimpleJSON.JSONNode _ele in _buf.Children)
         {
             if(!_ele.IsObject) { throw new Luban.SerializationException(); }
-            cfg.Game.EndlessWave _v;
-            _v = cfg.Game.EndlessWave.DeserializeEndlessWave(_ele);
+            cfg.EndlessWave _v;
+            _v = cfg.EndlessWave.DeserializeEndlessWave(_ele);
             _dataList.Add(_v);
         }
         PostInit();
     }
 
-    public System.Collections.Generic.List<cfg.Game.EndlessWave> DataList => _dataList;
+    public System.Collections.Generic.List<cfg.EndlessWave> DataList => _dataList;
 
     public void ResolveRef(Tables tables)
     {

@@ -2,23 +2,23 @@ namespace cfg.Game
 {
 public partial class TBEquipLevel
 {
-    readonly System.Collections.Generic.List<cfg.Game.EquipLevel> _dataList;
+    readonly System.Collections.Generic.List<cfg.EquipLevel> _dataList;
     
     public TBEquipLevel(SimpleJSON.JSONNode _buf)
     {
-        _dataList = new System.Collections.Generic.List<cfg.Game.EquipLevel>();
+        _dataList = new System.Collections.Generic.List<cfg.EquipLevel>();
         
         foreach(SimpleJSON.JSONNode _ele in _buf.Children)
         {
             if(!_ele.IsObject) { throw new Luban.SerializationException(); }
-            cfg.Game.EquipLevel _v;
-            _v = cfg.Game.EquipLevel.DeserializeEquipLevel(_ele);
+            cfg.EquipLevel _v;
+            _v = cfg.EquipLevel.DeserializeEquipLevel(_ele);
             _dataList.Add(_v);
         }
         PostInit();
     }
 
-    public System.Collections.Generic.List<cfg.Game.EquipLevel> DataList => _dataList;
+    public System.Collections.Generic.List<cfg.EquipLevel> DataList => _dataList;
 
     public void ResolveRef(Tables tables)
     {

@@ -2,31 +2,31 @@ namespace cfg.Game
 {
 public partial class TBGallery
 {
-    readonly System.Collections.Generic.Dictionary<int, cfg.Game.Gallery> _dataMap;
-    readonly System.Collections.Generic.List<cfg.Game.Gallery> _dataList;
+    readonly System.Collections.Generic.Dictionary<int, cfg.Gallery> _dataMap;
+    readonly System.Collections.Generic.List<cfg.Gallery> _dataList;
     
     public TBGallery(SimpleJSON.JSONNode _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, cfg.Game.Gallery>();
-        _dataList = new System.Collections.Generic.List<cfg.Game.Gallery>();
+        _dataMap = new System.Collections.Generic.Dictionary<int, cfg.Gallery>();
+        _dataList = new System.Collections.Generic.List<cfg.Gallery>();
         
         foreach(SimpleJSON.JSONNode _ele in _buf.Children)
         {
             if(!_ele.IsObject) { throw new Luban.SerializationException(); }
-            cfg.Game.Gallery _v;
-            _v = cfg.Game.Gallery.DeserializeGallery(_ele);
+            cfg.Gallery _v;
+            _v = cfg.Gallery.DeserializeGallery(_ele);
             _dataList.Add(_v);
             _dataMap.Add(_v.Id, _v);
         }
         PostInit();
     }
 
-    public System.Collections.Generic.Dictionary<int, cfg.Game.Gallery> DataMap => _dataMap;
-    public System.Collections.Generic.List<cfg.Game.Gallery> DataList => _dataList;
+    public System.Collections.Generic.Dictionary<int, cfg.Gallery> DataMap => _dataMap;
+    public System.Collections.Generic.List<cfg.Gallery> DataList => _dataList;
 
-    public cfg.Game.Gallery GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public cfg.Game.Gallery Get(int key) => _dataMap[key];
-    public cfg.Game.Gallery this[int key] => _dataMap[key];
+    public cfg.Gallery GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public cfg.Gallery Get(int key) => _dataMap[key];
+    public cfg.Gallery this[int key] => _dataMap[key];
 
     public void ResolveRef(Tables tables)
     {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using SimpleJSON;
 using Luban;
-using ProgramScripts;
 
 namespace cfg.Game
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using SimpleJSON;
 using Luban;
-using ProgramScripts;
 
 namespace cfg.Game
 {

@@ -1,6 +1,5 @@
 using SimpleJSON;
 using Luban;
-using ProgramScripts;
 
 namespace cfg.Game
 {

@@ -5,7 +5,6 @@ using System.Text;
 using cfg;
 using GameScripts;
 using SimpleJSON;
-using UnityEngine;
 using YooAsset;
 
 namespace GameBase
@@ -311,7 +310,7 @@ namespace GameBase
             var list = new List<DailyTask>();
             foreach (var data in _tables.TBDailyTask.DataList)
             {
-                if (GameFunc.TaskFunc.GetIsDailyTaskUnlock(data.Id))
+                if (GameScripts.GameFunc.TaskFunc.GetIsDailyTaskUnlock(data.Id))
                 {
                     list.Add(data);
                 }
