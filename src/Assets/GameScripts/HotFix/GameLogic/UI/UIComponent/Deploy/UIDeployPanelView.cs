@@ -1,0 +1,7 @@
+using UI;
+
+public class UIDeployPanelView : UIWidgetView
+{
+    public UIButton StartBtn;
+    public UIButton BackBtn;
+}
