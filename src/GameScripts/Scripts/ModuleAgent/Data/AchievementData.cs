@@ -81,4 +81,22 @@ namespace GameScripts.Enum
         /// </summary>
         TowerDefence=3
     }
+
+    //成就状态
+    public enum ACHIEVEMENT_STATE
+    {
+        /// <summary>
+        /// 已达成
+        /// </summary>
+        COMPLETE = 1
+    }
+
+    //图鉴状态
+    public enum GALLERY_STATE
+    {
+        /// <summary>
+        /// 已解锁
+        /// </summary>
+        UNLOCK = 1
+    }
 }

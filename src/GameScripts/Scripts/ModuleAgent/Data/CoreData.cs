@@ -15,4 +15,12 @@ namespace GameScripts.Enum
         DAMAGE_REDUCE = 2,
     }
 
+    //核心科技状态
+    public enum CORE_TECH_STATE
+    {
+        /// <summary>
+        /// 已解锁
+        /// </summary>
+        Unlock = 1
+    }
 }

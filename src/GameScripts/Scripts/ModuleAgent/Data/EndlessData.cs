@@ -75,6 +75,27 @@ namespace GameScripts.Enum
         /// <summary>
         /// 3 立即恢复基地血量 n    触发时机:挑战选项 n为选择的候选词条
         /// </summary>
-        CoreHpRecover =26
+        CoreHpRecover =26,
+
+        /// <summary>
+        /// 词条库 首次挑选（建造塔）
+        /// </summary>
+        FIRST = 1,
+
+        /// <summary>
+        /// 词条库 普通
+        /// </summary>
+        NORMAL = 2
+    }
+
+    /// <summary>
+    /// 无尽存档复活状态
+    /// </summary>
+    public enum ENDLESS_DATA_REVIVE_STATE
+    {
+        /// <summary>
+        /// 可复活（读档后弹出词条选择）
+        /// </summary>
+        ReviveAvailable = 1
     }
 }

@@ -144,7 +144,8 @@ namespace GameScripts.Enum
         EQUIP_3 =3,
         EQUIP_4 =4,
         EQUIP_5 =5,
-        EQUIP_6 =6
+        EQUIP_6 =6,
+        SPECIAL =7 // 炮塔专属武器
     }
 
 }

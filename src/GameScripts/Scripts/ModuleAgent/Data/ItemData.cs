@@ -33,4 +33,18 @@ namespace GameScripts.Enum
         SelectablePackage = 3,
         RandomPackage = 4,
     }
+
+    /// <summary>
+    /// 道具品质
+    /// </summary>
+    public enum ITEM_QUALITY
+    {
+        COLOR_WHITE = 1,
+        COLOR_BLUE = 2,
+        COLOR_PURPLE = 3,
+        COLOR_GOLDEN = 4,
+        COLOR_PINK = 5,
+        COLOR_RED = 6,
+        COLOR_Orang = 7,
+    }
 }

@@ -19,4 +19,13 @@ namespace GameScripts.Enum
         Received= 2,
         
     }
+
+    //每日任务领奖状态
+    public enum DAILY_TASK_STATE
+    {
+        /// <summary>
+        /// 已领取
+        /// </summary>
+        PICKED = 1
+    }
 }
