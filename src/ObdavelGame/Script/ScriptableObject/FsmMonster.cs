@@ -1,5 +1,4 @@
 using GameBase;
-using GameScripts.GameCalculator;
 using UniFramework.Machine;
 using UnityEngine;
 

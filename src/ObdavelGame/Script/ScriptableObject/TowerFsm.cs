@@ -3,7 +3,6 @@ using GameScripts.Enum;
 using GameScripts.GameActor;
 using GameScripts.GameAgent;
 using GameScripts.EventDefines;
-using GameScripts.GameCalculator;
 using UniFramework.Machine;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using ExcelConfig;
 using GameScripts.UI.UIBattle;
 using UnityEngine;
 

@@ -1,6 +1,4 @@
-using GameScripts.GameCore;
 using UniFramework.Event;
-using ExcelConfig;
 using System.Collections.Generic;
 
 namespace GameScripts.EventDefines

@@ -4,13 +4,8 @@ using cfg;
 using System.Collections.Concurrent;
 using System;
 using GameScripts.UI;
-using GameScripts.UI.UIEntryUpgrade;
-using GameScripts.UI.UIEquipDetail;
 using GameScripts.UI.UICollection;
 using GameScripts.UI.UITreasureBondUpgrade;
-using GameScripts.UI.UIGainEquip;
-using GameScripts.UI.UI_Mall;
-using GameScripts.UI.UIChangeEquip;
 
 namespace GameScripts
 {

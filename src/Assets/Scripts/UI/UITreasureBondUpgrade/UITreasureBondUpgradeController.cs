@@ -1,17 +1,12 @@
 using UI;
 using System.Collections.Generic;
 using cfg;
-using cfg.equip;
 using GameScripts.EventDefines;
 using GameScripts.GameData;
 using GameScripts.GameFunc;
-using GameScripts.UI.UIChangeEquip;
 using GameScripts.UI.UICollection;
-using GameScripts.UI.UIEquipDetail;
 using GameScripts.UI.UIItem;
-using Twinkle;
 using UI;
-using UIWidgets;
 using UnityEngine.Events;
 using UniFramework.Event;
 

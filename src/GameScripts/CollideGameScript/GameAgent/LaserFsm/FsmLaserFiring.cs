@@ -1,4 +1,3 @@
-using GameScripts.GameTower;
 using UniFramework.Machine;
 using UnityEngine;
 using GameScripts.GameBattle.MonsterBuff;

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using SceneWorld;
 using UnityEngine;
 using UI;
-using UI.UIMain;
 
 namespace GameBase
 {

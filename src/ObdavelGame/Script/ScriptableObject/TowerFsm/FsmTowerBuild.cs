@@ -3,7 +3,6 @@ using GameScripts.Enum;
 using GameScripts.EventDefines;
 using GameScripts.GameActor;
 using GameScripts.GameAgent.MonsterFsm;
-using GameScripts.GameCalculator;
 using UniFramework.Machine;
 using UnityEngine;
 

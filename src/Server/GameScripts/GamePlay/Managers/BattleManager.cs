@@ -9,7 +9,6 @@ using GameScripts.GameBattle;
 using GameScripts.UI;
 using UI;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 namespace GameScripts
 {

@@ -5,9 +5,7 @@ using GameScripts.EventDefines;
 using GameScripts.GameActor;
 using GameScripts.GameAgent;
 using GameScripts.UI;
-using GameScripts.UI.UIChangeEquip;
 using GameScripts.UI.UICollection;
-using GameScripts.UI.UIGainEquip;
 using UI;
 using UniFramework.Event;
 

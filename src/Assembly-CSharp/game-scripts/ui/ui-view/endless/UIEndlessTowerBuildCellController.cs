@@ -5,7 +5,6 @@ using GameScripts.EventDefines.EndlessEventDefine;
 using GameScripts.GameAgent;
 using GameScripts.UI.UIBattle;
 using UI;
-using UI.BattleTipPanel;
 using UniFramework.Event;
 using UnityEngine;
 using UnityEngine.Events;

@@ -1,7 +1,6 @@
 using GameBase;
 using TMPro;
 using UI;
-using UI.BattleGuide;
 using UnityEngine;
 using UnityEngine.UI;
 

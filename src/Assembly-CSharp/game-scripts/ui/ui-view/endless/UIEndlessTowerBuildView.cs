@@ -1,7 +1,6 @@
 using GameBase;
 using TMPro;
 using UI;
-using UI.BattleTipPanel;
 using UniFramework.Utility;
 using UnityEngine;
 using UnityEngine.EventSystems;

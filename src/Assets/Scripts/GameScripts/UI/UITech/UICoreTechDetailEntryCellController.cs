@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using cfg;
-using GameScripts.Config;
 using GameScripts.UI.UIMain;
 using TMPro;
 using UI;

@@ -3,7 +3,6 @@ using cfg;
 using GameScripts.EventDefines.GameEventDefine;
 using TMPro;
 using UI;
-using UI.Anim;
 using UnityEngine;
 
 namespace GameScripts.UI.UITech

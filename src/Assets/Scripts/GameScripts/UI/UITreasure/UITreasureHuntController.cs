@@ -3,7 +3,6 @@ using cfg;
 using DG.Tweening;
 using GameScripts.EventDefines.GameEventDefine;
 using GameScripts.UI.UICommon;
-using GameScripts.UI.UIPlayer;
 using UI;
 using UniFramework.Event;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using cfg;
-using GameScripts.Config;
 using TMPro;
 using UI;
 using UnityEngine;

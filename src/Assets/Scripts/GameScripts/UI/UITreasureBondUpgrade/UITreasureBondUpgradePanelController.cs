@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using cfg;
 using GameScripts.EventDefines.GameEventDefine;
-using GameScripts.Utils;
 using TMPro;
 using UI;
 using UnityEngine;

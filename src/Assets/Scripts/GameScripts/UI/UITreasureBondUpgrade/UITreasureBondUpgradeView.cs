@@ -1,4 +1,3 @@
-using GameScripts.Config;
 using TMPro;
 using UI;
 using UnityEngine;

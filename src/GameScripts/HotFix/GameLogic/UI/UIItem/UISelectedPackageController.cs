@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Cysharp.Threading.Tasks;
-using GameScripts.GameLogic.DataAgent;
 using UI;
-using UI.UIItem;
 using UnityEngine;
 using UnityEngine.Events;
 

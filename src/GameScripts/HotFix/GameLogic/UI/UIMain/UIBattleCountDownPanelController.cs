@@ -2,7 +2,6 @@ using DG.Tweening;
 using GameScripts.EventDefines.GameEventDefine;
 using System.Collections.Generic;
 using UI;
-using UI.UIMain;
 using UniFramework.Event;
 using UniFramework.Utility;
 using UnityEngine;

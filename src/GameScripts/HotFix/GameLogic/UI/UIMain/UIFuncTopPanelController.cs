@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using GameScripts.Enum;
 using GameScripts.EventDefines;
 using UI;
-using UI.UIFunc;
-using UI.UIMain;
-using UI.UIShop;
-using UI.UITech;
 using UnityEngine;
 
 namespace GameScripts.UI.UIMain

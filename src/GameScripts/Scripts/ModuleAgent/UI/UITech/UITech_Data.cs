@@ -1,5 +1,4 @@
 using cfg;
-using GameScripts.EventDefines.UITechEvent;
 
 namespace GameScripts.UI.UITech
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using cfg.Enum;
 using GameScripts.GameData;
 using GameScripts.UI.UINotice;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using GameBase;
 using GameScripts.GameAgent;
 using GameScripts.GameFunc;
-using GameScripts.UI.UIAdvSelect;
 using UI;
 using UnityEngine;
 using UnityEngine.Events;

@@ -1,5 +1,4 @@
 using UI;
-using UI.Lib;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;

@@ -3,8 +3,6 @@ using GameBase;
 using GameScripts.EventDefines;
 using GameScripts.GameData;
 using GameScripts.UI.UIItem;
-using PEUtility;
-using UI.UIGuide;
 using UniFramework.Event;
 using UnityEngine.Events;
 using Cfg = cfg;

@@ -4,7 +4,6 @@ using GameScripts;
 using GameScripts.DataModel;
 using GameScripts.EventDefines;
 using GameScripts.UI.UICommon;
-using UI.UIGuide;
 using UnityEngine;
 using UnityEngine.Events;
 using Cfg = cfg;
