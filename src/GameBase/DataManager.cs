@@ -544,12 +544,12 @@ namespace GameBase
 
         public int GetTodayEnergyPurchaseCount()
         {
-            var timestampValue = GetTimestampValue((int)GameScripts.Enum.TIMESTAMP_TYPE.EnergyPurchase);
+            var timestampValue = GetTimestampValue((int)GameScripts.Enum.TIMESTAMP_TYPE.EnergyBuyTime);
             var time = GameUtils.FromUnixTimestamp((long)timestampValue);
             var today = DateTime.Today;
             if (time.Date == today.Date)
             {
-                return GetCommonValue((int)GameScripts.Enum.COMMON_VALUE_TYPE.EnergyPurchaseCountForTodayCount);
+                return GetCommonValue((int)GameScripts.Enum.COMMON_VALUE_TYPE.EnergyBuyCount);
             }
 
             return 0;
@@ -625,7 +625,7 @@ namespace GameBase
         {
             var time =
                 GameUtils.FromUnixTimestamp(
-                    Locator.DataManager.GetTimestampValue((int)GameScripts.Enum.TIMESTAMP_TYPE.AchievementLogin));
+                    Locator.DataManager.GetTimestampValue((int)GameScripts.Enum.TIMESTAMP_TYPE.Login));
             var today = DateTime.Today;
             return time.Date != today.Date;
         }
@@ -849,9 +849,9 @@ namespace GameBase
             }
 
             // 增加次数
-            var value = GetCommonValue((int)GameScripts.Enum.COMMON_VALUE_TYPE.EndlessCountForTodayCount);
-            SetTimestampOperation((int)GameScripts.Enum.TIMESTAMP_TYPE.Endless, GameUtils.GetUnixTimestamp());
-            SetCommonValueOperation((int)GameScripts.Enum.COMMON_VALUE_TYPE.EndlessCountForTodayCount, value + 1);
+            var value = GetCommonValue((int)GameScripts.Enum.COMMON_VALUE_TYPE.EndlessBattleCount);
+            SetTimestampOperation((int)GameScripts.Enum.TIMESTAMP_TYPE.EndlessBattleCount, GameUtils.GetUnixTimestamp());
+            SetCommonValueOperation((int)GameScripts.Enum.COMMON_VALUE_TYPE.EndlessBattleCount, value + 1);
             // 任务
             AddDailyTaskValueOperation(GameScripts.Enum.TASK_TYPE.EndlessGame, 1);
             return true;
@@ -989,7 +989,7 @@ namespace GameBase
             {
                 var tempTypeItemValue = typeItemValueList[i];
                 var item = Locator.ConfigManager.GetItem(tempTypeItemValue.Type, tempTypeItemValue.ItemId);
-                if (item.ItemType == (int)GameScripts.Enum.ITEM_TYPE.RandomPackage)
+                if (item.ItemType == (int)GameScripts.Enum.ITEM_TYPE_SUB.RandomPackage)
                 {
                     tempRandomPackageList.Add(tempTypeItemValue);
                     typeItemValueList.RemoveAt(i);
@@ -1022,13 +1022,13 @@ namespace GameBase
 
                 switch (typeItemValue.Type)
                 {
-                    case (int)GameScripts.Enum.ITEM_TYPE.NormalItem:
+                    case (int)GameScripts.Enum.ITEM_TYPE.Noraml:
                         GainNormalItemOperation(typeItemValue);
                         break;
                     case (int)GameScripts.Enum.ITEM_TYPE.TreasureCollection:
                         GainTreasureCollectionOperation(typeItemValue);
                         break;
-                    case (int)GameScripts.Enum.ITEM_TYPE.EquipNoUuid:
+                    case (int)GameScripts.Enum.ITEM_TYPE.Equip:
                         GainEquipOperation(typeItemValue.ItemId, 1);
                         break;
                 }
@@ -1301,7 +1301,7 @@ namespace GameBase
         public bool SetStageStateOperation(float coreHpPercent)
         {
             var stageId = Locator.BattleManager.CurStageId;
-            var curBattleStageState = (int)((GameScripts.Enum.BATTLE_STAGE_STATE)CodeConfig.GetStageState(coreHpPercent));
+            var curBattleStageState = (int)((GameScripts.Enum.STAGE_STATE)CodeConfig.GetStageState(coreHpPercent));
             if (!this._stageSaveDataDic.ContainsKey(stageId))
             {
                 _stageSaveDataDic[stageId] = new StageSaveData(stageId);
@@ -1317,29 +1317,29 @@ namespace GameBase
                 {
                     // 成就 通关自然数增加
                     Locator.DataManager.AddAchievementValueOperation(
-                        (int)GameScripts.Enum.ACHIEVEMENT_TYPE.StageKillCount, 1);
+                        (int)GameScripts.Enum.ACHIEVEMENT_TYPE.StagePass, 1);
                     isStageUnlockEvent = true;
                 }
 
                 stageSaveData.State = curBattleStageState;
 
-                if (curBattleStageState >= (int)GameScripts.Enum.BATTLE_STAGE_STATE.WIN_T)
+                if (curBattleStageState >= (int)GameScripts.Enum.STAGE_STATE.OneStar)
                 {
                     stageSaveData.RewardState1 =
                         stageSaveData.RewardState1 > 1 ? stageSaveData.RewardState1 : 1;
                 }
 
-                if (curBattleStageState >= (int)GameScripts.Enum.BATTLE_STAGE_STATE.WIN_TBT)
+                if (curBattleStageState >= (int)GameScripts.Enum.STAGE_STATE.TwoStar)
                 {
                     stageSaveData.RewardState2 =
                         stageSaveData.RewardState2 > 1 ? stageSaveData.RewardState2 : 1;
                 }
 
-                if (curBattleStageState >= (int)GameScripts.Enum.BATTLE_STAGE_STATE.WIN_ALL)
+                if (curBattleStageState >= (int)GameScripts.Enum.STAGE_STATE.ThreeStar)
                 {
                     // 成就 完美通关自然数增加
                     Locator.DataManager.AddAchievementValueOperation(
-                        (int)GameScripts.Enum.ACHIEVEMENT_TYPE.StageMaxKillCount, 1);
+                        (int)GameScripts.Enum.ACHIEVEMENT_TYPE.ThreeStarPass, 1);
                     stageSaveData.RewardState3 =
                         stageSaveData.RewardState3 > 1 ? stageSaveData.RewardState3 : 1;
                 }
@@ -1412,15 +1412,15 @@ namespace GameBase
             switch (stageRewardIndex)
             {
                 case 1:
-                    stageSaveData.RewardState1 = (int)GameScripts.Enum.STAGE_REWARD_STATE.PICKED;
+                    stageSaveData.RewardState1 = (int)GameScripts.Enum.TASK_STATE.Received;
                     rewardList = stageConfig.StageReward1;
                     break;
                 case 2:
-                    stageSaveData.RewardState2 = (int)GameScripts.Enum.STAGE_REWARD_STATE.PICKED;
+                    stageSaveData.RewardState2 = (int)GameScripts.Enum.TASK_STATE.Received;
                     rewardList = stageConfig.StageReward2;
                     break;
                 case 3:
-                    stageSaveData.RewardState3 = (int)GameScripts.Enum.STAGE_REWARD_STATE.PICKED;
+                    stageSaveData.RewardState3 = (int)GameScripts.Enum.TASK_STATE.Received;
                     rewardList = stageConfig.StageReward3;
                     break;
             }
@@ -1966,7 +1966,7 @@ namespace GameBase
         {
             List<cfg.TypeItemValue> typeItemValueList = new List<cfg.TypeItemValue>();
 
-            cfg.TypeItemValue energyItem = new cfg.TypeItemValue((int)GameScripts.Enum.ITEM_TYPE.NormalItem,
+            cfg.TypeItemValue energyItem = new cfg.TypeItemValue((int)GameScripts.Enum.ITEM_TYPE.Noraml,
                 (int)GameScripts.Enum.VALUE_ITEM_TYPE.Energy, value);
             typeItemValueList.Add(energyItem);
 
@@ -2000,7 +2000,7 @@ namespace GameBase
 
             List<cfg.TypeItemValue> typeItemValueList = new List<cfg.TypeItemValue>();
 
-            cfg.TypeItemValue energyItem = new cfg.TypeItemValue((int)GameScripts.Enum.ITEM_TYPE.NormalItem,
+            cfg.TypeItemValue energyItem = new cfg.TypeItemValue((int)GameScripts.Enum.ITEM_TYPE.Noraml,
                 (int)GameScripts.Enum.VALUE_ITEM_TYPE.Energy, resultAddCount);
             typeItemValueList.Add(energyItem);
             var val = GainItemOperation(typeItemValueList, false);
@@ -2049,8 +2049,8 @@ namespace GameBase
             int todayEnergyPurchaseCount = GetTodayEnergyPurchaseCount();
             todayEnergyPurchaseCount++;
             SetCommonValueOperation(
-                (int)GameScripts.Enum.COMMON_VALUE_TYPE.EnergyPurchaseCountForTodayCount, todayEnergyPurchaseCount);
-            SetTimestampOperation((int)GameScripts.Enum.TIMESTAMP_TYPE.EnergyPurchase, GameUtils.GetUnixTimestamp());
+                (int)GameScripts.Enum.COMMON_VALUE_TYPE.EnergyBuyCount, todayEnergyPurchaseCount);
+            SetTimestampOperation((int)GameScripts.Enum.TIMESTAMP_TYPE.EnergyBuyTime, GameUtils.GetUnixTimestamp());
         }
 
         public bool SetTimestampOperation(int key, long value)
@@ -2076,7 +2076,7 @@ namespace GameBase
         {
             var time =
                 GameUtils.FromUnixTimestamp(
-                    Locator.DataManager.GetTimestampValue((int)GameScripts.Enum.TIMESTAMP_TYPE.DailyTaskRefresher));
+                    Locator.DataManager.GetTimestampValue((int)GameScripts.Enum.TIMESTAMP_TYPE.DailyTaskRefresh));
             var today = DateTime.Today;
             if (time.Date == today.Date)
             {
@@ -2084,7 +2084,7 @@ namespace GameBase
             }
 
             var timestamp = GameUtils.GetUnixTimestamp();
-            SetTimestampOperation((int)GameScripts.Enum.TIMESTAMP_TYPE.DailyTaskRefresher, timestamp);
+            SetTimestampOperation((int)GameScripts.Enum.TIMESTAMP_TYPE.DailyTaskRefresh, timestamp);
 
             _dailyTaskSaveData.Dic = new Dictionary<int, int>();
             _dailyTaskSaveData.StateDic = new Dictionary<int, int>();
@@ -2148,7 +2148,7 @@ namespace GameBase
         {
             var time =
                 GameUtils.FromUnixTimestamp(
-                    Locator.DataManager.GetTimestampValue((int)GameScripts.Enum.TIMESTAMP_TYPE.DailyRefresher));
+                    Locator.DataManager.GetTimestampValue((int)GameScripts.Enum.TIMESTAMP_TYPE.DailyRefresh));
             var today = DateTime.Today;
             if (time.Date == today.Date)
             {
@@ -2156,7 +2156,7 @@ namespace GameBase
             }
 
             var timestamp = GameUtils.GetUnixTimestamp();
-            SetTimestampOperation((int)GameScripts.Enum.TIMESTAMP_TYPE.DailyRefresher, timestamp);
+            SetTimestampOperation((int)GameScripts.Enum.TIMESTAMP_TYPE.DailyRefresh, timestamp);
 
             _dailyRefreshSaveData.Dic = new Dictionary<int, int>();
             Locator.DataSaveManager.DailyRefreshSaveDataSaving();
@@ -2346,7 +2346,7 @@ namespace GameBase
                     {
                         this._achievementSaveData.StateDic[achievement.Id] =
                             Convert.ToInt32(GameScripts.Enum.ACHIEVEMENT_STATE.COMPLETE);
-                        if (GameScripts.GameFunc.CommonFunc.GetIsFuncOpen((int)GameScripts.Enum.FUNC_ID.Achievement))
+                        if (GameScripts.GameFunc.CommonFunc.GetIsFuncOpen((int)GameScripts.Enum.FUNCTION.Achievement))
                         {
                             Locator.NoticeManager.OnNotice(
                                 $"解锁成就<color=#00B416>{achievement.Name}</color>");
@@ -2386,7 +2386,7 @@ namespace GameBase
                     {
                         _gallerySaveData.StateDic[gallery.Id] =
                             Convert.ToInt32(GameScripts.Enum.GALLERY_STATE.UNLOCK);
-                        if (GameScripts.GameFunc.CommonFunc.GetIsFuncOpen((int)GameScripts.Enum.FUNC_ID.Gallery))
+                        if (GameScripts.GameFunc.CommonFunc.GetIsFuncOpen((int)GameScripts.Enum.FUNCTION.Gallery))
                         {
                             Locator.NoticeManager.OnNotice(
                                 $"解锁成就<color=#00B416>{gallery.Name}</color>");
@@ -2403,9 +2403,9 @@ namespace GameBase
 
         public bool SweepStageOperation(int stageId)
         {
-            var isFuncOpen = GameScripts.GameFunc.CommonFunc.GetIsFuncOpen((int)GameScripts.Enum.FUNC_ID.StageSweep);
-            var isUnlock = (GameScripts.Enum.BATTLE_STAGE_STATE)(GetStageSaveData(stageId).State) >=
-                           GameScripts.Enum.BATTLE_STAGE_STATE.WIN_ALL;
+            var isFuncOpen = GameScripts.GameFunc.CommonFunc.GetIsFuncOpen((int)GameScripts.Enum.FUNCTION.Sweep);
+            var isUnlock = (GameScripts.Enum.STAGE_STATE)(GetStageSaveData(stageId).State) >=
+                           GameScripts.Enum.STAGE_STATE.ThreeStar;
             if (!(isFuncOpen && isUnlock))
             {
                 return false;
@@ -2424,7 +2424,7 @@ namespace GameBase
         public bool UseSelectedPackage(int itemId, int rewardItemId)
         {
             List<cfg.TypeItemValue> costList = new List<cfg.TypeItemValue>();
-            costList.Add(new cfg.TypeItemValue((int)GameScripts.Enum.ITEM_TYPE.NormalItem, itemId, 1));
+            costList.Add(new cfg.TypeItemValue((int)GameScripts.Enum.ITEM_TYPE.Noraml, itemId, 1));
             var isPaySuccess = PayItemOperation(costList);
             if (!isPaySuccess)
             {
@@ -2458,7 +2458,7 @@ namespace GameBase
         public bool UseRandomPackage(int itemId)
         {
             List<cfg.TypeItemValue> costList = new List<cfg.TypeItemValue>();
-            costList.Add(new cfg.TypeItemValue((int)GameScripts.Enum.ITEM_TYPE.NormalItem, itemId, 1));
+            costList.Add(new cfg.TypeItemValue((int)GameScripts.Enum.ITEM_TYPE.Noraml, itemId, 1));
             var isPaySuccess = PayItemOperation(costList);
             if (!isPaySuccess)
             {
@@ -2604,7 +2604,7 @@ namespace GameBase
 
             for (var l = 0; l < count; l++)
             {
-                int pityCount = GetCommonValue((int)GameScripts.Enum.COMMON_VALUE_TYPE.TreasurePityCount);
+                int pityCount = GetCommonValue((int)GameScripts.Enum.COMMON_VALUE_TYPE.TreasureHuntGuaranteeCount);
                 Debug.Log($"保底次数：{pityCount}");
                 pityCount++;
 
@@ -2624,23 +2624,23 @@ namespace GameBase
                 if (treasureRewardConfig.LibraryId == treasureBaseConfig.PityLibraryId)
                 {
                     SetCommonValueOperation(
-                        (int)GameScripts.Enum.COMMON_VALUE_TYPE.TreasurePityCount, 0);
+                        (int)GameScripts.Enum.COMMON_VALUE_TYPE.TreasureHuntGuaranteeCount, 0);
                 }
                 else
                 {
                     SetCommonValueOperation(
-                        (int)GameScripts.Enum.COMMON_VALUE_TYPE.TreasurePityCount, pityCount);
+                        (int)GameScripts.Enum.COMMON_VALUE_TYPE.TreasureHuntGuaranteeCount, pityCount);
                 }
 
                 getItemValueList.AddRange(treasureRewardConfig.RewardList);
             }
 
 
-            SetTimestampOperation((int)GameScripts.Enum.TIMESTAMP_TYPE.TreasureHunt,
+            SetTimestampOperation((int)GameScripts.Enum.TIMESTAMP_TYPE.TreasureHuntCount,
                 GameUtils.GetUnixTimestamp());
-            int todayDrawCount = GetCommonValue((int)GameScripts.Enum.COMMON_VALUE_TYPE.TreasureDrawCountForToday);
+            int todayDrawCount = GetCommonValue((int)GameScripts.Enum.COMMON_VALUE_TYPE.TreasureHuntCount);
             SetCommonValueOperation(
-                (int)GameScripts.Enum.COMMON_VALUE_TYPE.TreasureDrawCountForToday, todayDrawCount + count);
+                (int)GameScripts.Enum.COMMON_VALUE_TYPE.TreasureHuntCount, todayDrawCount + count);
             GainItemOperation(getItemValueList, false);
             GameEventDefine.TreasureHuntEvent.SendEventMessage();
             GameScripts.GameFunc.CommonFunc.PopRewardView(getItemValueList);

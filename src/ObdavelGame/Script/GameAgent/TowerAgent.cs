@@ -11,7 +11,6 @@ using GameScripts.EventDefines;
 using GameScripts.GameBattle.TowerBuff;
 using GameScripts.GameData;
 using GameScripts.EndlessGameAgent;
-using GameScripts.GameCalculator;
 using UniFramework.Machine;
 using UnityEngine;
 
@@ -319,7 +318,7 @@ namespace GameScripts.GameAgent
             List<TypeItemValue> towerAttackGainItemList = EquipFunc.GetTowerAttackGainItemList(_towerGuid);
             if (towerAttackGainItemList.Count > 0)
             {
-                Locator.DataManager.GainItemOperation(towerAttackGainItemList, isShowTips: true);
+                Locator.DataManager.GainItemOperation(towerAttackGainItemList, isNotice: true);
             }
         }
 
@@ -348,7 +347,7 @@ namespace GameScripts.GameAgent
         protected override void OnDead()
         {
             base.OnDead();
-            Locator.DataManager.AddAchievementValueOperation((int)ACHIEVEMENT_TYPE.TOWER_BLOOD_DAMAGE_COUNT, 1);
+            Locator.DataManager.AddAchievementValueOperation((int)ACHIEVEMENT_TYPE.TowerDestroyed, 1);
         }
 
         public virtual void CreateBullet()
@@ -480,10 +479,10 @@ namespace GameScripts.GameAgent
             Dictionary<int, int> achievementStateDic = Locator.DataManager.GetAchievementStateDic();
             foreach (var pair in achievementStateDic)
             {
-                if (pair.Value == (int)ACHIEVEMENT_STATE.RECEIVED)
+                if (pair.Value == (int)ACHIEVEMENT_STATE.COMPLETE)
                 {
                     Achievement achievementConfig = Locator.ConfigManager.GetAchievement(pair.Key);
-                    if (achievementConfig.EffectType == (int)ACHIEVEMENT_EFFECT_TYPE.TOWER_DEFENCE)
+                    if (achievementConfig.EffectType == (int)ACHIEVEMENT_EFFECT_TYPE.TowerDefence)
                     {
                         _achievementTowerDefence += achievementConfig.EffectParam;
                     }

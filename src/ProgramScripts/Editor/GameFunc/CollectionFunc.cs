@@ -22,27 +22,27 @@ namespace GameScripts.GameFunc
         {
             switch((ACHIEVEMENT_TYPE)type)
             {
-                case ACHIEVEMENT_TYPE.MONSTER_KILL_COUNT:return  "累计击杀 {0} 只怪物";
-                case ACHIEVEMENT_TYPE.HEAD_QUATER_BOMB_COUNT:return "基地爆炸 {0} 次";
-                case ACHIEVEMENT_TYPE.TOWER_BOMB_COUNT: return "塔损坏 {0} 次";
-                case ACHIEVEMENT_TYPE.PLAYER_STAGE: return "通关关卡 {0}";
-                case ACHIEVEMENT_TYPE.PLAYER_STAGE_NO_INJURY: return "无伤通关关卡 {0} 次";
-                case ACHIEVEMENT_TYPE.TOWER_PLUGIN: return "防御塔插件总等级达到 {0}";
-                case ACHIEVEMENT_TYPE.DAYS_ONLINE: return "登录总共 {0} 天";
-                case ACHIEVEMENT_TYPE.ENDLESS_STAGE: return "无尽关卡达到 {0} 轮次";
-                case ACHIEVEMENT_TYPE.AD_SEE_COUNT: return "观看广告 {0} 次";
-                case ACHIEVEMENT_TYPE.CONSUME_DIAMOND: return "累计消耗钻石 {0} 个";
-                case ACHIEVEMENT_TYPE.SHOP_REFRESH: return "商店刷新 {0} 次";
+                case ACHIEVEMENT_TYPE.KillMonster:return  "累计击杀 {0} 只怪物";
+                case ACHIEVEMENT_TYPE.CoreDestroyed:return "基地爆炸 {0} 次";
+                case ACHIEVEMENT_TYPE.TowerDestroyed: return "塔损坏 {0} 次";
+                case ACHIEVEMENT_TYPE.StagePass: return "通关关卡 {0}";
+                case ACHIEVEMENT_TYPE.ThreeStarPass: return "无伤通关关卡 {0} 次";
+                case ACHIEVEMENT_TYPE.EquipTotalLevel: return "防御塔插件总等级达到 {0}";
+                case ACHIEVEMENT_TYPE.LoginTotalDay: return "登录总共 {0} 天";
+                case ACHIEVEMENT_TYPE.EndlessPass: return "无尽关卡达到 {0} 轮次";
+                case ACHIEVEMENT_TYPE.WatchAd: return "观看广告 {0} 次";
+                case ACHIEVEMENT_TYPE.DiamondConsume: return "累计消耗钻石 {0} 个";
+                case ACHIEVEMENT_TYPE.ShopRefresh: return "商店刷新 {0} 次";
                 default:  return "";
             }
         }
         public static string GetEffectDes(int type)
         {
-            switch ((COLLECTION_EFFECT_TYPE)type)
+            switch ((ACHIEVEMENT_EFFECT_TYPE)type)
             {
-                case COLLECTION_EFFECT_TYPE.ENEMY_ADD_DAMAGE: return "所有怪物受到的伤害+{0}";
-                case COLLECTION_EFFECT_TYPE.CORE_REDUCE_DAMAGE: return "核心伤害减免+{0}";
-                case COLLECTION_EFFECT_TYPE.TOWER_REFUCE_DAMAGE: return "防御塔伤害减免+{0}";
+                case ACHIEVEMENT_EFFECT_TYPE.ExtraDamage: return "所有怪物受到的伤害+{0}";
+                case ACHIEVEMENT_EFFECT_TYPE.CoreDefence: return "核心伤害减免+{0}";
+                case ACHIEVEMENT_EFFECT_TYPE.TowerDefence: return "防御塔伤害减免+{0}";
                 default: return "";
             }
         }
@@ -111,7 +111,7 @@ namespace GameScripts.GameFunc
 
         public static bool GetIsNewTodayTreasureCount()
         {
-            var lastTime = GameUtils.FromUnixTimestamp(Locator.DataManager.GetTimestampValue((int)TIMESTAMP_TYPE.LAST_TREASURE_TIME));
+            var lastTime = GameUtils.FromUnixTimestamp(Locator.DataManager.GetTimestampValue((int)TIMESTAMP_TYPE.TreasureHuntCount));
             return lastTime.Date != System.DateTime.Today.Date;
         }
         public static int GetTodayLeftTreasureHuntCount()
@@ -119,14 +119,14 @@ namespace GameScripts.GameFunc
             var cfg = Locator.ConfigManager.GetTreasureBase();
             if (GetIsNewTodayTreasureCount())
             {
-                Locator.DataManager.SetCommonValueOperation((int)COMMON_VALUE_TYPE.TREASURE_COUNT, 0);
-                Locator.DataManager.SetTimestampOperation((int)TIMESTAMP_TYPE.LAST_TREASURE_TIME, 
+                Locator.DataManager.SetCommonValueOperation((int)COMMON_VALUE_TYPE.TreasureHuntCount, 0);
+                Locator.DataManager.SetTimestampOperation((int)TIMESTAMP_TYPE.TreasureHuntCount, 
                     GameUtils.GetUnixTimestamp(System.DateTime.Now));
                 return cfg.DayCountLimit;
             }
             else
             {
-                var count = Locator.DataManager.GetCommonValue((int)COMMON_VALUE_TYPE.TREASURE_COUNT);
+                var count = Locator.DataManager.GetCommonValue((int)COMMON_VALUE_TYPE.TreasureHuntCount);
                 return cfg.DayCountLimit- count;
             }
         }

@@ -21,11 +21,11 @@ namespace GameScripts.GameFunc
         {
             switch (entryEffectType)
             {
-                case (int)ENDLESS_EFFECT_TYPE.ATTACK: return true;
-                case (int)ENDLESS_EFFECT_TYPE.HP_INCREASE: return true;
-                case (int)ENDLESS_EFFECT_TYPE.CRI_INCREASE: return true;
-                case (int)ENDLESS_EFFECT_TYPE.CRI_DAMAGE_INCREASE: return true;
-                case (int)ENDLESS_EFFECT_TYPE.DEFENCE: return true;
+                case (int)ENDLESS_ENTRY_TYPE.TowerDamageIncrease: return true;
+                case (int)ENDLESS_ENTRY_TYPE.TowerHpIncrease: return true;
+                case (int)ENDLESS_ENTRY_TYPE.TowerCritRate: return true;
+                case (int)ENDLESS_ENTRY_TYPE.TowerCritDamage: return true;
+                case (int)ENDLESS_ENTRY_TYPE.TowerHitDecrease: return true;
             }
             return false;
         }
@@ -34,24 +34,24 @@ namespace GameScripts.GameFunc
         {
             switch (entryEffectType)
             {
-                case (int)ENDLESS_EFFECT_TYPE.BULLET: return (int)ATTRIBUTE_TYPE.SHOOT_NUM;
-                case (int)ENDLESS_EFFECT_TYPE.ATTACK_SPEED: return (int)ATTRIBUTE_TYPE.ATTACK_CD;
-                case (int)ENDLESS_EFFECT_TYPE.BOUNCE: return (int)ATTRIBUTE_TYPE.BOUNCE_COUNT;
-                case (int)ENDLESS_EFFECT_TYPE.BOMB_RANGE: return (int)ATTRIBUTE_TYPE.BOMB_SIZE;
-                case (int)ENDLESS_EFFECT_TYPE.BOMB_DAMAGE_INCREASE: return (int)ATTRIBUTE_TYPE.BOMB_DAMAGE;
-                case (int)ENDLESS_EFFECT_TYPE.FIRE_DAMAGE_INCREASE: return (int)ATTRIBUTE_TYPE.FIRE_DAMAGE;
-                case (int)ENDLESS_EFFECT_TYPE.SLOW_RANGE_INCREASE: return (int)ATTRIBUTE_TYPE.SLOW_RANGE;
-                case (int)ENDLESS_EFFECT_TYPE.SLOW_EFFECT_INCREASE: return (int)ATTRIBUTE_TYPE.SLOW;
-                case (int)ENDLESS_EFFECT_TYPE.SHOOT_SPEED: return (int)ATTRIBUTE_TYPE.SHOOT_SPEED;
-                case (int)ENDLESS_EFFECT_TYPE.KNOCK_BACK: return (int)ATTRIBUTE_TYPE.KNOCK_BACK;
-                case (int)ENDLESS_EFFECT_TYPE.ATTACK_RANGE: return (int)ATTRIBUTE_TYPE.ATTACK_RANGE;
-                case (int)ENDLESS_EFFECT_TYPE.SKILL_DAMAGE_INCREASE: return (int)ATTRIBUTE_TYPE.SKILL_NUM;
-                case (int)ENDLESS_EFFECT_TYPE.SKILL_RELEASE_TIME: return (int)ATTRIBUTE_TYPE.SKILL_DURATION;
-                case (int)ENDLESS_EFFECT_TYPE.FROST_DAMAGE_INCREASE: return (int)ATTRIBUTE_TYPE.SKILL_DAMAGE;
-                case (int)ENDLESS_EFFECT_TYPE.FROST_SLOW_INCREASE: return (int)ATTRIBUTE_TYPE.FROST;
-                case (int)ENDLESS_EFFECT_TYPE.FORK_LIGHTNING: return (int)ATTRIBUTE_TYPE.FORK_LIGHTNING;
-                case (int)ENDLESS_EFFECT_TYPE.LIGHTNING_DAMAGE_INCREASE: return (int)ATTRIBUTE_TYPE.FORK_LIGHTNING_DAMAGE;
-                case (int)ENDLESS_EFFECT_TYPE.SMALL_LIGHTNING: return (int)ATTRIBUTE_TYPE.SKILL_HURT_COUNT;
+                case (int)ENDLESS_ENTRY_TYPE.Tower1Effect1: return (int)Tower_1_Feature.Trajectory;
+                case (int)ENDLESS_ENTRY_TYPE.Tower1Effect2: return (int)Tower_1_Feature.AttackSpeed;
+                case (int)ENDLESS_ENTRY_TYPE.Tower1Effect3: return (int)Tower_1_Feature.Rebound;
+                case (int)ENDLESS_ENTRY_TYPE.Tower2Effect1: return (int)Tower_2_Feature.ExplosionRange;
+                case (int)ENDLESS_ENTRY_TYPE.Tower2Effect2: return (int)Tower_2_Feature.ExplosionDamage;
+                case (int)ENDLESS_ENTRY_TYPE.Tower2Effect3: return (int)Tower_2_Feature.BurnDamage;
+                case (int)ENDLESS_ENTRY_TYPE.Tower3Effect1: return (int)Tower_3_Feature.SlowRange;
+                case (int)ENDLESS_ENTRY_TYPE.Tower3Effect2: return (int)Tower_3_Feature.SlowRate;
+                case (int)ENDLESS_ENTRY_TYPE.Tower3Effect3: return (int)Tower_3_Feature.Trajectory;
+                case (int)ENDLESS_ENTRY_TYPE.Tower4Effect1: return (int)Tower_4_Feature.KnockBack;
+                case (int)ENDLESS_ENTRY_TYPE.Tower4Effect2: return (int)ATTRIBUTE_TYPE.ATTACK_RANGE;
+                case (int)ENDLESS_ENTRY_TYPE.Tower4Effect3: return (int)Tower_4_Feature.ReleaseCount;
+                case (int)ENDLESS_ENTRY_TYPE.Tower5Effect1: return (int)Tower_5_Feature.LaserDuration;
+                case (int)ENDLESS_ENTRY_TYPE.Tower5Effect2: return (int)Tower_5_Feature.ExtraDamage;
+                case (int)ENDLESS_ENTRY_TYPE.Tower5Effect3: return (int)Tower_5_Feature.SlowRate;
+                case (int)ENDLESS_ENTRY_TYPE.Tower6Effect1: return (int)Tower_6_Feature.LinkCount;
+                case (int)ENDLESS_ENTRY_TYPE.Tower6Effect2: return (int)Tower_6_Feature.ExtraDamage;
+                case (int)ENDLESS_ENTRY_TYPE.Tower6Effect3: return (int)Tower_6_Feature.LittleLightning;
                 default: return 0;
             }
         }
@@ -96,85 +96,85 @@ namespace GameScripts.GameFunc
                 var towerCfg = Locator.ConfigManager.GetTower(cfg.TowerType, 1);
                 towerName = towerCfg.Name;
             }
-            switch ((ENDLESS_EFFECT_TYPE)cfg.EffectType)
+            switch ((ENDLESS_ENTRY_TYPE)cfg.EffectType)
             {
-                case ENDLESS_EFFECT_TYPE.BUY_TOWER:
+                case ENDLESS_ENTRY_TYPE.Tower:
                     var towerCfg = Locator.ConfigManager.GetTower(cfg.EffectValue, 1);
                     ret = $"建造{towerCfg.Name}";
                     break;
-                case ENDLESS_EFFECT_TYPE.BULLET:
+                case ENDLESS_ENTRY_TYPE.Tower1Effect1:
                     ret = $"{towerName}增加{cfg.EffectValue}弹道";
                     break;
-                case ENDLESS_EFFECT_TYPE.ATTACK_SPEED:
+                case ENDLESS_ENTRY_TYPE.Tower1Effect2:
                     ret = $"{towerName}增加{cfg.EffectValue/100}%攻速";
                     break;
-                case ENDLESS_EFFECT_TYPE.BOUNCE:
+                case ENDLESS_ENTRY_TYPE.Tower1Effect3:
                     ret = $"{towerName}增加{cfg.EffectValue}弹射";
                     break;
-                case ENDLESS_EFFECT_TYPE.BOMB_RANGE:
+                case ENDLESS_ENTRY_TYPE.Tower2Effect1:
                     ret = $"{towerName}增加{cfg.EffectValue/100}%爆炸范围";
                     break;
-                case ENDLESS_EFFECT_TYPE.BOMB_DAMAGE_INCREASE:
+                case ENDLESS_ENTRY_TYPE.Tower2Effect2:
                     ret = $"{towerName}增加{cfg.EffectValue/100}%爆炸伤害";
                     break;
-                case ENDLESS_EFFECT_TYPE.FIRE_DAMAGE_INCREASE:
+                case ENDLESS_ENTRY_TYPE.Tower2Effect3:
                     ret = $"{towerName}增加{cfg.EffectValue/100}%灼烧伤害";
                     break;
-                case ENDLESS_EFFECT_TYPE.SLOW_RANGE_INCREASE:
+                case ENDLESS_ENTRY_TYPE.Tower3Effect1:
                     ret = $"{towerName}增加{cfg.EffectValue/100}%减速范围";
                     break;
-                case ENDLESS_EFFECT_TYPE.SLOW_EFFECT_INCREASE:
+                case ENDLESS_ENTRY_TYPE.Tower3Effect2:
                     ret = $"{towerName}增加{cfg.EffectValue/100}%减速效果";
                     break;
-                case ENDLESS_EFFECT_TYPE.SHOOT_SPEED:
+                case ENDLESS_ENTRY_TYPE.Tower3Effect3:
                     ret = $"{towerName}增加{cfg.EffectValue}弹道";
                     break;
-                case ENDLESS_EFFECT_TYPE.KNOCK_BACK:
+                case ENDLESS_ENTRY_TYPE.Tower4Effect1:
                     ret = $"{towerName}增加{cfg.EffectValue}击退";
                     break;
-                case ENDLESS_EFFECT_TYPE.ATTACK_RANGE:
+                case ENDLESS_ENTRY_TYPE.Tower4Effect2:
                     ret = $"{towerName}增加{cfg.EffectValue/100}%弹道范围";
                     break;
-                case ENDLESS_EFFECT_TYPE.SKILL_DAMAGE_INCREASE:
+                case ENDLESS_ENTRY_TYPE.Tower4Effect3:
                     ret = $"{towerName}增加{cfg.EffectValue}释放次数";
                     break;
-                case ENDLESS_EFFECT_TYPE.SKILL_RELEASE_TIME:
+                case ENDLESS_ENTRY_TYPE.Tower5Effect1:
                     ret = $"{towerName}增加{cfg.EffectValue}s持续时间";
                     break;
-                case ENDLESS_EFFECT_TYPE.FROST_DAMAGE_INCREASE:
+                case ENDLESS_ENTRY_TYPE.Tower5Effect2:
                     ret = $"{towerName}增加{cfg.EffectValue / 100}%伤害";
                     break;
-                case ENDLESS_EFFECT_TYPE.FROST_SLOW_INCREASE:
+                case ENDLESS_ENTRY_TYPE.Tower5Effect3:
                     ret = $"{towerName}增加{cfg.EffectValue / 100}%减速";
                     break;
-                case ENDLESS_EFFECT_TYPE.FORK_LIGHTNING:
+                case ENDLESS_ENTRY_TYPE.Tower6Effect1:
                     ret = $"{towerName}增加{cfg.EffectValue}闪电链";
                     break;
-                case ENDLESS_EFFECT_TYPE.LIGHTNING_DAMAGE_INCREASE:
+                case ENDLESS_ENTRY_TYPE.Tower6Effect2:
                     ret = $"{towerName}增加{cfg.EffectValue/100}%闪电伤害";
                     break;
-                case ENDLESS_EFFECT_TYPE.SMALL_LIGHTNING:
+                case ENDLESS_ENTRY_TYPE.Tower6Effect3:
                     ret = $"{towerName}增加{cfg.EffectValue}小闪电";
                     break;
-                case ENDLESS_EFFECT_TYPE.ATTACK:
+                case ENDLESS_ENTRY_TYPE.TowerDamageIncrease:
                     ret = $"{towerName}伤害增加: {cfg.EffectValue / 100}%";
                     break;
-                case ENDLESS_EFFECT_TYPE.LEVEL_UP:
+                case ENDLESS_ENTRY_TYPE.TowerLevelUp:
                     ret = $"{towerName}升级: {cfg.EffectValue}级";
                     break;
-                case ENDLESS_EFFECT_TYPE.HP_INCREASE:
+                case ENDLESS_ENTRY_TYPE.TowerHpIncrease:
                     ret = $"{towerName}生命值增加: {cfg.EffectValue / 100}%";
                     break;
-                case ENDLESS_EFFECT_TYPE.CRI_INCREASE:
+                case ENDLESS_ENTRY_TYPE.TowerCritRate:
                     ret = $"{towerName}暴击率增加: {cfg.EffectValue / 100}%";
                     break;
-                case ENDLESS_EFFECT_TYPE.CRI_DAMAGE_INCREASE:
+                case ENDLESS_ENTRY_TYPE.TowerCritDamage:
                     ret = $"{towerName}暴击伤害增加: {cfg.EffectValue / 100}%";
                     break;
-                case ENDLESS_EFFECT_TYPE.DEFENCE:
+                case ENDLESS_ENTRY_TYPE.TowerHitDecrease:
                     ret = $"{towerName}受到伤害减免: {cfg.EffectValue / 100}%";
                     break;
-                case ENDLESS_EFFECT_TYPE.HP_RESTORE:
+                case ENDLESS_ENTRY_TYPE.CoreHpRecover:
                     ret = $"基地生命值恢复: {cfg.EffectValue / 100}%";
                     break;
                 default:
@@ -185,7 +185,7 @@ namespace GameScripts.GameFunc
         }
         public static bool GetIsNewTodayEndless()
         {
-            var lastTime = GameUtils.FromUnixTimestamp(Locator.DataManager.GetTimestampValue((int)TIMESTAMP_TYPE.LAST_ENDLESS_TIME));
+            var lastTime = GameUtils.FromUnixTimestamp(Locator.DataManager.GetTimestampValue((int)TIMESTAMP_TYPE.EndlessBattleCount));
             return lastTime.Date != System.DateTime.Today.Date;
         }
 
@@ -195,26 +195,26 @@ namespace GameScripts.GameFunc
             var cfg = Locator.ConfigManager.GetGlobalConfig();
             if (GetIsNewTodayEndless())
             {
-                Locator.DataManager.SetCommonValueOperation((int)COMMON_VALUE_TYPE.ENDLESS_COUNT, 0);
-                Locator.DataManager.SetTimestampOperation((int)TIMESTAMP_TYPE.LAST_ENDLESS_TIME, 
+                Locator.DataManager.SetCommonValueOperation((int)COMMON_VALUE_TYPE.EndlessBattleCount, 0);
+                Locator.DataManager.SetTimestampOperation((int)TIMESTAMP_TYPE.EndlessBattleCount, 
                     GameUtils.GetUnixTimestamp(System.DateTime.Now));
                 return cfg.EndlessCount;
             }
             else
             {
-                var count = Locator.DataManager.GetCommonValue((int)COMMON_VALUE_TYPE.ENDLESS_COUNT);
+                var count = Locator.DataManager.GetCommonValue((int)COMMON_VALUE_TYPE.EndlessBattleCount);
                 return cfg.EndlessCount- count;
             }
         }
 
         public static Dictionary<int, float> GetDamageTypeRateDic(int count, int value) {
             List<(int key, int weight)> dataList = new();
-            dataList.Add(((int)DAMAGE_TYPE.NORMAL, 1));
-            dataList.Add(((int)DAMAGE_TYPE.ICE, 1));
-            dataList.Add(((int)DAMAGE_TYPE.FIRE, 1));
-            dataList.Add(((int)DAMAGE_TYPE.BOMB, 1));
-            dataList.Add(((int)DAMAGE_TYPE.LIGHTNING, 1));
-            dataList.Add(((int)DAMAGE_TYPE.EXPLODE, 1));
+            dataList.Add(((int)DAMAGE_TYPE.Physical, 1));
+            dataList.Add(((int)DAMAGE_TYPE.Cold, 1));
+            dataList.Add(((int)DAMAGE_TYPE.Fire, 1));
+            dataList.Add(((int)DAMAGE_TYPE.Pulse, 1));
+            dataList.Add(((int)DAMAGE_TYPE.Electric, 1));
+            dataList.Add(((int)DAMAGE_TYPE.Thermal, 1));
             var l = CommonFunc.GetRandomValue(dataList, count);
             Dictionary<int, float> ret = new();
             foreach (var i in l)

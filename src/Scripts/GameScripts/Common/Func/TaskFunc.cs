@@ -3,7 +3,6 @@ namespace GameScripts.GameFunc
 #nullable enable
     using System;
     using GameScripts.GameData;
-    using GameScripts.Manager;
     using GameScripts.Enum;
 
     public class TaskFunc
@@ -48,31 +47,31 @@ namespace GameScripts.GameFunc
         {
             switch(taskType)
             {
-                case(int)TASK_TYPE.TASK1:
+                case(int)TASK_TYPE.LoginGame:
                     return "登录游戏{0}次";
-                case(int)TASK_TYPE.TASK2:
+                case(int)TASK_TYPE.EnergyPurchase:
                     return "购买体力{0}次";
-                case(int)TASK_TYPE.TASK3:
+                case(int)TASK_TYPE.EquipEnhance:
                     return "装备强化{0}次";
-                case(int)TASK_TYPE.TASK4:
+                case(int)TASK_TYPE.KillMonster:
                     return "击杀怪物{0}个";
-                case(int)TASK_TYPE.TASK5:
+                case(int)TASK_TYPE.GamePass:
                     return "通关游戏{0}次";
-                case(int)TASK_TYPE.TASK6:
+                case(int)TASK_TYPE.EquipCompose:
                     return "合成装备{0}次";
-                case(int)TASK_TYPE.TASK7:
+                case(int)TASK_TYPE.GamePassStage:
                     return "通关游戏{0}关";
-                case(int)TASK_TYPE.TASK8:
+                case(int)TASK_TYPE.EnergyConsume:
                     return "体力消耗{0}点";
-                case(int)TASK_TYPE.TASK9:
+                case(int)TASK_TYPE.WatchAd:
                     return "观看广告{0}次";
-                case(int)TASK_TYPE.TASK10:
+                case(int)TASK_TYPE.TechUpgrade:
                     return "提升科技{0}次";
-                case(int)TASK_TYPE.TASK11:
+                case(int)TASK_TYPE.DiamondGain:
                     return "累计获得{0}钻石";
-                case(int)TASK_TYPE.TASK12:
+                case(int)TASK_TYPE.EndlessGame:
                     return "进行{0}次无尽模式";
-                case(int)TASK_TYPE.TASK13:
+                case(int)TASK_TYPE.EquipRefine:
                     return "洗炼{0}次装备";
                 default:
                     return "";

@@ -89,7 +89,7 @@ namespace GameScripts.GameAgent
                 agent.Actor.Name = "plot_" + kv.Key;
                 agent.Position = pos;
                 agent.Index = kv.Key;
-                if (Locator.DataManager.GetPlotState(kv.Key) != PLOT_STATE.NONE)
+                if (Locator.DataManager.GetPlotState(kv.Key) != PLOT_STATE.EMPTY)
                 {
                     agent.SetFoundation();
                 }

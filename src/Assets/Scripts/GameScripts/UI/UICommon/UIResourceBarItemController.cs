@@ -45,7 +45,7 @@ namespace GameScripts.UI.UICommon
         private void UpdateLabel()
         {
             var itemId = (int)_valueItemType;
-            var itemConfig = GameBase.Locator.ConfigManager.GetItem((int)ITEM_TYPE.ValueItem, itemId);
+            var itemConfig = GameBase.Locator.ConfigManager.GetItem((int)ITEM_TYPE.Noraml, itemId);
             var count = GameBase.Locator.DataManager.GetItemValueCount(itemId);
             _view.SetImage(itemConfig.Icon);
             if (itemId == (int)VALUE_ITEM_TYPE.Energy)

@@ -67,7 +67,7 @@ namespace GameScripts.UI.UIDailyTask
             var needValue = taskConfig.Value;
             var finished = currentVallue >= needValue;
             var pick = GameBase.Locator.TaskManager.GetDailyTaskState(id);
-            if (pick == (int)GameScripts.Enum.TASK_STATE.PICKED)
+            if (pick == (int)GameScripts.Enum.DAILY_TASK_STATE.PICKED)
             {
                 return 3;
             }

@@ -38,7 +38,7 @@ namespace GameScripts.UI.UIEquip
         {
             var configEquip = GameBase.Locator.ConfigManager.GetEquip(equipId);
             SetQuality(configEquip.Quality);
-            var configItem = GameBase.Locator.ConfigManager.GetItem((int)ITEM_TYPE.EQUIP, equipId);
+            var configItem = GameBase.Locator.ConfigManager.GetItem((int)ITEM_TYPE.Equip, equipId);
             SetIcon(configItem.Icon);
         }
 

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Cysharp.Threading.Tasks;
 using GameScripts.UI.UICommon;
 using UI;
-using UI.UIItem;
 using UnityEngine;
 using UnityEngine.Events;
 using YooAsset;
@@ -141,7 +139,7 @@ namespace GameScripts.UI.UIItem
 
         private void UpdateCountLabel()
         {
-            _view.SetCountVisible(_type == (int)GameScripts.Enum.ITEM_TYPE.MATERIAL);
+            _view.SetCountVisible(_type == (int)GameScripts.Enum.ITEM_TYPE.Noraml);
         }
 
         protected override void OnUnload()

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Cysharp.Threading.Tasks;
-using GameScripts.GameLogic.DataAgent;
 using UI;
-using UI.UIItem;
 using UnityEngine;
 using UnityEngine.Events;
 
@@ -40,7 +37,7 @@ namespace GameScripts.UI.UIItem
                 _isFuncDisplay = (bool)_arguments[2];
             }
             int count = 0;
-            if (_type == (int)GameScripts.Enum.ITEM_TYPE.MATERIAL)
+            if (_type == (int)GameScripts.Enum.ITEM_TYPE.Noraml)
             {
                 count = GameBase.Locator.DataManager.GetItemValueCount(_itemId);
             }

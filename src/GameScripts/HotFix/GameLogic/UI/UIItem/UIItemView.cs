@@ -27,8 +27,8 @@ namespace GameScripts.UI.UIItem
 
         public void SetIconType(int itemType)
         {
-            IconImg.rectTransform.localScale = itemType == (int)GameScripts.Enum.ITEM_TYPE.TOWER_EQUIP ? new Vector3(0.5f, 0.5f) : Vector3.one;
-            IconImg.rectTransform.anchoredPosition = itemType == (int)GameScripts.Enum.ITEM_TYPE.TOWER_EQUIP ? new Vector2(0, -3.5f) : Vector2.zero;
+            IconImg.rectTransform.localScale = itemType == (int)GameScripts.Enum.ITEM_TYPE.Equip ? new Vector3(0.5f, 0.5f) : Vector3.one;
+            IconImg.rectTransform.anchoredPosition = itemType == (int)GameScripts.Enum.ITEM_TYPE.Equip ? new Vector2(0, -3.5f) : Vector2.zero;
         }
         
         public void SetName(string name)

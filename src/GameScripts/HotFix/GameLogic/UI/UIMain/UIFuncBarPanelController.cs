@@ -1,11 +1,6 @@
 using System.Collections.Generic;
-using Cysharp.Threading.Tasks;
 using GameScripts.Enum;
 using UI;
-using UI.UIFunc;
-using UI.UIMain;
-using UI.UIShop;
-using UI.UITech;
 using UniFramework.Event;
 using UnityEngine;
 using YooAsset;
@@ -65,7 +60,7 @@ namespace GameScripts.UI.UIMain
         private void UpdateItemCount()
         {
             int itemId = 1006;
-            var itemConfig = GameBase.Locator.ConfigManager.GetItem((int) ITEM_TYPE.MATERIAL, itemId);
+            var itemConfig = GameBase.Locator.ConfigManager.GetItem((int) ITEM_TYPE.Noraml, itemId);
             int count = GameBase.Locator.DataManager.GetItemValueCount(itemId);
             _view.BuildMatCountLabel.text = $"{itemConfig.Name}:{count}";
         }
