@@ -8,6 +8,10 @@ namespace GameScripts.GameAgent
 {
     public class Tower1Agent : TowerAgent
     {
+        private const int c_1Attribute = (int)Tower_1_Feature.Trajectory;
+        private const int c_2Attribute = (int)Tower_1_Feature.AttackSpeed;
+        private const int c_3Attribute = (int)Tower_1_Feature.Rebound;
+
         private int _equipReboundTime;
         private int _equipExtraBulletCount;
 
@@ -40,11 +44,11 @@ namespace GameScripts.GameAgent
                             {
                                 var           entry    = kv.Value;
                                 cfg.EquipEntry equipCfg = GameBase.Locator.ConfigManager.GetEquipEntry(entry.EntryId);
-                                if (equipCfg.Type == (int)EQUIP_ENTRY.WEAPON_EX_BULLET_COUNT)
+                                if (equipCfg.Type == (int)EQUIP_ENTRY_TYPE.Trajectory)
                                 {
                                     _equipExtraBulletCount = entry.UsedParams[0];
                                 }
-                                else if (equipCfg.Type == (int)EQUIP_ENTRY.WEAPON_REBOUND)
+                                else if (equipCfg.Type == (int)EQUIP_ENTRY_TYPE.Rebound)
                                 {
                                     _equipReboundTime = entry.UsedParams[0];
                                 }

@@ -9,6 +9,10 @@ namespace GameScripts.GameAgent
 {
     public class Tower2Agent : TowerAgent
     {
+        private const int c_4Attribute = (int)Tower_2_Feature.ExplosionRange;
+        private const int c_5Attribute = (int)Tower_2_Feature.ExplosionDamage;
+        private const int c_6Attribute = (int)Tower_2_Feature.BurnDamage;
+
         private float _equipExplosionDamage;
         private float _equipExplosionRange;
 
@@ -41,11 +45,11 @@ namespace GameScripts.GameAgent
                             {
                                 var           entry    = kv.Value;
                                 cfg.EquipEntry equipCfg = GameBase.Locator.ConfigManager.GetEquipEntry(entry.EntryId);
-                                if (equipCfg.Type == (int)EQUIP_ENTRY.WEAPON_BURST_RANGE)
+                                if (equipCfg.Type == (int)EQUIP_ENTRY_TYPE.ExplosionRange)
                                 {
                                     _equipExplosionRange = entry.UsedParams[0] / 10000f;
                                 }
-                                else if (equipCfg.Type == (int)EQUIP_ENTRY.WEAPON_BURST_DAMAGE)
+                                else if (equipCfg.Type == (int)EQUIP_ENTRY_TYPE.ExplosionDamage)
                                 {
                                     _equipExplosionDamage = entry.UsedParams[0] / 10000f;
                                     AddDamageFactor(_equipExplosionDamage);

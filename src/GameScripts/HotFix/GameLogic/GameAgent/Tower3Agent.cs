@@ -44,11 +44,11 @@ namespace GameScripts.GameAgent
                         continue;
                     var valueData = dataValue;
                     var entryInfo = GameBase.Locator.ConfigManager.GetEquipEntry(valueData.EntryId);
-                    if (entryInfo.Type == (int)EQUIP_ENTRY.SLOW_RANGE)
+                    if (entryInfo.Type == (int)EQUIP_ENTRY_TYPE.SlowRange)
                     {
                         _equipSlowRange = valueData.UsedParams[0] / 10000f;
                     }
-                    else if (entryInfo.Type == (int)EQUIP_ENTRY.SLOW_RATE)
+                    else if (entryInfo.Type == (int)EQUIP_ENTRY_TYPE.SlowRate)
                     {
                         _equipSlowRate = valueData.UsedParams[0] / 10000f;
                     }
@@ -60,28 +60,28 @@ namespace GameScripts.GameAgent
         {
             base.ResetExtraInfo();
 
-            if (SkillDic.ContainsKey((int)EXTRA_SKILL.SLOW_RANGE_ADD))
+            if (SkillDic.ContainsKey((int)Tower_3_Feature.SlowRange))
             {
-                _skillSlowRange = SkillDic[(int)EXTRA_SKILL.SLOW_RANGE_ADD]/ 10000f;
+                _skillSlowRange = SkillDic[(int)Tower_3_Feature.SlowRange]/ 10000f;
             }
 
-            if (SkillDic.ContainsKey((int)EXTRA_SKILL.SLOW_RATE))
+            if (SkillDic.ContainsKey((int)Tower_3_Feature.SlowRate))
             {
-                _skillSlowRate = SkillDic[(int)EXTRA_SKILL.SLOW_RATE]/ 10000f;
+                _skillSlowRate = SkillDic[(int)Tower_3_Feature.SlowRate]/ 10000f;
             }
 
-            if (SkillDic.ContainsKey((int)EXTRA_SKILL.TRAJECTORY))
+            if (SkillDic.ContainsKey((int)Tower_3_Feature.Trajectory))
             {
-                _skillTrajectory = SkillDic[(int)EXTRA_SKILL.TRAJECTORY];
+                _skillTrajectory = SkillDic[(int)Tower_3_Feature.Trajectory];
             }
         }
 
         public override List<(int, int)> GetFeatureList()
         {
             var list = new List<(int, int)>();
-            list.Add(((int)EXTRA_SKILL.SLOW_RANGE_ADD, Mathf.FloorToInt(GetSlowRange() * 10000f)));
-            list.Add(((int)EXTRA_SKILL.SLOW_RATE, Mathf.FloorToInt(GetSlowRate() * 10000f)));
-            list.Add(((int)EXTRA_SKILL.TRAJECTORY, GetBulletCount()));
+            list.Add(((int)Tower_3_Feature.SlowRange, Mathf.FloorToInt(GetSlowRange() * 10000f)));
+            list.Add(((int)Tower_3_Feature.SlowRate, Mathf.FloorToInt(GetSlowRate() * 10000f)));
+            list.Add(((int)Tower_3_Feature.Trajectory, GetBulletCount()));
             return list;
         }
 
@@ -89,17 +89,17 @@ namespace GameScripts.GameAgent
         {
             base.ResetTechInfo();
             var techAttrs = GameFunc.TowerFunc.GetTowerTechFeature(TOWER_TYPE.TOWER3);
-            if (techAttrs.ContainsKey((int)EXTRA_SKILL.SLOW_RANGE_ADD))
+            if (techAttrs.ContainsKey((int)Tower_3_Feature.SlowRange))
             {
-                _tachSlowRange = techAttrs[(int)EXTRA_SKILL.SLOW_RANGE_ADD] / 10000f;
+                _tachSlowRange = techAttrs[(int)Tower_3_Feature.SlowRange] / 10000f;
             }
-            if (techAttrs.ContainsKey((int)EXTRA_SKILL.SLOW_RATE))
+            if (techAttrs.ContainsKey((int)Tower_3_Feature.SlowRate))
             {
-                _techSlowRate = techAttrs[(int)EXTRA_SKILL.SLOW_RATE] / 10000f;
+                _techSlowRate = techAttrs[(int)Tower_3_Feature.SlowRate] / 10000f;
             }
-            if (techAttrs.ContainsKey((int)EXTRA_SKILL.TRAJECTORY))
+            if (techAttrs.ContainsKey((int)Tower_3_Feature.Trajectory))
             {
-                _techTrajectory = techAttrs[(int)EXTRA_SKILL.TRAJECTORY];
+                _techTrajectory = techAttrs[(int)Tower_3_Feature.Trajectory];
             }
         }
 

@@ -53,11 +53,11 @@ namespace GameScripts.GameAgent
                         continue;
                     var valueData = dataValue;
                     var entryInfo = GameBase.Locator.ConfigManager.GetEquipEntry(valueData.EntryId);
-                    if (entryInfo.Type == (int)EQUIP_ENTRY.KNOCK_BACK)
+                    if (entryInfo.Type == (int)EQUIP_ENTRY_TYPE.KnockBack)
                     {
                         _equipKnockBack = valueData.UsedParams[0];
                     }
-                    else if (entryInfo.Type == (int)EQUIP_ENTRY.KNOCK_BACK_RANGE)
+                    else if (entryInfo.Type == (int)EQUIP_ENTRY_TYPE.Range)
                     {
                         _equipRange = valueData.UsedParams[0] / 10000f;
                     }
@@ -69,19 +69,19 @@ namespace GameScripts.GameAgent
         {
             base.ResetExtraInfo();
 
-            if (SkillDic.ContainsKey((int)EXTRA_SKILL.KNOCK_BACK_ADD))
+            if (SkillDic.ContainsKey((int)Tower_4_Feature.KnockBack))
             {
-                _skillKnockBack = SkillDic[(int)EXTRA_SKILL.KNOCK_BACK_ADD];
+                _skillKnockBack = SkillDic[(int)Tower_4_Feature.KnockBack];
             }
 
-            if (SkillDic.ContainsKey((int)EXTRA_SKILL.KNOCK_BACK_RANGE))
+            if (SkillDic.ContainsKey((int)Tower_4_Feature.Range))
             {
-                _skillRange = SkillDic[(int)EXTRA_SKILL.KNOCK_BACK_RANGE]/10000f;
+                _skillRange = SkillDic[(int)Tower_4_Feature.Range]/10000f;
             }
 
-            if (SkillDic.ContainsKey((int)EXTRA_SKILL.RELEASE_COUNT))
+            if (SkillDic.ContainsKey((int)Tower_4_Feature.ReleaseCount))
             {
-                _skillReleaseCount = SkillDic[(int)EXTRA_SKILL.RELEASE_COUNT];
+                _skillReleaseCount = SkillDic[(int)Tower_4_Feature.ReleaseCount];
             }
         }
         
@@ -89,26 +89,26 @@ namespace GameScripts.GameAgent
         {
             base.ResetTechInfo();
             var techAttrs = GameFunc.TowerFunc.GetTowerTechFeature(TOWER_TYPE.TOWER4);
-            if (techAttrs.ContainsKey((int)EXTRA_SKILL.KNOCK_BACK_ADD))
+            if (techAttrs.ContainsKey((int)Tower_4_Feature.KnockBack))
             {
-                _techKnockBack = techAttrs[(int)EXTRA_SKILL.KNOCK_BACK_ADD];
+                _techKnockBack = techAttrs[(int)Tower_4_Feature.KnockBack];
             }
-            if (techAttrs.ContainsKey((int)EXTRA_SKILL.KNOCK_BACK_RANGE))
+            if (techAttrs.ContainsKey((int)Tower_4_Feature.Range))
             {
-                _techRange = techAttrs[(int)EXTRA_SKILL.KNOCK_BACK_RANGE] / 10000f;
+                _techRange = techAttrs[(int)Tower_4_Feature.Range] / 10000f;
             }
-            if (techAttrs.ContainsKey((int)EXTRA_SKILL.RELEASE_COUNT))
+            if (techAttrs.ContainsKey((int)Tower_4_Feature.ReleaseCount))
             {
-                _techReleaseCount = techAttrs[(int)EXTRA_SKILL.RELEASE_COUNT];
+                _techReleaseCount = techAttrs[(int)Tower_4_Feature.ReleaseCount];
             }
         }
         
         public override List<(int, int)> GetFeatureList()
         {
             var list = new List<(int, int)>();
-            list.Add(((int)EXTRA_SKILL.KNOCK_BACK_ADD, KnockBackCoefficient));
-            list.Add(((int)EXTRA_SKILL.KNOCK_BACK_RANGE, Mathf.FloorToInt(Range * 10000f)));
-            list.Add(((int)EXTRA_SKILL.RELEASE_COUNT, ReleaseCount));
+            list.Add(((int)Tower_4_Feature.KnockBack, KnockBackCoefficient));
+            list.Add(((int)Tower_4_Feature.Range, Mathf.FloorToInt(Range * 10000f)));
+            list.Add(((int)Tower_4_Feature.ReleaseCount, ReleaseCount));
             return list;
         }
 

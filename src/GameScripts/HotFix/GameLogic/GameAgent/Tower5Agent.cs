@@ -74,11 +74,11 @@ namespace GameScripts.GameAgent
                         continue;
                     var valueData = dataValue;
                     var entryInfo = GameBase.Locator.ConfigManager.GetEquipEntry(valueData.EntryId);
-                    if (entryInfo.Type == (int)EQUIP_ENTRY.EXTRA_DURATION)
+                    if (entryInfo.Type == (int)EQUIP_ENTRY_TYPE.LaserDuration)
                     {
                         _equipExtraDuration = valueData.UsedParams[0];
                     }
-                    else if (entryInfo.Type == (int)EQUIP_ENTRY.EXTRA_DAMAGE)
+                    else if (entryInfo.Type == (int)EQUIP_ENTRY_TYPE.ExtraDamage5)
                     {
                         _equipExtraDamage = valueData.UsedParams[0] / 10000f;
                         AddDamageFactor(_equipExtraDamage);
@@ -91,20 +91,20 @@ namespace GameScripts.GameAgent
         {
             base.ResetExtraInfo();
             
-            if (SkillDic.ContainsKey((int)EXTRA_SKILL.EXTRA_DURATION))
+            if (SkillDic.ContainsKey((int)Tower_5_Feature.LaserDuration))
             {
-                _skillExtraDuration = SkillDic[(int)EXTRA_SKILL.EXTRA_DURATION];
+                _skillExtraDuration = SkillDic[(int)Tower_5_Feature.LaserDuration];
             }
 
-            if (SkillDic.ContainsKey((int)EXTRA_SKILL.EXTRA_DAMAGE))
+            if (SkillDic.ContainsKey((int)Tower_5_Feature.ExtraDamage))
             {
-                _skillExtraDamage =SkillDic[(int)EXTRA_SKILL.EXTRA_DAMAGE] / 10000f;
+                _skillExtraDamage =SkillDic[(int)Tower_5_Feature.ExtraDamage] / 10000f;
                 _damageIncreaseSkill = _skillExtraDamage;
             }
 
-            if (SkillDic.ContainsKey((int)EXTRA_SKILL.LASER_SLOW_RATE))
+            if (SkillDic.ContainsKey((int)Tower_5_Feature.SlowRate))
             {
-                _skillSlowRate = SkillDic[(int)EXTRA_SKILL.LASER_SLOW_RATE] / 10000f;
+                _skillSlowRate = SkillDic[(int)Tower_5_Feature.SlowRate] / 10000f;
             }
         }
 
@@ -112,27 +112,27 @@ namespace GameScripts.GameAgent
         {
             base.ResetTechInfo();
             var techAttrs = GameFunc.TowerFunc.GetTowerTechFeature(TOWER_TYPE.TOWER5);
-            if (techAttrs.ContainsKey((int)EXTRA_SKILL.EXTRA_DURATION))
+            if (techAttrs.ContainsKey((int)Tower_5_Feature.LaserDuration))
             {
-                _techExtraDuration = techAttrs[(int)EXTRA_SKILL.EXTRA_DURATION];
+                _techExtraDuration = techAttrs[(int)Tower_5_Feature.LaserDuration];
             }
-            if (techAttrs.ContainsKey((int)EXTRA_SKILL.EXTRA_DAMAGE))
+            if (techAttrs.ContainsKey((int)Tower_5_Feature.ExtraDamage))
             {
-                _techExtraDamage = techAttrs[(int)EXTRA_SKILL.EXTRA_DAMAGE] / 10000f;
+                _techExtraDamage = techAttrs[(int)Tower_5_Feature.ExtraDamage] / 10000f;
                 AddDamageFactor(_techExtraDamage);
             }
-            if (techAttrs.ContainsKey((int)EXTRA_SKILL.LASER_SLOW_RATE))
+            if (techAttrs.ContainsKey((int)Tower_5_Feature.SlowRate))
             {
-                _techSlowRate = techAttrs[(int)EXTRA_SKILL.LASER_SLOW_RATE] / 10000f;
+                _techSlowRate = techAttrs[(int)Tower_5_Feature.SlowRate] / 10000f;
             }
         }
 
         public override List<(int, int)> GetFeatureList()
         {
             var list = new List<(int, int)>();
-            list.Add(((int)EXTRA_SKILL.EXTRA_DURATION, Mathf.FloorToInt(GetDuration())));
-            list.Add(((int)EXTRA_SKILL.EXTRA_DAMAGE, Mathf.FloorToInt(GetExtraDamage() * 10000f)));
-            list.Add(((int)EXTRA_SKILL.LASER_SLOW_RATE, Mathf.FloorToInt(GetSlowRate() * 10000f)));
+            list.Add(((int)Tower_5_Feature.LaserDuration, Mathf.FloorToInt(GetDuration())));
+            list.Add(((int)Tower_5_Feature.ExtraDamage, Mathf.FloorToInt(GetExtraDamage() * 10000f)));
+            list.Add(((int)Tower_5_Feature.SlowRate, Mathf.FloorToInt(GetSlowRate() * 10000f)));
             return list;
         }
         

@@ -72,11 +72,11 @@ namespace GameScripts.GameAgent
                         continue;
                     var valueData = dataValue;
                     var entryInfo = GameBase.Locator.ConfigManager.GetEquipEntry(valueData.EntryId);
-                    if (entryInfo.Type == (int)EQUIP_ENTRY.LINK_COUNT)
+                    if (entryInfo.Type == (int)EQUIP_ENTRY_TYPE.LinkCount)
                     {
                         _equipLinkCount = valueData.UsedParams[0];
                     }
-                    else if (entryInfo.Type == (int)EQUIP_ENTRY.LIGHTNING_EXTRA_DAMAGE)
+                    else if (entryInfo.Type == (int)EQUIP_ENTRY_TYPE.ExtraDamage6)
                     {
                         _equipExtraDamage = valueData.UsedParams[0] / 10000f;
                         AddDamageFactor(_equipExtraDamage);
@@ -89,20 +89,20 @@ namespace GameScripts.GameAgent
         {
             base.ResetExtraInfo();
 
-            if (SkillDic.ContainsKey((int)EXTRA_SKILL.LINK_COUNT))
+            if (SkillDic.ContainsKey((int)Tower_6_Feature.LinkCount))
             {
-                _skillLinkCount = SkillDic[(int)EXTRA_SKILL.LINK_COUNT];
+                _skillLinkCount = SkillDic[(int)Tower_6_Feature.LinkCount];
             }
 
-            if (SkillDic.ContainsKey((int)EXTRA_SKILL.LIGHTNING_EXTRA_DAMAGE))
+            if (SkillDic.ContainsKey((int)Tower_6_Feature.ExtraDamage))
             {
-                _skillExtraDamage = SkillDic[(int)EXTRA_SKILL.LIGHTNING_EXTRA_DAMAGE] / 10000f;
+                _skillExtraDamage = SkillDic[(int)Tower_6_Feature.ExtraDamage] / 10000f;
                 _damageIncreaseSkill = _skillExtraDamage;
             }
 
-            if (SkillDic.ContainsKey((int)EXTRA_SKILL.LITTLE_LIGHTNING))
+            if (SkillDic.ContainsKey((int)Tower_6_Feature.LittleLightning))
             {
-                _skillLittleLightning = SkillDic[(int)EXTRA_SKILL.LITTLE_LIGHTNING];
+                _skillLittleLightning = SkillDic[(int)Tower_6_Feature.LittleLightning];
             }
         }
 
@@ -110,27 +110,27 @@ namespace GameScripts.GameAgent
         {
             base.ResetTechInfo();
             var techAttrs = GameFunc.TowerFunc.GetTowerTechFeature(TOWER_TYPE.TOWER6);
-            if (techAttrs.ContainsKey((int)EXTRA_SKILL.LINK_COUNT))
+            if (techAttrs.ContainsKey((int)Tower_6_Feature.LinkCount))
             {
-                _techLinkCount = techAttrs[(int)EXTRA_SKILL.LINK_COUNT];
+                _techLinkCount = techAttrs[(int)Tower_6_Feature.LinkCount];
             }
-            if (techAttrs.ContainsKey((int)EXTRA_SKILL.LIGHTNING_EXTRA_DAMAGE))
+            if (techAttrs.ContainsKey((int)Tower_6_Feature.ExtraDamage))
             {
-                _techExtraDamage = techAttrs[(int)EXTRA_SKILL.LIGHTNING_EXTRA_DAMAGE] / 10000f;
+                _techExtraDamage = techAttrs[(int)Tower_6_Feature.ExtraDamage] / 10000f;
                 AddDamageFactor(_techExtraDamage);
             }
-            if (techAttrs.ContainsKey((int)EXTRA_SKILL.LITTLE_LIGHTNING))
+            if (techAttrs.ContainsKey((int)Tower_6_Feature.LittleLightning))
             {
-                _techLittleLightning = techAttrs[(int)EXTRA_SKILL.LITTLE_LIGHTNING];
+                _techLittleLightning = techAttrs[(int)Tower_6_Feature.LittleLightning];
             }
         }
 
         public override List<(int, int)> GetFeatureList()
         {
             var list = new List<(int, int)>();
-            list.Add(((int)EXTRA_SKILL.LINK_COUNT, LinkCount));
-            list.Add(((int)EXTRA_SKILL.LIGHTNING_EXTRA_DAMAGE, Mathf.FloorToInt(GetExtraDamage() * 10000f)));
-            list.Add(((int)EXTRA_SKILL.LITTLE_LIGHTNING, LittleLightning));
+            list.Add(((int)Tower_6_Feature.LinkCount, LinkCount));
+            list.Add(((int)Tower_6_Feature.ExtraDamage, Mathf.FloorToInt(GetExtraDamage() * 10000f)));
+            list.Add(((int)Tower_6_Feature.LittleLightning, LittleLightning));
             return list;
         }
         

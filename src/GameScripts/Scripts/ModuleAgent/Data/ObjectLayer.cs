@@ -20,4 +20,15 @@ namespace GameScripts.Enum
 
         Battle = 6,
     }
+
+    /// <summary>
+    /// 场景物体层（点击检测）
+    /// </summary>
+    public enum GameLayer
+    {
+        /// <summary>
+        /// 地块
+        /// </summary>
+        Ground = 7,
+    }
 }

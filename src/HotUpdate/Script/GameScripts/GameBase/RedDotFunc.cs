@@ -57,7 +57,7 @@ namespace GameBase
 
         public static void ExecuteDailyTaskIsEnablePick()
         {
-            if (!CommonFunc.GetIsFuncOpen((int)FUNC_TYPE.DailyTask))
+            if (!CommonFunc.GetIsFuncOpen((int)FUNCTION.DailyTask))
             {
                 return;
             }
@@ -68,7 +68,7 @@ namespace GameBase
 
         public static void ExecuteTechIsEnableUpgrade()
         {
-            if (!CommonFunc.GetIsFuncOpen((int)FUNC_TYPE.Tech))
+            if (!CommonFunc.GetIsFuncOpen((int)FUNCTION.Tech))
             {
                 return;
             }
@@ -82,7 +82,7 @@ namespace GameBase
 
         public static void ExecuteDaySigninIsEnablePick()
         {
-            if (!CommonFunc.GetIsFuncOpen((int)FUNC_TYPE.Welfare))
+            if (!CommonFunc.GetIsFuncOpen((int)FUNCTION.DailyLogin))
             {
                 return;
             }
@@ -97,9 +97,9 @@ namespace GameBase
         {
             var funcDic = new List<int>
             {
-                (int)FUNC_TYPE.DailyGift,
-                (int)FUNC_TYPE.DailyPermanentSale,
-                (int)FUNC_TYPE.DailyTowerSale,
+                (int)FUNCTION.Shop,
+                (int)FUNCTION.Treasure,
+                (int)FUNCTION.Endless,
             };
             
             foreach (var funcId in funcDic)
@@ -116,7 +116,7 @@ namespace GameBase
 
         public static void ExecuteTreasureUpdate()
         {
-            if (!CommonFunc.GetIsFuncOpen((int)FUNC_TYPE.Treasure))
+            if (!CommonFunc.GetIsFuncOpen((int)FUNCTION.Treasure))
             {
                 return;
             }

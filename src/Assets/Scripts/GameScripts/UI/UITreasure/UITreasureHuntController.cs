@@ -42,7 +42,7 @@ namespace GameScripts.UI.UITreasure
             _view.HuntBtn1.SetClick(OnHuntClick1);
             _view.HuntBtn2.SetClick(OnHuntClick2);
             UpdateInfo();
-            GameBase.Locator.DataManager.AddDailyRefreshValueOperation((int)DailyRefreshGetValueType.ActiveTreasureHunt);
+            GameBase.Locator.DataManager.AddDailyRefreshValueOperation((int)GameScripts.Enum.FUNCTION.Treasure);
         }
 
         private void UpdateInfo()

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using GameScripts.Enum;
 using GameScripts.EventDefines;
 using UnityEngine;
 using UnityEngine.EventSystems;
