@@ -99,17 +99,17 @@ public class PlotAgent : BaseAgent
         cfg.Item          iCfg  = GameBase.Locator.ConfigManager.GetItem(item.Type, item.ItemId);
         int               count1 = GameBase.Locator.DataManager.GetItemValueCount(item.ItemId);
         string            msg    = $"确定是否要建造地基？\n <size=26>需要{iCfg.Name} {item.Count}个(拥有{count1}个)）</size>";
-        GameBase.Locator.UIManager.OpenWindow(global::UI.WINDOWSIGN.UI_MESSAGE_BOX, new List<object> { msg, new System.Action(BuildFoundation) });
+        GameBase.Locator.UIManager.OpenWindow(global::UI.WINDOWSIGN.CONFIRM, new List<object> { msg, new System.Action(BuildFoundation) });
     }
 
     private void BuildTower()
     {
-        GameBase.Locator.UIManager.OpenWindow(global::UI.WINDOWSIGN.UI_TOWER_SELECT, new List<object> { _index });
+        GameBase.Locator.UIManager.OpenWindow(global::UI.WINDOWSIGN.BUILD_TOWER, new List<object> { _index });
     }
 
     private void OnTowerClick()
     {
-        GameBase.Locator.UIManager.OpenWindow(global::UI.WINDOWSIGN.TOWER_INFO_UI, new List<object> { _index });
+        GameBase.Locator.UIManager.OpenWindow(global::UI.WINDOWSIGN.TOWER_OPERATION, new List<object> { _index });
     }
     
     private void BuildFoundation()

@@ -28,7 +28,7 @@ namespace GameScripts.GameFunc
                 }
                 else if (item.ItemType == (int)ITEM_TYPE_SUB.SelectablePackage)
                 {
-                    Locator.UIManager.OpenWindow(global::UI.WINDOWSIGN.BAG_USE_SELECTABLE_PACKAGE_POP,
+                    Locator.UIManager.OpenWindow(global::UI.WINDOWSIGN.SELECTED_PACKAGE,
                         new System.Collections.Generic.List<object>() { itemId });
                 }
             }

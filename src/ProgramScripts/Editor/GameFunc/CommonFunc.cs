@@ -63,7 +63,7 @@ namespace GameScripts.GameFunc
 
         public static void PopRewardView(List<TypeItemValue> rewardList)
         {
-            Locator.UIManager.OpenWindow(WINDOWSIGN.REWARD_POP,
+            Locator.UIManager.OpenWindow(WINDOWSIGN.COMMON_REWARD,
                 new List<object>() { rewardList });
         }
 

@@ -182,7 +182,7 @@ namespace GameScripts.EndlessGameAgent
             {
                 if (GameBase.Locator.DataManager.GetTowerData(towerGuid).Plot == plotIndex)
                 {
-                    GameBase.Locator.UIManager.OpenWindow(global::UI.WINDOWSIGN.ENDLESS_TOWER_DETAIL, new() { towerGuid });
+                    GameBase.Locator.UIManager.OpenWindow(global::UI.WINDOWSIGN.ENDLESS_TOWER_INFO, new() { towerGuid });
                     return;
                 }
             }

@@ -69,7 +69,7 @@ namespace GameScripts
 
             if (isRevive)
             {
-                Locator.UIManager.OpenWindow(WINDOWSIGN.WINDOW_CONFIRME, new List<object>() { $"是否观看广告复活（提供一个额外的战力选项））？", new Action(OnPlayAdvEndlessResurrection), new Action(() => { ShowResultAndGainEndlessReward(rewardList);}) });
+                Locator.UIManager.OpenWindow(WINDOWSIGN.AD_CONFIRM, new List<object>() { $"是否观看广告复活（提供一个额外的战力选项））？", new Action(OnPlayAdvEndlessResurrection), new Action(() => { ShowResultAndGainEndlessReward(rewardList);}) });
             }
             else
             {

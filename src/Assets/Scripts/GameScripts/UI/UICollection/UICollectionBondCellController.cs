@@ -90,7 +90,7 @@ namespace GameScripts.UI.UICollection
 
         private void OnUpgradeClick()
         {
-            GameBase.Locator.UIManager.OpenWindow(WINDOWSIGN.COLLECTION_BOND_UPGRADE, new List<object>() { _bondId });
+            GameBase.Locator.UIManager.OpenWindow(WINDOWSIGN.TREASURE_COLLECTION_UPGRADE, new List<object>() { _bondId });
         }
 
         protected override void AddListeners()

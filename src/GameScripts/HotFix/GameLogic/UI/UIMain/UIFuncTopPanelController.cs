@@ -85,7 +85,7 @@ namespace GameScripts.UI.UIMain
         {
             if (GameBase.Locator.DataManager.GetIsEndlessDataSave())
             {
-                GameBase.Locator.UIManager.OpenWindow(WINDOWSIGN.CONFIRM_BOX, new List<object> { "是否继续上次未完成的无尽模式？",
+                GameBase.Locator.UIManager.OpenWindow(WINDOWSIGN.CONFIRM, new List<object> { "是否继续上次未完成的无尽模式？",
                     new Action(() =>
                     {
                         GameBase.Locator.UIManager.OpenWindow(WINDOWSIGN.ENDLESS, null);

@@ -33,7 +33,7 @@ namespace GameScripts.UI.UIEndless
         private void OnQuitClick()
         {
             Locator.GameManager.StopTimeScale();
-            Locator.UIManager.OpenWindow(WINDOWSIGN.COMMON_ALERT, new List<object>
+            Locator.UIManager.OpenWindow(WINDOWSIGN.CONFIRM, new List<object>
             {
                 "是否退出无尽模式？", new System.Action(() =>
                 {

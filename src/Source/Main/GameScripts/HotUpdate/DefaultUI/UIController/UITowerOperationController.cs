@@ -159,7 +159,7 @@ namespace UI
         private void OnRemoveBtnClick()
         {
             string text = "确定是否移除该防御塔并返还所有资源？";
-            Locator.UIManager.OpenWindow(WINDOWSIGN.COMMON_CONFIRM, 
+            Locator.UIManager.OpenWindow(WINDOWSIGN.CONFIRM, 
                 new List<object>
                 {
                     text, (System.Action)(() => 
