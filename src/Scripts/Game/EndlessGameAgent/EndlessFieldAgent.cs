@@ -4,8 +4,8 @@ using UniFramework.Event;
 using GameScripts.GameAgent;
 using GameScripts.DataModel;
 using GameScripts.GameFunc;
-using GameScripts.EventDefines.GameEventDefine;
-using GameScripts.EventDefines.EndlessEventDefine;
+using static GameScripts.EventDefines.GameEventDefine;
+using static GameScripts.EventDefines.EndlessEventDefine;
 using GameScripts.GameData;
 using cfg;
 

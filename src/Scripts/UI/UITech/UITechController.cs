@@ -1,5 +1,5 @@
 using cfg;
-using GameScripts.EventDefines.GameEventDefine;
+using static GameScripts.EventDefines.GameEventDefine;
 using UI;
 using UnityEngine.Events;
 

@@ -3,7 +3,7 @@ using cfg;
 using GameBase;
 using System.Collections.Generic;
 using System.Linq;
-using GameScripts.EventDefines.GameEventDefine;
+using static GameScripts.EventDefines.GameEventDefine;
 using UI;
 
 namespace GameScripts.UI.UITech

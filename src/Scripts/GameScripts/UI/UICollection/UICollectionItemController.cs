@@ -1,5 +1,5 @@
 using cfg;
-using GameScripts.EventDefines.GameEventDefine;
+using static GameScripts.EventDefines.GameEventDefine;
 using TMPro;
 using UI;
 using UniFramework.Event;

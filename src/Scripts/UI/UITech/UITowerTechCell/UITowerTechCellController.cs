@@ -1,6 +1,6 @@
 using cfg;
 using GameBase;
-using GameScripts.EventDefines.GameEventDefine;
+using static GameScripts.EventDefines.GameEventDefine;
 using System.Collections.Generic;
 using GameScripts.Enum;
 using GameScripts.GameFunc;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using GameBase;
-using GameScripts.EventDefines.EndlessEventDefine;
+using static GameScripts.EventDefines.EndlessEventDefine;
 using UI;
 using UniFramework.Event;
 using UniFramework.Machine;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using GameBase;
 using GameScripts.EndlessGameAgent;
-using GameScripts.EventDefines.EndlessEventDefine;
+using static GameScripts.EventDefines.EndlessEventDefine;
 using GameScripts.GameAgent;
 using GameScripts.UI.UIBattle;
 using UI;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using GameBase;
 using GameScripts.DataModel;
 using GameScripts.EndlessGameAgent;
-using GameScripts.EventDefines.EndlessEventDefine;
+using static GameScripts.EventDefines.EndlessEventDefine;
 using GameScripts.GameFunc;
 using GameScripts.UI.UIBattle;
 using UI;

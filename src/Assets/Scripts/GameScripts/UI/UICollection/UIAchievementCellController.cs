@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UniFramework.Event;
 using UnityEngine;
 using UnityEngine.Events;
-using GameScripts.EventDefines.GameEventDefine;
+using static GameScripts.EventDefines.GameEventDefine;
 using GameScripts.GameFunc;
 using GameScripts.Enum;
 using UI;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UniFramework.Event;
 using UnityEngine;
 using UnityEngine.Events;
-using GameScripts.EventDefines.GameEventDefine;
+using static GameScripts.EventDefines.GameEventDefine;
 using cfg;
 using UI;
 

@@ -5,7 +5,7 @@ using UnityEngine.Events;
 using TMPro;
 using UI;
 using GameScripts.Enum;
-using GameScripts.EventDefines.GameEventDefine;
+using static GameScripts.EventDefines.GameEventDefine;
 
 namespace GameScripts.UI.UICommon
 {

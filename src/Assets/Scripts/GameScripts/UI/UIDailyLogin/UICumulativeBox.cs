@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
 using UniFramework.Event;
-using GameScripts.EventDefines.GameEventDefine;
+using static GameScripts.EventDefines.GameEventDefine;
 using UI;
 
 namespace GameScripts.UI.UIDailyLogin

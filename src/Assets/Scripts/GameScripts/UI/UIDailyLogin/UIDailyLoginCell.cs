@@ -1,5 +1,5 @@
 using cfg;
-using GameScripts.EventDefines.GameEventDefine;
+using static GameScripts.EventDefines.GameEventDefine;
 using GameScripts.UI.UIItem;
 using System.Collections.Generic;
 using TMPro;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using DG.Tweening;
-using GameScripts.EventDefines.GameEventDefine;
+using static GameScripts.EventDefines.GameEventDefine;
 using UI;
 using UniFramework.Event;
 using UnityEngine;

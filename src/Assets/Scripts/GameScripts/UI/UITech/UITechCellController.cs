@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using cfg;
-using GameScripts.EventDefines.GameEventDefine;
+using static GameScripts.EventDefines.GameEventDefine;
 using TMPro;
 using UI;
 using UnityEngine;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using cfg;
 using DG.Tweening;
-using GameScripts.EventDefines.GameEventDefine;
+using static GameScripts.EventDefines.GameEventDefine;
 using GameScripts.UI.UICommon;
 using UI;
 using UniFramework.Event;

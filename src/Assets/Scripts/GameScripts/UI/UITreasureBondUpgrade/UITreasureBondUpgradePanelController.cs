@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using cfg;
-using GameScripts.EventDefines.GameEventDefine;
+using static GameScripts.EventDefines.GameEventDefine;
 using TMPro;
 using UI;
 using UnityEngine;

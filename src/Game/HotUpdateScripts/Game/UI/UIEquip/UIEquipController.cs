@@ -4,7 +4,7 @@ using UnityEngine.Events;
 using UI;
 using GameBase;
 using GameScripts.GameData;
-using GameScripts.EventDefines.GameEventDefine;
+using static GameScripts.EventDefines.GameEventDefine;
 using UniFramework.Event;
 
 namespace GameScripts.UI.UIEquip

@@ -9,7 +9,7 @@ using GameScripts.Enum;
 using GameScripts.GameData;
 using GameScripts.GameFunc;
 using GameScripts.DataModel;
-using GameScripts.EventDefines.GameEventDefine;
+using static GameScripts.EventDefines.GameEventDefine;
 using UniFramework.Event;
 
 namespace GameScripts.UI.UIEquip

@@ -9,7 +9,7 @@ using GameScripts.GameData;
 using GameScripts.GameFunc;
 using GameScripts.DataModel;
 using GameScripts.UI.UICommon;
-using GameScripts.EventDefines.GameEventDefine;
+using static GameScripts.EventDefines.GameEventDefine;
 using UniFramework.Event;
 
 

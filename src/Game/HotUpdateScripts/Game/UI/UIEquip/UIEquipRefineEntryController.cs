@@ -5,7 +5,7 @@ using UI;
 using cfg;
 using GameBase;
 using GameScripts.Enum;
-using GameScripts.EventDefines.GameEventDefine;
+using static GameScripts.EventDefines.GameEventDefine;
 
 namespace GameScripts.UI.UIEquip
 {

@@ -1,5 +1,5 @@
 using DG.Tweening;
-using GameScripts.EventDefines.GameEventDefine;
+using static GameScripts.EventDefines.GameEventDefine;
 using System.Collections.Generic;
 using UI;
 using UniFramework.Event;

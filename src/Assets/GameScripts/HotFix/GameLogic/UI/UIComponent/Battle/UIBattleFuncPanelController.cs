@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using GameScripts;
-using GameScripts.EventDefines.EndlessEventDefine;
-using GameScripts.EventDefines.GameEventDefine;
+using static GameScripts.EventDefines.EndlessEventDefine;
+using static GameScripts.EventDefines.GameEventDefine;
 using GameScripts.GameFunc;
 using UI;
 using UniFramework.Event;

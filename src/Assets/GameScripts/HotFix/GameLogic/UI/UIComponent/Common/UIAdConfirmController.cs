@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using GameScripts.EventDefines.AdEventDefine;
+using static GameScripts.EventDefines.AdEventDefine;
 using UniFramework.Event;
 
 public class UIAdConfirmController : UILayerController

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using GameScripts.EventDefines.GameEventDefine;
+using static GameScripts.EventDefines.GameEventDefine;
 
 public class UIDeployPanelController : UIWidgetController
 {
