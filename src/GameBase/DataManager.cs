@@ -2021,7 +2021,7 @@ namespace GameBase
                 return false;
             }
 
-            diamondTypeItemValue.Count = needCost;
+            diamondTypeItemValue = new cfg.TypeItemValue(diamondTypeItemValue.Type, diamondTypeItemValue.ItemId, needCost);
             List<cfg.TypeItemValue> typeItemValueList = new List<cfg.TypeItemValue>();
             typeItemValueList.Add(diamondTypeItemValue);
             if (!PayItemOperation(typeItemValueList))

@@ -443,7 +443,7 @@ namespace GameScripts.EndlessGameAgent
 
         private int GetTowerBuildEntryId(int towerType)
         {
-            EndlessEntry[] entryList = GameBase.Locator.ConfigManager.GetAllEndlessEntry();
+            List<EndlessEntry> entryList = GameBase.Locator.ConfigManager.GetAllEndlessEntry();
             foreach (EndlessEntry entry in entryList)
             {
                 if (entry.EffectType == 1 && entry.EffectValue == towerType)

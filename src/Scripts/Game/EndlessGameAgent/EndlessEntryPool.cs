@@ -17,7 +17,7 @@ namespace GameScripts.EndlessGameAgent
         private void ResetPool()
         {
             _wightList = new List<(int, int)>();
-            cfg.EndlessEntry[] allList = GameBase.Locator.ConfigManager.GetAllEndlessEntry();
+            List<cfg.EndlessEntry> allList = GameBase.Locator.ConfigManager.GetAllEndlessEntry();
             foreach (cfg.EndlessEntry entry in allList)
             {
                 if (!_removeIdDic.ContainsKey(entry.EntryId))

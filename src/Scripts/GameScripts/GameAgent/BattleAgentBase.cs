@@ -1,3 +1,4 @@
+using cfg;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,7 @@
 using UI;
 using System.Collections.Generic;
 using cfg;
+using GameBase;
 using GameScripts.EventDefines;
 using GameScripts.GameData;
 using GameScripts.GameFunc;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Cfg;
 using cfg;
 using GameBase;
 using GameScripts.EndlessGameAgent;

@@ -133,7 +133,7 @@ namespace GameScripts
         private void OnAdvWatchFinish()
         {
             Locator.DataManager.AddAdvWatchValueOperation(_advId);
-            Locator.DataManager.AddAchievementValueOperation(ACHIEVEMENT_TYPE.WatchAd, 1);
+            Locator.DataManager.AddAchievementValueOperation((int)ACHIEVEMENT_TYPE.WatchAd, 1);
             AdvEntry entry = Locator.ConfigManager.GetAdvEntry(_advId);
             switch (entry.Type)
             {
@@ -152,7 +152,7 @@ namespace GameScripts
                     break;
                 case 5: //商店刷新
                     Locator.DataManager.ShopItemListRefreshOperation();
-                    Locator.DataManager.AddAchievementValueOperation(ACHIEVEMENT_TYPE.ShopRefresh, 1);
+                    Locator.DataManager.AddAchievementValueOperation((int)ACHIEVEMENT_TYPE.ShopRefresh, 1);
                     break;
                 case 6:
                     //无尽模式领取奖励翻倍

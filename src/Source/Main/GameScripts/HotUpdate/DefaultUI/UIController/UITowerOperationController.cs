@@ -123,7 +123,7 @@ namespace UI
                 {
                     skillCount++;
                     bool isValid = tower.Level <= _towerLv;
-                    string skillDes = GameFunc.TowerFunc.GetTowerSkillDes(tower);
+                    string skillDes = GameScripts.GameFunc.TowerFunc.GetTowerSkillDes(tower);
                     string displayDes = $"Lv. {tower.Level} {skillDes}";
                     if (!isValid)
                     {

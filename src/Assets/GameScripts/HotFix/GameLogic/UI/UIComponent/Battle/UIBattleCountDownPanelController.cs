@@ -1,4 +1,5 @@
 using DG.Tweening;
+using UI;
 using UnityEngine;
 
 public class UIBattleCountDownPanelView : UIWidgetView

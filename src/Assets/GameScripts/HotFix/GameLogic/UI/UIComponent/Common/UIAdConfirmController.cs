@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using static GameScripts.EventDefines.AdEventDefine;
+using UI;
 using UniFramework.Event;
 
 public class UIAdConfirmController : UILayerController

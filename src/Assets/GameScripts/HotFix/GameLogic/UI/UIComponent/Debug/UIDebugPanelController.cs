@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using GameScripts.GM;
 using ToolBox.Serialization;
 using TMPro;
+using UI;
 using UnityEngine;
 using UnityEngine.UI;
 using static GameScripts.GM.GM;

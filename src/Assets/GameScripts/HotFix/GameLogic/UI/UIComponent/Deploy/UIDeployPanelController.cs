@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using static GameScripts.EventDefines.GameEventDefine;
+using UI;
 
 public class UIDeployPanelController : UIWidgetController
 {

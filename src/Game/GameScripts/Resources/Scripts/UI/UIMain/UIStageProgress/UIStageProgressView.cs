@@ -1,3 +1,4 @@
+using GameScripts.GameAgent;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
