@@ -65,7 +65,7 @@ namespace GameScripts.GameAgent
             {
                 Debug.Log(
                     $"Wave Agent {Index} Refresh {_refreshCount}/{_refreshTimes} Monster {monsterInfo.ItemId}, Count {monsterInfo.Count} ");
-                Locator.BattleManager.BattleAgent?.CreateMonster(_waveIndex, monsterInfo.ItemId, monsterInfo.Count);
+                Locator.BattleManager.BattleAgent?.CreateMonster(_waveIndex, monsterInfo.ItemId, monsterInfo.Count, Vector3.zero);
             }
         }
     }
