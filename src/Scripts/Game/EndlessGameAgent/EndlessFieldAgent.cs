@@ -4,8 +4,8 @@ using UniFramework.Event;
 using GameScripts.GameAgent;
 using GameScripts.DataModel;
 using GameScripts.GameFunc;
-using GameScripts.EventDefines.GameEventDefine;
-using GameScripts.EventDefines.EndlessEventDefine;
+using static GameScripts.EventDefines.GameEventDefine;
+using static GameScripts.EventDefines.EndlessEventDefine;
 using GameScripts.GameData;
 using cfg;
 
@@ -182,7 +182,7 @@ namespace GameScripts.EndlessGameAgent
             {
                 if (GameBase.Locator.DataManager.GetTowerData(towerGuid).Plot == plotIndex)
                 {
-                    GameBase.Locator.UIManager.OpenWindow(global::UI.WINDOWSIGN.ENDLESS_TOWER_DETAIL, new() { towerGuid });
+                    GameBase.Locator.UIManager.OpenWindow(global::UI.WINDOWSIGN.ENDLESS_TOWER_INFO, new() { towerGuid });
                     return;
                 }
             }

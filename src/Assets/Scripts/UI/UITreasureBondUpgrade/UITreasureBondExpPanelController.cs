@@ -1,12 +1,10 @@
 using UI;
 using System.Collections.Generic;
 using cfg;
+using GameBase;
 using GameScripts.GameData;
 using GameScripts.GameFunc;
-using GameScripts.UI.UIChangeEquip;
 using GameScripts.UI.UICollection;
-using GameScripts.UI.UIEquipDetail;
-using Twinkle;
 using UI;
 using UnityEngine;
 using UnityEngine.Events;

@@ -1,11 +1,10 @@
 using System.Collections.Generic;
 using GameBase;
 using GameScripts.EndlessGameAgent;
-using GameScripts.EventDefines.EndlessEventDefine;
+using static GameScripts.EventDefines.EndlessEventDefine;
 using GameScripts.GameAgent;
 using GameScripts.UI.UIBattle;
 using UI;
-using UI.BattleTipPanel;
 using UniFramework.Event;
 using UnityEngine;
 using UnityEngine.Events;

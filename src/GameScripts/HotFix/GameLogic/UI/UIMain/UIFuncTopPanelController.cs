@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using GameScripts.Enum;
 using GameScripts.EventDefines;
 using UI;
-using UI.UIFunc;
-using UI.UIMain;
-using UI.UIShop;
-using UI.UITech;
 using UnityEngine;
 
 namespace GameScripts.UI.UIMain
@@ -89,7 +85,7 @@ namespace GameScripts.UI.UIMain
         {
             if (GameBase.Locator.DataManager.GetIsEndlessDataSave())
             {
-                GameBase.Locator.UIManager.OpenWindow(WINDOWSIGN.CONFIRM_BOX, new List<object> { "是否继续上次未完成的无尽模式？",
+                GameBase.Locator.UIManager.OpenWindow(WINDOWSIGN.CONFIRM, new List<object> { "是否继续上次未完成的无尽模式？",
                     new Action(() =>
                     {
                         GameBase.Locator.UIManager.OpenWindow(WINDOWSIGN.ENDLESS, null);

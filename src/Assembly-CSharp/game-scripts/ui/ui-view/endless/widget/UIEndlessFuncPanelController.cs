@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using GameBase;
 using GameScripts.EndlessGameAgent;
-using GameScripts.EventDefines.EndlessEventDefine;
+using static GameScripts.EventDefines.EndlessEventDefine;
 using UI;
 using UniFramework.Utility;
 using UnityEngine.Events;
@@ -33,7 +33,7 @@ namespace GameScripts.UI.UIEndless
         private void OnQuitClick()
         {
             Locator.GameManager.StopTimeScale();
-            Locator.UIManager.OpenWindow(WINDOWSIGN.COMMON_ALERT, new List<object>
+            Locator.UIManager.OpenWindow(WINDOWSIGN.CONFIRM, new List<object>
             {
                 "是否退出无尽模式？", new System.Action(() =>
                 {

@@ -4,7 +4,6 @@ using GameScripts;
 using GameScripts.DataModel;
 using GameScripts.EventDefines;
 using GameScripts.UI.UICommon;
-using UI.UIGuide;
 using UnityEngine;
 using UnityEngine.Events;
 using Cfg = cfg;
@@ -124,7 +123,7 @@ namespace UI
                 {
                     skillCount++;
                     bool isValid = tower.Level <= _towerLv;
-                    string skillDes = GameFunc.TowerFunc.GetTowerSkillDes(tower);
+                    string skillDes = GameScripts.GameFunc.TowerFunc.GetTowerSkillDes(tower);
                     string displayDes = $"Lv. {tower.Level} {skillDes}";
                     if (!isValid)
                     {
@@ -160,7 +159,7 @@ namespace UI
         private void OnRemoveBtnClick()
         {
             string text = "确定是否移除该防御塔并返还所有资源？";
-            Locator.UIManager.OpenWindow(WINDOWSIGN.COMMON_CONFIRM, 
+            Locator.UIManager.OpenWindow(WINDOWSIGN.CONFIRM, 
                 new List<object>
                 {
                     text, (System.Action)(() => 
