@@ -1,0 +1,302 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using GameScripts;
+using TMPro;
+using UniFramework.Event;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using YooAsset;
+
+namespace Host
+{
+    /// <summary>
+    /// Does the engine's part of what the Unity player did: builds the boot scene, runs the frames and
+    /// passes a player's typed commands to the game (frames, click, tap, type, set, show, quit).
+    /// The host program and the tests play the game through this one class.
+    /// </summary>
+    public class GameCommands
+    {
+        public const float FrameTime = 1f / 60f;
+
+        private readonly TextWriter _output;
+
+        public GameCommands(TextWriter output)
+        {
+            _output = output;
+        }
+
+        /// <summary>
+        /// Starts a new game whose save folder is saveDir: the boot scene, then the first frame
+        /// (GameManager.Start launches the game).
+        /// </summary>
+        public void Start(string saveDir)
+        {
+            EngineLoop.Reset();
+            UniEvent.ClearAll();
+            Directory.CreateDirectory(saveDir);
+            Application.persistentDataPath = Path.GetFullPath(saveDir);
+
+            var cameraObject = new GameObject("Main Camera");
+            var camera = cameraObject.AddComponent<Camera>();
+            camera.orthographic = true;
+            camera.orthographicSize = Screen.height / 200f;
+            cameraObject.transform.position = new Vector3(0, 0, -10);
+
+            new GameObject("EventSystem").AddComponent<EventSystem>();
+            new GameObject("GameObjectPool");
+
+            var gameObject = new GameObject("GameManager");
+            gameObject.AddComponent<AudioSource>();
+            gameObject.AddComponent<GameManager>();
+
+            EngineLoop.RunFrame(FrameTime);
+        }
+
+        /// <summary>
+        /// Runs one command line; false when the player quits.
+        /// </summary>
+        public bool Execute(string line)
+        {
+            var parts = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length == 0)
+            {
+                return true;
+            }
+            var rest = parts.Length > 1 ? parts[1].Trim() : string.Empty;
+            switch (parts[0])
+            {
+                case "frames":
+                    if (!int.TryParse(rest, out var count) || count < 0)
+                    {
+                        _output.WriteLine("frames needs a number: frames N");
+                        return true;
+                    }
+                    Frames(count);
+                    break;
+                case "click":
+                    Click(rest);
+                    break;
+                case "tap":
+                    Tap(rest);
+                    break;
+                case "type":
+                    Type(rest);
+                    break;
+                case "set":
+                    Set(rest);
+                    break;
+                case "show":
+                    _output.Write(Show());
+                    break;
+                case "quit":
+                    return false;
+                default:
+                    _output.WriteLine($"unknown command: {parts[0]} (frames, click, tap, type, set, show, quit)");
+                    break;
+            }
+            return true;
+        }
+
+        public void Frames(int count)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                EngineLoop.RunFrame(FrameTime);
+            }
+        }
+
+        /// <summary>
+        /// Presses the active button whose object name, or path ending, is name.
+        /// </summary>
+        public bool Click(string name)
+        {
+            var button = FindActive<Button>(name, b => b.interactable);
+            if (button == null)
+            {
+                _output.WriteLine($"no active button named {name}");
+                return false;
+            }
+            try
+            {
+                button.onClick.Invoke();
+            }
+            catch (Exception e)
+            {
+                Debug.LogError(e);
+            }
+            EngineLoop.RunFrame(FrameTime);
+            return true;
+        }
+
+        /// <summary>
+        /// Taps the screen at a world object (e.g. plot_12) or at a screen point "X Y".
+        /// </summary>
+        public bool Tap(string target)
+        {
+            var xy = target.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            Vector3 screenPoint;
+            if (xy.Length == 2 && float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out var x)
+                && float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var y))
+            {
+                screenPoint = new Vector3(x, y, 0);
+            }
+            else
+            {
+                var found = FindActive<Transform>(target, null, false);
+                if (found == null)
+                {
+                    _output.WriteLine($"no active object named {target}");
+                    return false;
+                }
+                screenPoint = Camera.main.WorldToScreenPoint(found.position);
+            }
+            Input.SimulateClick(screenPoint);
+            EngineLoop.RunFrame(FrameTime);
+            return true;
+        }
+
+        /// <summary>
+        /// Fills an input field: "NAME TEXT".
+        /// </summary>
+        public bool Type(string args)
+        {
+            var parts = args.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+            var field = parts.Length > 0 ? FindActive<TMP_InputField>(parts[0]) : null;
+            if (field == null)
+            {
+                _output.WriteLine($"no active input field named {(parts.Length > 0 ? parts[0] : "")}");
+                return false;
+            }
+            field.text = parts.Length > 1 ? parts[1] : string.Empty;
+            return true;
+        }
+
+        /// <summary>
+        /// Moves a scrollbar: "NAME VALUE".
+        /// </summary>
+        public bool Set(string args)
+        {
+            var parts = args.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            var bar = parts.Length > 0 ? FindActive<Scrollbar>(parts[0]) : null;
+            if (bar == null || parts.Length < 2
+                || !float.TryParse(parts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var value))
+            {
+                _output.WriteLine($"no active scrollbar named {(parts.Length > 0 ? parts[0] : "")}, or no value: set NAME VALUE");
+                return false;
+            }
+            bar.value = value;
+            EngineLoop.RunFrame(FrameTime);
+            return true;
+        }
+
+        /// <summary>
+        /// The screen as text: the active UI objects as an indented tree, the text each label shows,
+        /// buttons marked (and gray ones).
+        /// </summary>
+        public string Show()
+        {
+            var text = new StringBuilder();
+            var uiRoot = GameObject.Find("UIRoot");
+            if (uiRoot != null)
+            {
+                Print(uiRoot.transform, 0, text);
+            }
+            return text.ToString();
+        }
+
+        private static void Print(Transform node, int depth, StringBuilder text)
+        {
+            if (!node.gameObject.activeSelf)
+            {
+                return;
+            }
+            text.Append(' ', depth * 2).Append(node.name);
+            var label = node.GetComponent<TMP_Text>();
+            if (label != null && !string.IsNullOrEmpty(label.text))
+            {
+                text.Append(" \"").Append(label.text.Replace("\n", "\\n")).Append('"');
+            }
+            var input = node.GetComponent<TMP_InputField>();
+            if (input != null)
+            {
+                text.Append(" [input \"").Append(input.text).Append("\"]");
+            }
+            var bar = node.GetComponent<Scrollbar>();
+            if (bar != null)
+            {
+                text.Append(" [bar ").Append(bar.value.ToString("0.##", CultureInfo.InvariantCulture)).Append(']');
+            }
+            var button = node.GetComponent<Button>();
+            if (button != null)
+            {
+                text.Append(IsGray(button) ? " [button, gray]" : " [button]");
+            }
+            text.Append('\n');
+            for (int i = 0; i < node.childCount; i++)
+            {
+                Print(node.GetChild(i), depth + 1, text);
+            }
+        }
+
+        private static bool IsGray(Button button)
+        {
+            var image = button.GetComponent<UIImage>();
+            return !button.interactable || (image != null && image.IsGray);
+        }
+
+        /// <summary>
+        /// The last active object in scene order whose name, or path ending, is name and that has a T.
+        /// </summary>
+        private static T FindActive<T>(string name, Func<T, bool> accept = null, bool uiOnly = true) where T : Component
+        {
+            T found = null;
+            foreach (var root in EngineLoop.Roots)
+            {
+                if (uiOnly && root.name != "UIRoot")
+                {
+                    continue;
+                }
+                Search(root.transform, name, accept, ref found);
+            }
+            return found;
+        }
+
+        private static void Search<T>(Transform node, string name, Func<T, bool> accept, ref T found) where T : Component
+        {
+            if (!node.gameObject.activeSelf)
+            {
+                return;
+            }
+            if (PathEndsWith(node, name))
+            {
+                var component = node.GetComponent<T>();
+                if (component != null && (accept == null || accept(component)))
+                {
+                    found = component;
+                }
+            }
+            for (int i = 0; i < node.childCount; i++)
+            {
+                Search(node.GetChild(i), name, accept, ref found);
+            }
+        }
+
+        private static bool PathEndsWith(Transform node, string path)
+        {
+            var names = path.Split('/');
+            for (int i = names.Length - 1; i >= 0; i--)
+            {
+                if (node == null || node.name != names[i])
+                {
+                    return false;
+                }
+                node = node.parent;
+            }
+            return true;
+        }
+    }
+}
