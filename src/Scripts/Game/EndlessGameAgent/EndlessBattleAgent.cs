@@ -4,8 +4,8 @@ using UnityEngine;
 using UniFramework.Event;
 using GameScripts.GameAgent;
 using GameScripts.GameData;
-using GameScripts.EventDefines.EndlessEventDefine;
-using GameScripts.EventDefines.GameEventDefine;
+using static GameScripts.EventDefines.EndlessEventDefine;
+using static GameScripts.EventDefines.GameEventDefine;
 using GameScripts.GameFunc;
 using GameScripts.DataModel;
 using cfg;
@@ -443,7 +443,7 @@ namespace GameScripts.EndlessGameAgent
 
         private int GetTowerBuildEntryId(int towerType)
         {
-            EndlessEntry[] entryList = GameBase.Locator.ConfigManager.GetAllEndlessEntry();
+            List<EndlessEntry> entryList = GameBase.Locator.ConfigManager.GetAllEndlessEntry();
             foreach (EndlessEntry entry in entryList)
             {
                 if (entry.EffectType == 1 && entry.EffectValue == towerType)

@@ -1,10 +1,9 @@
 using System.Collections.Generic;
-using Cfg;
 using cfg;
 using GameBase;
 using GameScripts.EndlessGameAgent;
-using GameScripts.EventDefines.EndlessEventDefine;
-using GameScripts.EventDefines.GameEventDefine;
+using static GameScripts.EventDefines.EndlessEventDefine;
+using static GameScripts.EventDefines.GameEventDefine;
 using GameScripts.GameFunc;
 using GameScripts.UI.UIMain;
 using UI;

@@ -1,9 +1,8 @@
 using System.Collections.Generic;
 using cfg;
-using GameScripts.EventDefines.GameEventDefine;
+using static GameScripts.EventDefines.GameEventDefine;
 using TMPro;
 using UI;
-using UI.Anim;
 using UnityEngine;
 
 namespace GameScripts.UI.UITech

@@ -1,9 +1,8 @@
 using System.Collections.Generic;
 using cfg;
 using DG.Tweening;
-using GameScripts.EventDefines.GameEventDefine;
+using static GameScripts.EventDefines.GameEventDefine;
 using GameScripts.UI.UICommon;
-using GameScripts.UI.UIPlayer;
 using UI;
 using UniFramework.Event;
 using UnityEngine;
@@ -43,7 +42,7 @@ namespace GameScripts.UI.UITreasure
             _view.HuntBtn1.SetClick(OnHuntClick1);
             _view.HuntBtn2.SetClick(OnHuntClick2);
             UpdateInfo();
-            GameBase.Locator.DataManager.AddDailyRefreshValueOperation((int)DailyRefreshGetValueType.ActiveTreasureHunt);
+            GameBase.Locator.DataManager.AddDailyRefreshValueOperation((int)GameScripts.Enum.FUNCTION.Treasure);
         }
 
         private void UpdateInfo()

@@ -1,8 +1,7 @@
 using DG.Tweening;
-using GameScripts.EventDefines.GameEventDefine;
+using static GameScripts.EventDefines.GameEventDefine;
 using System.Collections.Generic;
 using UI;
-using UI.UIMain;
 using UniFramework.Event;
 using UniFramework.Utility;
 using UnityEngine;
