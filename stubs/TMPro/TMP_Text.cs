@@ -8,18 +8,12 @@ namespace TMPro
     public abstract class TMP_Text : MaskableGraphic
     {
         private string _text = "";
-        private float _fontSize = 36f;
+        private const float FontSize = 36f;
 
         public virtual string text
         {
             get { return _text; }
             set { _text = value; }
-        }
-
-        public float fontSize
-        {
-            get { return _fontSize; }
-            set { _fontSize = value; }
         }
 
         public void SetText(string sourceText)
@@ -28,7 +22,7 @@ namespace TMPro
         }
 
         // A plain estimate: lines (rich-text tags left out, wrapped at the rect's width; CJK characters
-        // a font size wide, others half) times 1.2 font sizes.
+        // a font size of 36 wide, others half) times 1.2 font sizes.
         public float preferredHeight
         {
             get
@@ -40,10 +34,10 @@ namespace TMPro
                 {
                     float lineWidth = 0f;
                     foreach (char c in line)
-                        lineWidth += c >= 0x2E80 ? _fontSize : _fontSize * 0.5f;
-                    lines += width > 0f ? Mathf.Max(1, Mathf.CeilToInt(lineWidth / width)) : 1;
+                        lineWidth += c >= 0x2E80 ? FontSize : FontSize * 0.5f;
+                    lines += width > 0f ? System.Math.Max(1, Mathf.CeilToInt(lineWidth / width)) : 1;
                 }
-                return lines * _fontSize * 1.2f;
+                return lines * FontSize * 1.2f;
             }
         }
     }

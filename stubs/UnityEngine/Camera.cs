@@ -5,7 +5,6 @@ namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        public bool orthographic { get; set; } = true;
         public float orthographicSize { get; set; } = 5f;
 
         // The enabled camera of an active scene object tagged "MainCamera" or named "Main Camera".
@@ -17,7 +16,7 @@ namespace UnityEngine
                 {
                     foreach (Camera camera in root.GetComponentsInChildren<Camera>())
                     {
-                        if (camera.enabled && (camera.CompareTag("MainCamera") || camera.name == "Main Camera"))
+                        if (camera.enabled && (camera.gameObject.CompareTag("MainCamera") || camera.name == "Main Camera"))
                             return camera;
                     }
                 }

@@ -1,11 +1,9 @@
 // Stand-in for UnityEngine.Collider and UnityEngine.BoxCollider (Unity engine is not available here).
-// Physics.Raycast tests rays against the boxes of the enabled colliders of active scene objects.
+// Physics.Raycast tests rays against the boxes of the colliders of active scene objects.
 namespace UnityEngine
 {
     public class Collider : Component
     {
-        public bool enabled { get; set; } = true;
-
         // Distance along the ray to this collider, or a negative number if the ray misses it.
         internal virtual float Intersect(Ray ray)
         {

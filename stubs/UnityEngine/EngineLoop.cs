@@ -10,7 +10,7 @@ namespace UnityEngine
     {
         // Every parentless object, prefab assets included (they are filtered out of Roots).
         internal static readonly List<Transform> s_roots = new List<Transform>();
-        private static readonly List<KeyValuePair<Object, float>> s_toDestroy = new List<KeyValuePair<Object, float>>();
+        private static readonly List<Object> s_toDestroy = new List<Object>();
 
         public static event Action AfterUpdate;
 
@@ -42,8 +42,6 @@ namespace UnityEngine
             Time.unscaledDeltaTime = deltaTime;
             Time.deltaTime = deltaTime * Time.timeScale;
             Time.time += Time.deltaTime;
-            Time.unscaledTime += deltaTime;
-            Time.frameCount++;
 
             List<MonoBehaviour> behaviours = ActiveBehaviours();
             foreach (MonoBehaviour mb in behaviours)
@@ -61,14 +59,10 @@ namespace UnityEngine
             }
             AfterUpdate?.Invoke();
 
-            foreach (KeyValuePair<Object, float> entry in s_toDestroy.ToArray())
-            {
-                if (entry.Value <= Time.time)
-                {
-                    s_toDestroy.Remove(entry);
-                    DestroyNow(entry.Key);
-                }
-            }
+            Object[] toDestroy = s_toDestroy.ToArray();
+            s_toDestroy.Clear();
+            foreach (Object obj in toDestroy)
+                DestroyNow(obj);
             Input.EndFrame();
         }
 
@@ -82,8 +76,6 @@ namespace UnityEngine
             Time.deltaTime = 0f;
             Time.unscaledDeltaTime = 0f;
             Time.time = 0f;
-            Time.unscaledTime = 0f;
-            Time.frameCount = 0;
             Time.timeScale = 1f;
             Input.Reset();
         }
@@ -110,9 +102,9 @@ namespace UnityEngine
                 CollectActive(child, result);
         }
 
-        internal static void ScheduleDestroy(Object obj, float time)
+        internal static void ScheduleDestroy(Object obj)
         {
-            s_toDestroy.Add(new KeyValuePair<Object, float>(obj, time));
+            s_toDestroy.Add(obj);
         }
 
         internal static void DestroyNow(Object obj)

@@ -1,7 +1,5 @@
 // Stand-in for UnityEngine.Object (Unity engine is not available here).
 // A destroyed Object compares equal to null and is false as a bool, as in Unity.
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     public partial class Object
@@ -15,11 +13,6 @@ namespace UnityEngine
         {
             get { return _name; }
             set { _name = value; }
-        }
-
-        public int GetInstanceID()
-        {
-            return _instanceId;
         }
 
         public override string ToString()
@@ -61,23 +54,11 @@ namespace UnityEngine
             return !IsNull(o);
         }
 
-        // Destroy happens at the end of the current frame (EngineLoop.RunFrame), or after t seconds.
+        // The object goes at the end of the current frame (EngineLoop.RunFrame).
         public static void Destroy(Object obj)
         {
-            Destroy(obj, 0f);
-        }
-
-        public static void Destroy(Object obj, float t)
-        {
-            if (IsNull(obj))
-                return;
-            EngineLoop.ScheduleDestroy(obj, Time.time + t);
-        }
-
-        public static void DestroyImmediate(Object obj)
-        {
             if (!IsNull(obj))
-                EngineLoop.DestroyNow(obj);
+                EngineLoop.ScheduleDestroy(obj);
         }
 
         // There is only one scene here, so nothing to keep across scene loads.

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Physics (Unity engine is not available here).
-// Raycast hits the nearest enabled collider of an active scene object.
+// Raycast hits the nearest collider of an active scene object.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -14,13 +14,11 @@ namespace UnityEngine
             {
                 foreach (Collider collider in root.GetComponentsInChildren<Collider>())
                 {
-                    if (!collider.enabled)
-                        continue;
                     float distance = collider.Intersect(ray);
                     if (distance >= 0f && distance < best)
                     {
                         best = distance;
-                        hitInfo = new RaycastHit { collider = collider, distance = distance, point = ray.GetPoint(distance) };
+                        hitInfo = new RaycastHit { collider = collider };
                     }
                 }
             }

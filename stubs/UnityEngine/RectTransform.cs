@@ -26,12 +26,6 @@ namespace UnityEngine
             set { _anchorMax = value; }
         }
 
-        public Vector2 pivot
-        {
-            get { return _pivot; }
-            set { _pivot = value; }
-        }
-
         public Vector2 sizeDelta
         {
             get { return _sizeDelta; }

@@ -1,12 +1,11 @@
 // Stand-in for UnityEngine.Transform (Unity engine is not available here).
 // Parent, children in sibling order, local position/rotation/scale; world values follow the parent chain.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         [NonSerialized] internal Transform _parent;
         [NonSerialized] internal readonly List<Transform> _children = new List<Transform>();
@@ -24,17 +23,6 @@ namespace UnityEngine
             set { SetParent(value); }
         }
 
-        public Transform root
-        {
-            get
-            {
-                Transform t = this;
-                while (t._parent != null)
-                    t = t._parent;
-                return t;
-            }
-        }
-
         public int childCount
         {
             get { return _children.Count; }
@@ -43,11 +31,6 @@ namespace UnityEngine
         public Transform GetChild(int index)
         {
             return _children[index];
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return _children.ToArray().GetEnumerator();
         }
 
         public Vector3 localPosition
@@ -84,12 +67,6 @@ namespace UnityEngine
         {
             get { return _parent == null ? _localRotation : _parent.rotation * _localRotation; }
             set { _localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
-        }
-
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
         }
 
         public Vector3 lossyScale
@@ -145,11 +122,6 @@ namespace UnityEngine
             get { return _parent != null ? _parent._children : EngineLoop.s_roots; }
         }
 
-        public int GetSiblingIndex()
-        {
-            return Siblings.IndexOf(this);
-        }
-
         public void SetSiblingIndex(int index)
         {
             List<Transform> siblings = Siblings;
@@ -187,16 +159,6 @@ namespace UnityEngine
                 current = next;
             }
             return current;
-        }
-
-        public bool IsChildOf(Transform parent)
-        {
-            for (Transform t = this; t != null; t = t._parent)
-            {
-                if (t == parent)
-                    return true;
-            }
-            return false;
         }
     }
 }

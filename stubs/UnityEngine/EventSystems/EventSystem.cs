@@ -10,7 +10,6 @@ namespace UnityEngine.EventSystems
         public static EventSystem current
         {
             get { return s_current; }
-            set { s_current = value; }
         }
 
         // Stand-in only: what IsPointerOverGameObject answers.
