@@ -1,11 +1,12 @@
 // Stand-in for UnityEngine.Transform (Unity engine is not available here).
 // Parent, children in sibling order, local position/rotation/scale; world values follow the parent chain.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component
+    public class Transform : Component, IEnumerable
     {
         [NonSerialized] internal Transform _parent;
         [NonSerialized] internal readonly List<Transform> _children = new List<Transform>();
@@ -31,6 +32,12 @@ namespace UnityEngine
         public Transform GetChild(int index)
         {
             return _children[index];
+        }
+
+        // foreach over a transform gives its children, as in Unity.
+        public IEnumerator GetEnumerator()
+        {
+            return _children.ToArray().GetEnumerator();
         }
 
         public Vector3 localPosition
@@ -67,6 +74,12 @@ namespace UnityEngine
         {
             get { return _parent == null ? _localRotation : _parent.rotation * _localRotation; }
             set { _localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
+        }
+
+        public Vector3 eulerAngles
+        {
+            get { return rotation.eulerAngles; }
+            set { rotation = Quaternion.Euler(value); }
         }
 
         public Vector3 lossyScale
