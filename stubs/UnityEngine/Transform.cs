@@ -24,17 +24,6 @@ namespace UnityEngine
             set { SetParent(value); }
         }
 
-        public Transform root
-        {
-            get
-            {
-                Transform t = this;
-                while (t._parent != null)
-                    t = t._parent;
-                return t;
-            }
-        }
-
         public int childCount
         {
             get { return _children.Count; }
@@ -45,6 +34,7 @@ namespace UnityEngine
             return _children[index];
         }
 
+        // foreach over a transform gives its children, as in Unity.
         public IEnumerator GetEnumerator()
         {
             return _children.ToArray().GetEnumerator();
@@ -145,11 +135,6 @@ namespace UnityEngine
             get { return _parent != null ? _parent._children : EngineLoop.s_roots; }
         }
 
-        public int GetSiblingIndex()
-        {
-            return Siblings.IndexOf(this);
-        }
-
         public void SetSiblingIndex(int index)
         {
             List<Transform> siblings = Siblings;
@@ -187,16 +172,6 @@ namespace UnityEngine
                 current = next;
             }
             return current;
-        }
-
-        public bool IsChildOf(Transform parent)
-        {
-            for (Transform t = this; t != null; t = t._parent)
-            {
-                if (t == parent)
-                    return true;
-            }
-            return false;
         }
     }
 }
