@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Text;
+using AnyThinkAds.Api;
 using GameScripts;
 using TMPro;
 using UniFramework.Event;
@@ -37,12 +38,12 @@ namespace Host
         {
             EngineLoop.Reset();
             UniEvent.ClearAll();
+            ATRewardedAutoVideo.Instance.client = new ATRewardedVideoAutoClient();
             Directory.CreateDirectory(saveDir);
             Application.persistentDataPath = Path.GetFullPath(saveDir);
 
             var cameraObject = new GameObject("Main Camera");
             var camera = cameraObject.AddComponent<Camera>();
-            camera.orthographic = true;
             camera.orthographicSize = Screen.height / 200f;
             cameraObject.transform.position = new Vector3(0, 0, -10);
 
