@@ -20,7 +20,6 @@ namespace GameBase
         {
             // UI根节点：每个层级一个根节点（按枚举顺序），然后是提示根节点和战斗UI根节点
             var uiRoot = new GameObject("UIRoot", typeof(RectTransform)).GetComponent<RectTransform>();
-            uiRoot.sizeDelta = new Vector2(Screen.width, Screen.height);
             foreach (LAYER_TYPE layerType in Enum.GetValues(typeof(LAYER_TYPE)))
             {
                 _layerRootDic[layerType] = CreateRoot(layerType.ToString(), uiRoot);
@@ -33,10 +32,6 @@ namespace GameBase
         {
             var root = new GameObject(name, typeof(RectTransform)).GetComponent<RectTransform>();
             root.SetParent(parent, false);
-            // 铺满父节点
-            root.anchorMin = Vector2.zero;
-            root.anchorMax = Vector2.one;
-            root.sizeDelta = Vector2.zero;
             return root;
         }
 

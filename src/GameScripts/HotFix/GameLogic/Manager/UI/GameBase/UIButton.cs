@@ -3,11 +3,6 @@ using UnityEngine.UI;
 
 public class UIButton : Button
 {
-    protected override void Awake()
-    {
-        base.Awake();
-    }
-
     /// <summary>
     /// 设置点击回调（只保留这一个）
     /// </summary>
