@@ -23,6 +23,9 @@ namespace Host
     {
         public const float FrameTime = 1f / 60f;
 
+        // Frames run after a click, tap or scrollbar move, so that the windows it opens finish loading.
+        public const int SettleFrames = 10;
+
         private readonly TextWriter _output;
 
         public GameCommands(TextWriter output)
@@ -129,7 +132,7 @@ namespace Host
             {
                 Debug.LogError(e);
             }
-            EngineLoop.RunFrame(FrameTime);
+            Frames(SettleFrames);
             return true;
         }
 
@@ -156,7 +159,7 @@ namespace Host
                 screenPoint = Camera.main.WorldToScreenPoint(found.position);
             }
             Input.SimulateClick(screenPoint);
-            EngineLoop.RunFrame(FrameTime);
+            Frames(SettleFrames);
             return true;
         }
 
@@ -190,7 +193,7 @@ namespace Host
                 return false;
             }
             bar.value = value;
-            EngineLoop.RunFrame(FrameTime);
+            Frames(SettleFrames);
             return true;
         }
 
@@ -250,23 +253,33 @@ namespace Host
         }
 
         /// <summary>
-        /// The last active object in scene order whose name, or path ending, is name and that has a T.
+        /// The active object whose name, or path ending, is name and that has a T: the last one in scene
+        /// order (the topmost window), or the N-th one (from 1) for "name#N".
         /// </summary>
         private static T FindActive<T>(string name, Func<T, bool> accept = null, bool uiOnly = true) where T : Component
         {
-            T found = null;
+            int index = 0;
+            var hash = name.LastIndexOf('#');
+            if (hash > 0 && int.TryParse(name.Substring(hash + 1), out index))
+            {
+                name = name.Substring(0, hash);
+            }
+            var found = new List<T>();
             foreach (var root in EngineLoop.Roots)
             {
-                if (uiOnly && root.name != "UIRoot")
+                if (!uiOnly || root.name == "UIRoot")
                 {
-                    continue;
+                    Search(root.transform, name, accept, found);
                 }
-                Search(root.transform, name, accept, ref found);
             }
-            return found;
+            if (index > 0)
+            {
+                return index <= found.Count ? found[index - 1] : null;
+            }
+            return found.Count > 0 ? found[found.Count - 1] : null;
         }
 
-        private static void Search<T>(Transform node, string name, Func<T, bool> accept, ref T found) where T : Component
+        private static void Search<T>(Transform node, string name, Func<T, bool> accept, List<T> found) where T : Component
         {
             if (!node.gameObject.activeSelf)
             {
@@ -277,12 +290,12 @@ namespace Host
                 var component = node.GetComponent<T>();
                 if (component != null && (accept == null || accept(component)))
                 {
-                    found = component;
+                    found.Add(component);
                 }
             }
             for (int i = 0; i < node.childCount; i++)
             {
-                Search(node.GetChild(i), name, accept, ref found);
+                Search(node.GetChild(i), name, accept, found);
             }
         }
 

@@ -14,6 +14,7 @@ namespace ToolBox.Serialization
         private static readonly JsonSerializerOptions _options = new JsonSerializerOptions { IncludeFields = true, WriteIndented = true };
         private static JsonObject _data;
         private static string _folder;
+        private static System.DateTime _fileTime;
 
         public static void Save<T>(string key, T data)
         {
@@ -37,7 +38,9 @@ namespace ToolBox.Serialization
         {
             LoadFile();
             Directory.CreateDirectory(_folder);
-            File.WriteAllText(Path.Combine(_folder, FILE_NAME), _data.ToJsonString(_options));
+            var path = Path.Combine(_folder, FILE_NAME);
+            File.WriteAllText(path, _data.ToJsonString(_options));
+            _fileTime = File.GetLastWriteTimeUtc(path);
         }
 
         public static void DeleteAll()
@@ -48,17 +51,20 @@ namespace ToolBox.Serialization
         }
 
         /// <summary>
-        /// Reads the file (again) whenever persistentDataPath differs from the folder last read.
+        /// Reads the file (again) whenever persistentDataPath differs from the folder last read,
+        /// or the file was changed since it was last read or written.
         /// </summary>
         private static void LoadFile()
         {
             var folder = Application.persistentDataPath;
-            if (_data != null && folder == _folder)
+            var path = Path.Combine(folder, FILE_NAME);
+            var fileTime = File.Exists(path) ? File.GetLastWriteTimeUtc(path) : default;
+            if (_data != null && folder == _folder && fileTime == _fileTime)
             {
                 return;
             }
             _folder = folder;
-            var path = Path.Combine(folder, FILE_NAME);
+            _fileTime = fileTime;
             _data = File.Exists(path) ? JsonNode.Parse(File.ReadAllText(path)).AsObject() : new JsonObject();
         }
     }

@@ -18,11 +18,19 @@ namespace YooAsset
 
     public class AssetHandle
     {
-        public UnityEngine.Object AssetObject { get; }
+        public UnityEngine.Object AssetObject { get; private set; }
+
+        public event System.Action<AssetHandle> Completed;
 
         internal AssetHandle(UnityEngine.Object assetObject)
         {
             AssetObject = assetObject;
+        }
+
+        internal void Complete(UnityEngine.Object assetObject)
+        {
+            AssetObject = assetObject;
+            Completed?.Invoke(this);
         }
     }
 }

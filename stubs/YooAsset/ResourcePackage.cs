@@ -1,6 +1,7 @@
 // Stand-in for YooAsset.ResourcePackage (YooAsset is not available here): the package's files are in
 // <RootPath>/<package name>/. A GameObject asset is a prefab built from <location>.prefab.json (once, then
 // kept); any other asset type (Sprite, AudioClip) is a blank placeholder named after the location.
+// An asynchronous load completes at the end of the next frame, as a real load finishes after the call.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -37,6 +38,19 @@ namespace YooAsset
                 _assets[key] = asset;
             }
             return new AssetHandle(asset);
+        }
+
+        public AssetHandle LoadAssetAsync<TObject>(string location) where TObject : UnityEngine.Object
+        {
+            var handle = new AssetHandle(null);
+            Action complete = null;
+            complete = () =>
+            {
+                EngineLoop.AfterUpdate -= complete;
+                handle.Complete(LoadAssetSync<TObject>(location).AssetObject);
+            };
+            EngineLoop.AfterUpdate += complete;
+            return handle;
         }
 
         private GameObject LoadPrefab(string location)

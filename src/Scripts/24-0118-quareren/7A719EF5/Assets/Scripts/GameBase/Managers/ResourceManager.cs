@@ -10,23 +10,23 @@ namespace GameBase
 
         public void LoadPrefabAsync(string name, Action<GameObject> onLoaded)
         {
-            onLoaded(LoadAsset<GameObject>(name));
+            YooAssets.GetPackage(PackageName).LoadAssetAsync<GameObject>(name).Completed += handle =>
+            {
+                onLoaded(handle.AssetObject as GameObject);
+            };
         }
 
         public void LoadSpriteAsync(string name, Action<string, Sprite> onLoaded)
         {
-            onLoaded(name, LoadAsset<Sprite>(name));
+            YooAssets.GetPackage(PackageName).LoadAssetAsync<Sprite>(name).Completed += handle =>
+            {
+                onLoaded(name, handle.AssetObject as Sprite);
+            };
         }
 
         public AudioClip LoadAudioSync(string name)
         {
-            return LoadAsset<AudioClip>(name);
-        }
-
-        private static T LoadAsset<T>(string name) where T : UnityEngine.Object
-        {
-            AssetHandle handle = YooAssets.GetPackage(PackageName).LoadAssetSync<T>(name);
-            return handle.AssetObject as T;
+            return YooAssets.GetPackage(PackageName).LoadAssetSync<AudioClip>(name).AssetObject as AudioClip;
         }
     }
 }
