@@ -158,9 +158,33 @@ namespace Host
                 }
                 screenPoint = Camera.main.WorldToScreenPoint(found.position);
             }
+            // The windows above the background layer cover the screen with their masks: a tap lands on them.
+            EventSystem.current.PointerOverGameObject = WindowOpenAboveBackground();
             Input.SimulateClick(screenPoint);
-            Frames(SettleFrames);
+            EngineLoop.RunFrame(FrameTime);
+            EventSystem.current.PointerOverGameObject = false;
+            Frames(SettleFrames - 1);
             return true;
+        }
+
+        private static bool WindowOpenAboveBackground()
+        {
+            var uiRoot = GameObject.Find("UIRoot").transform;
+            for (int i = 0; i < uiRoot.childCount; i++)
+            {
+                var layer = uiRoot.GetChild(i);
+                if (layer.name != "BACK_GROUND" && layer.name != "NoticeRoot" && layer.name != "BattleUIRoot")
+                {
+                    for (int j = 0; j < layer.childCount; j++)
+                    {
+                        if (layer.GetChild(j).gameObject.activeSelf)
+                        {
+                            return true;
+                        }
+                    }
+                }
+            }
+            return false;
         }
 
         /// <summary>
