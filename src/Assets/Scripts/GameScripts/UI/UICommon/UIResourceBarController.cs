@@ -8,17 +8,15 @@ namespace GameScripts.UI.UICommon
     public class UIResourceBarController : UIWidgetController
     {
         private UIResourceBarView _view;
-        List<GameScripts.Enum.VALUE_ITEM_TYPE> _valueTypeList;
-
-        public UIResourceBarController(List<object> arguments) : base(arguments)
-        {
-            _valueTypeList = new List<GameScripts.Enum.VALUE_ITEM_TYPE>()
+        List<GameScripts.Enum.VALUE_ITEM_TYPE> _valueTypeList = new List<GameScripts.Enum.VALUE_ITEM_TYPE>()
             {
                 GameScripts.Enum.VALUE_ITEM_TYPE.Energy,
                 GameScripts.Enum.VALUE_ITEM_TYPE.Coin,
                 GameScripts.Enum.VALUE_ITEM_TYPE.Diamond
             };
 
+        public UIResourceBarController(List<object> arguments) : base(arguments)
+        {
         }
 
         protected override void Init()
