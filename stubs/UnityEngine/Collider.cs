@@ -18,6 +18,10 @@ namespace UnityEngine
 
         internal override float Intersect(Ray ray)
         {
+            // A box scaled to nothing along an axis (e.g. a hidden field, scale 0) has no volume: no ray hits it.
+            Vector3 scale = transform.lossyScale;
+            if (scale.x == 0f || scale.y == 0f || scale.z == 0f)
+                return -1f;
             // Into the collider's local space, where the box is axis aligned.
             Vector3 origin = transform.InverseTransformPoint(ray.origin);
             Vector3 ahead = transform.InverseTransformPoint(ray.origin + ray.direction);
