@@ -223,7 +223,7 @@ namespace Host
 
         /// <summary>
         /// The screen as text: the active UI objects as an indented tree, the text each label shows,
-        /// buttons marked (and gray ones).
+        /// the sprite each image shows and its fill when not full, buttons marked (and gray ones).
         /// </summary>
         public string Show()
         {
@@ -247,6 +247,15 @@ namespace Host
             if (label != null && !string.IsNullOrEmpty(label.text))
             {
                 text.Append(" \"").Append(label.text.Replace("\n", "\\n")).Append('"');
+            }
+            var image = node.GetComponent<Image>();
+            if (image != null && image.sprite != null)
+            {
+                text.Append(" (").Append(image.sprite.name).Append(')');
+            }
+            if (image != null && image.fillAmount < 1f)
+            {
+                text.Append(" [fill ").Append(image.fillAmount.ToString("0.##", CultureInfo.InvariantCulture)).Append(']');
             }
             var input = node.GetComponent<TMP_InputField>();
             if (input != null)
