@@ -56,6 +56,7 @@ namespace UI
 
         private void UpdateIcon()
         {
+            RemoveAllWidget();
             var gainItem = Locator.ConfigManager.GetShopItem(_shopItemId).GainItem;
             var arguments = new List<object>();
             arguments.Add(gainItem.Type);
@@ -76,6 +77,7 @@ namespace UI
 
             if (!_isSell) return;
             _view.BuyBtn.SetString("已售");
+            _view.BuyBtn.RemoveClick();
         }
 
         private void OnBuyClick()
