@@ -34,6 +34,7 @@ namespace GameScripts.UI.UITreasure
         protected override void Inited()
         {
             _view = _viewObj.GetComponent<UITreasureHuntView>();
+            _view.InitView();
             var resourceBarController = new UICommon.UIResourceBarController(null);
             AddWidget(resourceBarController);
             resourceBarController.Root = _view.ResourceBarNode;
