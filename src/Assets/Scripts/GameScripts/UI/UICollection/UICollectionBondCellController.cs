@@ -34,6 +34,7 @@ namespace GameScripts.UI.UICollection
             {
                 var uiItem = _view.CellList[i].gameObject;
                 var collectionItem = new UICollectionItemController(uiItem, new List<object> { config.Relationship[i] });
+                AddWidget(collectionItem);
             }
             _view.UpgradeBtn.SetClick(OnUpgradeClick);
 
@@ -108,6 +109,7 @@ namespace GameScripts.UI.UICollection
             else if (message is TreasureCollectionUpgradeEvent)
             {
                 UpdateDisplay();
+                UpdateAttribute();
             }
         }
     }
