@@ -8,7 +8,12 @@ namespace GameScripts.UI.UICommon
     public class UIResourceBarController : UIWidgetController
     {
         private UIResourceBarView _view;
-        List<GameScripts.Enum.VALUE_ITEM_TYPE> _valueTypeList;
+        List<GameScripts.Enum.VALUE_ITEM_TYPE> _valueTypeList = new List<GameScripts.Enum.VALUE_ITEM_TYPE>()
+            {
+                GameScripts.Enum.VALUE_ITEM_TYPE.Energy,
+                GameScripts.Enum.VALUE_ITEM_TYPE.Coin,
+                GameScripts.Enum.VALUE_ITEM_TYPE.Diamond
+            };
 
         public UIResourceBarController(List<object> arguments) : base(arguments)
         {
@@ -16,12 +21,6 @@ namespace GameScripts.UI.UICommon
 
         protected override void Init()
         {
-            _valueTypeList = new List<GameScripts.Enum.VALUE_ITEM_TYPE>()
-            {
-                GameScripts.Enum.VALUE_ITEM_TYPE.Energy,
-                GameScripts.Enum.VALUE_ITEM_TYPE.Coin,
-                GameScripts.Enum.VALUE_ITEM_TYPE.Diamond
-            };
             _prefabPath = "UIResourceBar";
         }
         protected override void Inited()
