@@ -12,17 +12,16 @@ namespace GameScripts.UI.UICommon
 
         public UIResourceBarController(List<object> arguments) : base(arguments)
         {
+        }
+
+        protected override void Init()
+        {
             _valueTypeList = new List<GameScripts.Enum.VALUE_ITEM_TYPE>()
             {
                 GameScripts.Enum.VALUE_ITEM_TYPE.Energy,
                 GameScripts.Enum.VALUE_ITEM_TYPE.Coin,
                 GameScripts.Enum.VALUE_ITEM_TYPE.Diamond
             };
-
-        }
-
-        protected override void Init()
-        {
             _prefabPath = "UIResourceBar";
         }
         protected override void Inited()
