@@ -1782,6 +1782,7 @@ namespace GameBase
 
                 PayItemOperation(equipLevelConfig.UpgradeCost);
             }
+            minusCount = Math.Min(minusCount, levelLimit - equipData.Level);
 
             var equipSaveData = new EquipSaveData(
                 equipGuid,
