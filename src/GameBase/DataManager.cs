@@ -1697,7 +1697,7 @@ namespace GameBase
             EquipMapSaveData.TowerEquipMap[towerType][type] = null;
             EquipMapSaveData.EquipTowerMap[equipGuid] = 0;
             Locator.DataSaveManager.EquipMapSaveDataSaving();
-            GameEventDefine.EquipTowerMapUpdateEvent.SendEventMessage(type);
+            GameEventDefine.EquipTowerMapUpdateEvent.SendEventMessage(towerType);
             Locator.RedDotManager.OnEquipUpdate();
             return true;
         }
