@@ -199,6 +199,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ATowerInTheFieldGainsAndLosesItsEquipsHp()
+        {
+            var fresh = StartWithBag(playerLevel: 2);
+            var save = Saved(fresh);
+            save["PLOT_SAVE_DATA"] = new JsonArray(new JsonObject { ["Index"] = 1, ["State"] = 2 });
+            save["TOWER_SAVE_DATA"] = new JsonArray(new JsonObject { ["Guid"] = "t2", ["Type"] = 2, ["Level"] = 1, ["PlotId"] = 1 });
+            fresh.WriteSave(save);
+            var game = new GameSession(fresh.SaveDir);
+
+            // The bag's back button (MoreBtn#2) closes it; a tap on the tower's plot shows its totals.
+            var screen = game.Run("click BagBtn", "click UIBagToggle(Clone)#2", "click RightBtn", "click ItemBtn#6", "click EquipBtn",
+                "click MoreBtn#2", "tap plot_1", "show");
+            Assert.Contains("HpLabel \"生命: 150\"", screen);
+
+            screen = game.Run("click MaskBtn", "click BagBtn", "click UIBagToggle(Clone)#2", "click RightBtn", "click ItemBtn#1",
+                "click EquipBtn", "click MoreBtn#2", "tap plot_1", "show");
+            Assert.Contains("HpLabel \"生命: 100\"", screen);
+        }
+
+        [Fact]
         public void MergeListsOnlySameEquipsTheTopQualityGoesNoFurtherAndAutoTakesTheHighestLevels()
         {
             var game = StartWithBag();
