@@ -54,6 +54,7 @@ namespace GameScripts.GameAgent
             _eventGroup.AddListener<GameScripts.EventDefines.GameEventDefine.RemoveTowerEvent>(OnHandleEventMessage);
             _eventGroup.AddListener<GameScripts.EventDefines.GameEventDefine.TransTowerEvent>(OnHandleEventMessage);
             _eventGroup.AddListener<GameScripts.EventDefines.GameEventDefine.EquipTowerMapUpdateEvent>(OnHandleEventMessage);
+            _eventGroup.AddListener<GameScripts.EventDefines.GameEventDefine.EquipInfoUpdateEvent>(OnHandleEventMessage);
             _eventGroup.AddListener<GameScripts.EventDefines.GameEventDefine.TowerTechUnlockEvent>(OnHandleEventMessage);
             _eventGroup.AddListener<GameScripts.EventDefines.GameEventDefine.DeployEnterEvent>(OnHandleEventMessage);
         }
