@@ -246,6 +246,7 @@ namespace GameScripts.UI.UIBag
             }
             else if (message is GameEventDefine.EquipInfoUpdateEvent)
             {
+                UpdateEquipAttribute();
                 UpdateEquipLevelUpRedDot();
             }
             else if (message is GameEventDefine.BagTowerTypeClickEvent towerTypeClickEvent)
