@@ -199,12 +199,14 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ATowerInTheFieldGainsAndLosesItsEquipsHp()
+        public void TowersInTheFieldFollowTheirEquipsOnEquipUnequipAndLevelUp()
         {
             var fresh = StartWithBag(playerLevel: 2);
             var save = Saved(fresh);
-            save["PLOT_SAVE_DATA"] = new JsonArray(new JsonObject { ["Index"] = 1, ["State"] = 2 });
-            save["TOWER_SAVE_DATA"] = new JsonArray(new JsonObject { ["Guid"] = "t2", ["Type"] = 2, ["Level"] = 1, ["PlotId"] = 1 });
+            save["PLOT_SAVE_DATA"] = new JsonArray(new JsonObject { ["Index"] = 1, ["State"] = 2 },
+                new JsonObject { ["Index"] = 2, ["State"] = 2 });
+            save["TOWER_SAVE_DATA"] = new JsonArray(new JsonObject { ["Guid"] = "t2", ["Type"] = 2, ["Level"] = 1, ["PlotId"] = 1 },
+                new JsonObject { ["Guid"] = "t1", ["Type"] = 1, ["Level"] = 1, ["PlotId"] = 2 });
             fresh.WriteSave(save);
             var game = new GameSession(fresh.SaveDir);
 
@@ -216,6 +218,13 @@ namespace Game.Tests
             screen = game.Run("click MaskBtn", "click BagBtn", "click UIBagToggle(Clone)#2", "click RightBtn", "click ItemBtn#1",
                 "click EquipBtn", "click MoreBtn#2", "tap plot_1", "show");
             Assert.Contains("HpLabel \"生命: 100\"", screen);
+
+            // Gun tower (attack 10) with Scope g2 (level 2, +8); a level up shows at once in the bag and in the field.
+            screen = game.Run("click MaskBtn", "click BagBtn", "click UIBagToggle(Clone)#2", "click ItemBtn#2", "click EquipBtn",
+                "click ItemBtn#1", "click UpgradeBtn", "click CloseBtn", "show");
+            Assert.Contains("AttackLabel \"攻击: 10\"", screen);
+            screen = game.Run("click MoreBtn#2", "tap plot_2", "show");
+            Assert.Contains("AttackLabel \"攻击: 20\"", screen);
         }
 
         [Fact]
