@@ -1697,7 +1697,7 @@ namespace GameBase
             EquipMapSaveData.TowerEquipMap[towerType][type] = null;
             EquipMapSaveData.EquipTowerMap[equipGuid] = 0;
             Locator.DataSaveManager.EquipMapSaveDataSaving();
-            GameEventDefine.EquipTowerMapUpdateEvent.SendEventMessage(type);
+            GameEventDefine.EquipTowerMapUpdateEvent.SendEventMessage(towerType);
             Locator.RedDotManager.OnEquipUpdate();
             return true;
         }
@@ -1782,6 +1782,7 @@ namespace GameBase
 
                 PayItemOperation(equipLevelConfig.UpgradeCost);
             }
+            minusCount = Math.Min(minusCount, levelLimit - equipData.Level);
 
             var equipSaveData = new EquipSaveData(
                 equipGuid,
