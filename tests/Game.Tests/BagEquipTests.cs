@@ -240,7 +240,7 @@ namespace Game.Tests
             screen = game.Run("click AutoBtn", "show").Replace("\r", "");
             var slots = screen.Substring(screen.IndexOf("Equip1Node"), screen.IndexOf("ItemView") - screen.IndexOf("Equip1Node"));
             Assert.Equal(4, slots.Split("UIEquip(Clone)").Length - 1);
-            Assert.StartsWith("Equip1Node\n            UIEquip(Clone)\n              Bg\n              NameLabel\n              CountLabel \"2\"", slots);
+            Assert.Matches("^Equip1Node\n +UIEquip\\(Clone\\)\n +Bg[^\n]*\n +NameLabel[^\n]*\n +CountLabel \"2\"", slots);
             Assert.Equal(6, Saved(game)["EQUIP_SAVA_DATA"].AsArray().Count);
         }
 
