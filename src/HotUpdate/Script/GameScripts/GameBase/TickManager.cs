@@ -42,7 +42,8 @@ namespace GameBase
             else
             {
                 var tickValue = (int)(nowTime - _energyRecoverTime) / _energyRecoverInterval;
-                Locator.DataManager.SetTimestampOperation(0,nowTime);
+                _energyRecoverTime += tickValue * _energyRecoverInterval;
+                Locator.DataManager.SetTimestampOperation(0,_energyRecoverTime);
                 Locator.DataManager.RecoverEnergyOperation(tickValue);
             }
         }
