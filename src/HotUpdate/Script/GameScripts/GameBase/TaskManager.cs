@@ -20,6 +20,7 @@ namespace GameBase
                 case TASK_TYPE.WatchAd:
                 case TASK_TYPE.TechUpgrade:
                 case TASK_TYPE.DiamondGain:
+                case TASK_TYPE.EndlessGame:
                     return Locator.DataManager.GetDailyTaskValue((int)taskType);
             }
             
