@@ -82,6 +82,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AStageTooDearForTheEnergyLeftOpensThePurchaseWindow()
+        {
+            // Stage 1 cleared with three stars, so it can be swept (5 energy) at player level 2.
+            var game = StartOn("{\"PLAYER_SAVE_DATA\":{\"Level\":2,\"Exp\":0}," +
+                               "\"STAGE_SAVE_DATA\":[{\"StageIndex\":1,\"State\":4}]," +
+                               "\"ITEM_SAVE_DATA\":[{\"Id\":1003,\"Count\":4},{\"Id\":1001,\"Count\":50}]}");
+            game.Run("click LeftButton", "frames 30", "click SweepButton");
+            var screen = game.Show();
+
+            Assert.Contains("UIEnergyPurchaseView(Clone)", screen);
+            Assert.Contains("text \"4/30\"", screen);
+            Assert.DoesNotContain("UICommonRewardView", screen);
+            game.Run("click PurchaseBtn");
+            Assert.Contains("text \"14/30\"", game.Show());
+        }
+
+        [Fact]
         public void AtStartEnergyRecoversForTheTimeClosedUpToTheMaximum()
         {
             // Closed 5 intervals and a half: 5 energy; the unfinished half is kept for the next one.
