@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using System.Text.Json.Nodes;
 using Xunit;
@@ -191,8 +189,6 @@ namespace Game.Tests
         private static GameSession StartWith(int level, int coins, int blueprints, int[] foundations,
             params (string Guid, int Type, int Level, int Plot)[] towers)
         {
-            var dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
             var plots = new JsonArray();
             for (int i = 1; i <= 28; i++)
             {
@@ -215,14 +211,10 @@ namespace Game.Tests
                 ["PLOT_SAVE_DATA"] = plots,
                 ["TOWER_SAVE_DATA"] = towerList,
             };
-            File.WriteAllText(Path.Combine(dir, "SaveData.json"), save.ToJsonString());
-            return new GameSession(dir);
+            return GameSession.OnSave(save.ToJsonString());
         }
 
-        // The game's data (GameBase.Locator is internal to the game).
-        private static GameBase.DataManager Data() =>
-            (GameBase.DataManager)typeof(GameBase.DataManager).Assembly.GetType("GameBase.Locator")
-                .GetProperty("DataManager").GetValue(null);
+        private static GameBase.DataManager Data() => GameBase.Locator.DataManager;
 
         private static int PlotState(JsonObject save, int plot) =>
             (int)save["PLOT_SAVE_DATA"].AsArray().Single(p => (int)p["Index"] == plot)["State"];

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using GameScripts;
 using Xunit;
 
@@ -8,14 +6,6 @@ namespace Game.Tests
     public class DailyTests
     {
         // A game started on a save that holds only the given JSON (the rest is a fresh game).
-        private static GameSession StartOn(string saveJson)
-        {
-            var dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            File.WriteAllText(Path.Combine(dir, "SaveData.json"), saveJson);
-            return new GameSession(dir);
-        }
-
         private static string Today() => GameUtils.GetUnixTimestamp().ToString();
 
         private static string Yesterday() => (GameUtils.GetUnixTimestamp() - 86400).ToString();
@@ -47,7 +37,7 @@ namespace Game.Tests
         [Fact]
         public void TaskProgressShowsTodaysCountsOfEachKind()
         {
-            var game = StartOn("{\"TIMESTAMP_SAVE_DATA\":{\"Dic\":{\"2\":\"" + Today() + "\"}}," +
+            var game = GameSession.OnSave("{\"TIMESTAMP_SAVE_DATA\":{\"Dic\":{\"2\":\"" + Today() + "\"}}," +
                                "\"DAILY_TASK_SAVE_DATA\":{\"Dic\":{\"4\":2,\"8\":5,\"12\":1},\"StateDic\":{}}}");
             game.Run("click TaskBtn");
             var screen = game.Show();
@@ -80,7 +70,7 @@ namespace Game.Tests
         [Fact]
         public void SignInRefusesASecondSignInAndBoxesNotReachedOrTaken()
         {
-            var game = StartOn("{\"TIMESTAMP_SAVE_DATA\":{\"Dic\":{\"3\":\"" + Today() + "\"}}," +
+            var game = GameSession.OnSave("{\"TIMESTAMP_SAVE_DATA\":{\"Dic\":{\"3\":\"" + Today() + "\"}}," +
                                "\"DAILY_LOGIN_SAVE_DATA\":{\"LastLoginDay\":1,\"CumulativeCount\":1," +
                                "\"CumulativeBoxStateDic\":{\"1\":true}}}");
             game.Run("click DaySignBtn", "click Button#1", "frames 30");
@@ -97,7 +87,7 @@ namespace Game.Tests
         [Fact]
         public void AfterTheLastDaySignInStartsTheRoundAgainAndTheLastBoxClearsTheCount()
         {
-            var game = StartOn("{\"TIMESTAMP_SAVE_DATA\":{\"Dic\":{\"3\":\"" + Yesterday() + "\"}}," +
+            var game = GameSession.OnSave("{\"TIMESTAMP_SAVE_DATA\":{\"Dic\":{\"3\":\"" + Yesterday() + "\"}}," +
                                "\"DAILY_LOGIN_SAVE_DATA\":{\"LastLoginDay\":3,\"CumulativeCount\":2," +
                                "\"CumulativeBoxStateDic\":{\"1\":true}}}");
             game.Run("click DaySignBtn", "click Button#1", "click Button#5", "frames 30");
@@ -115,7 +105,7 @@ namespace Game.Tests
         public void ANewDayStartsTheDaysCountsAgain()
         {
             var y = Yesterday();
-            var game = StartOn("{\"TIMESTAMP_SAVE_DATA\":{\"Dic\":{\"1\":\"" + y + "\",\"2\":\"" + y + "\",\"3\":\"" + y +
+            var game = GameSession.OnSave("{\"TIMESTAMP_SAVE_DATA\":{\"Dic\":{\"1\":\"" + y + "\",\"2\":\"" + y + "\",\"3\":\"" + y +
                                "\",\"4\":\"" + y + "\",\"7\":\"" + y + "\",\"8\":\"" + y + "\",\"9\":\"" + y + "\"}}," +
                                "\"SHOP_SAVE_DATA\":[{\"Id\":1,\"Discount\":10000,\"Price\":10,\"State\":1}]," +
                                "\"COMMON_VALUE_SAVE_DATA\":{\"Dic\":{\"0\":3,\"4\":2}}," +

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Text.Json.Nodes;
 using System.Threading;
 using GameScripts;
@@ -10,14 +8,6 @@ namespace Game.Tests
     public class EnergyTests
     {
         // A game started on a save that holds only the given JSON (the rest is a fresh game).
-        private static GameSession StartOn(string saveJson)
-        {
-            var dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            File.WriteAllText(Path.Combine(dir, "SaveData.json"), saveJson);
-            return new GameSession(dir);
-        }
-
         private static long Now() => GameUtils.GetUnixTimestamp();
 
         [Fact]
@@ -43,7 +33,7 @@ namespace Game.Tests
         public void TodaysLimitRefusesAPurchaseUntilTheNextDay()
         {
             var today = Now().ToString();
-            var game = StartOn("{\"ITEM_SAVE_DATA\":[{\"Id\":1001,\"Count\":100},{\"Id\":1003,\"Count\":5}]," +
+            var game = GameSession.OnSave("{\"ITEM_SAVE_DATA\":[{\"Id\":1001,\"Count\":100},{\"Id\":1003,\"Count\":5}]," +
                                "\"COMMON_VALUE_SAVE_DATA\":{\"Dic\":{\"0\":3}}," +
                                "\"TIMESTAMP_SAVE_DATA\":{\"Dic\":{\"1\":\"" + today + "\"}}}");
             game.Run("click btn#1", "click PurchaseBtn", "frames 30");
@@ -71,7 +61,7 @@ namespace Game.Tests
         [Fact]
         public void TooFewDiamondsPayNothing()
         {
-            var game = StartOn("{\"ITEM_SAVE_DATA\":[{\"Id\":1001,\"Count\":15},{\"Id\":1003,\"Count\":5}]}");
+            var game = GameSession.OnSave("{\"ITEM_SAVE_DATA\":[{\"Id\":1001,\"Count\":15},{\"Id\":1003,\"Count\":5}]}");
             game.Run("click btn#1", "click PurchaseBtn", "frames 30");
             var screen = game.Show();
 
@@ -85,7 +75,7 @@ namespace Game.Tests
         public void AStageTooDearForTheEnergyLeftOpensThePurchaseWindow()
         {
             // Stage 1 cleared with three stars, so it can be swept (5 energy) at player level 2.
-            var game = StartOn("{\"PLAYER_SAVE_DATA\":{\"Level\":2,\"Exp\":0}," +
+            var game = GameSession.OnSave("{\"PLAYER_SAVE_DATA\":{\"Level\":2,\"Exp\":0}," +
                                "\"STAGE_SAVE_DATA\":[{\"StageIndex\":1,\"State\":4}]," +
                                "\"ITEM_SAVE_DATA\":[{\"Id\":1003,\"Count\":4},{\"Id\":1001,\"Count\":50}]}");
             game.Run("click LeftButton", "frames 30", "click SweepButton");
@@ -103,13 +93,13 @@ namespace Game.Tests
         {
             // Closed 5 intervals and a half: 5 energy; the unfinished half is kept for the next one.
             var start = Now();
-            var game = StartOn("{\"ITEM_SAVE_DATA\":[{\"Id\":1003,\"Count\":5}]," +
+            var game = GameSession.OnSave("{\"ITEM_SAVE_DATA\":[{\"Id\":1003,\"Count\":5}]," +
                                "\"TIMESTAMP_SAVE_DATA\":{\"Dic\":{\"0\":\"" + (start - 330) + "\"}}}");
             Assert.Contains("text \"10/30\"", game.Show());
             Assert.Equal(start - 30, long.Parse((string)game.ReadSave()["TIMESTAMP_SAVE_DATA"]["Dic"]["0"]));
 
             // Closed a long time with 28: never past the maximum.
-            var full = StartOn("{\"ITEM_SAVE_DATA\":[{\"Id\":1003,\"Count\":28}]," +
+            var full = GameSession.OnSave("{\"ITEM_SAVE_DATA\":[{\"Id\":1003,\"Count\":28}]," +
                                "\"TIMESTAMP_SAVE_DATA\":{\"Dic\":{\"0\":\"" + (Now() - 6000) + "\"}}}");
             Assert.Contains("text \"30/30\"", full.Show());
         }
@@ -119,7 +109,7 @@ namespace Game.Tests
         {
             // One interval and 55 s closed: one energy at start, the next 5 s later (not at the first tick).
             var start = Now();
-            var game = StartOn("{\"ITEM_SAVE_DATA\":[{\"Id\":1003,\"Count\":5}]," +
+            var game = GameSession.OnSave("{\"ITEM_SAVE_DATA\":[{\"Id\":1003,\"Count\":5}]," +
                                "\"TIMESTAMP_SAVE_DATA\":{\"Dic\":{\"0\":\"" + (start - 115) + "\"}}}");
             Thread.Sleep(1200);
             game.Run("frames 5");

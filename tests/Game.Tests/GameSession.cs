@@ -24,6 +24,15 @@ namespace Game.Tests
             Commands.Frames(60);
         }
 
+        /// <summary>A game started on the given save file content, in a fresh save folder.</summary>
+        public static GameSession OnSave(string saveJson)
+        {
+            var saveDir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(saveDir);
+            File.WriteAllText(Path.Combine(saveDir, "SaveData.json"), saveJson);
+            return new GameSession(saveDir);
+        }
+
         /// <summary>Runs command lines; returns what they printed.</summary>
         public string Run(params string[] lines)
         {

@@ -27,7 +27,7 @@ namespace Game.Tests
         [Fact]
         public void BuyingAShopItemPaysItsPriceGivesTheItemAndShowsItSold()
         {
-            var game = Start("{" + Shop(0) + "," + Stamps(Today, Today) + "," + Coins200Diamonds3 + "}");
+            var game = GameSession.OnSave("{" + Shop(0) + "," + Stamps(Today, Today) + "," + Coins200Diamonds3 + "}");
 
             game.Run("click ShopBtn");
             var first = Node(game.Show(), "UIShopCell(Clone)");
@@ -50,14 +50,14 @@ namespace Game.Tests
         [Fact]
         public void TheShopWantsEnoughOfTheCostItemAndDrawsAgainOnANewDay()
         {
-            var game = Start("{" + Shop(0) + "," + Stamps(Today, Today) + "," + Coins200Diamonds3 + "}");
+            var game = GameSession.OnSave("{" + Shop(0) + "," + Stamps(Today, Today) + "," + Coins200Diamonds3 + "}");
             game.Run("click ShopBtn", "click BuyBtn#2");
             var screen = game.Show();
             Assert.Contains("Diamond</color> 数量不足", screen);
             Assert.Contains("text \"3\"", Node(screen, "UIResourceBar(Clone)"));
             Assert.DoesNotContain("已售", screen);
 
-            var nextDay = Start("{" + Shop(1) + "," + Stamps(Yesterday, Yesterday) + "," + Coins200Diamonds3 +
+            var nextDay = GameSession.OnSave("{" + Shop(1) + "," + Stamps(Yesterday, Yesterday) + "," + Coins200Diamonds3 +
                 ",\"AdV_WATCH_SAVE_DATA\":{\"Dic\":{\"10\":3}}}");
             nextDay.Run("click ShopBtn");
             screen = nextDay.Show();
@@ -68,7 +68,7 @@ namespace Game.Tests
         [Fact]
         public void RefreshingTheShopByAdDrawsAgainUntilTheDayLimit()
         {
-            var game = Start("{" + Shop(1) + "," + Stamps(Today, Today) + "," + Coins200Diamonds3 +
+            var game = GameSession.OnSave("{" + Shop(1) + "," + Stamps(Today, Today) + "," + Coins200Diamonds3 +
                 ",\"AdV_WATCH_SAVE_DATA\":{\"Dic\":{\"10\":2}}}");
             game.Run("click ShopBtn");
             Assert.Contains("RefreshCountLabel \"1/3\"", game.Show());
@@ -104,7 +104,7 @@ namespace Game.Tests
         public void AdsStopAtTheDayLimitAndCountAgainOnANewDay()
         {
             // The diamond bar's button opens the ad window too.
-            var game = Start("{" + Stamps(Today, Today) + "," + Coins200Diamonds3 + ",\"AdV_WATCH_SAVE_DATA\":{\"Dic\":{\"2\":2}}}");
+            var game = GameSession.OnSave("{" + Stamps(Today, Today) + "," + Coins200Diamonds3 + ",\"AdV_WATCH_SAVE_DATA\":{\"Dic\":{\"2\":2}}}");
             game.Run("click btn#3", "click WatchBtn#2");
             var screen = game.Show();
             Assert.Contains("今日观看次数已达上限", screen);
@@ -112,7 +112,7 @@ namespace Game.Tests
             Assert.Contains("CountLabel \"0/2\"", screen);
             Assert.Contains("text \"3\"", Node(screen, "UIResourceBar(Clone)"));
 
-            var nextDay = Start("{" + Stamps(Today, Yesterday) + "," + Coins200Diamonds3 + ",\"AdV_WATCH_SAVE_DATA\":{\"Dic\":{\"2\":2}}}");
+            var nextDay = GameSession.OnSave("{" + Stamps(Today, Yesterday) + "," + Coins200Diamonds3 + ",\"AdV_WATCH_SAVE_DATA\":{\"Dic\":{\"2\":2}}}");
             nextDay.Run("click btn#3", "click WatchBtn#2");
             screen = nextDay.Show();
             Assert.Contains("CountLabel \"1/2\"", screen);
@@ -150,7 +150,7 @@ namespace Game.Tests
         [Fact]
         public void UsedUnknownAndExpiredGiftCodesGiveNothing()
         {
-            var game = Start("{" + Coins200Diamonds3 + ",\"GIFT_SAVE_DATA\":{\"Dic\":{\"WELCOME\":true}}}");
+            var game = GameSession.OnSave("{" + Coins200Diamonds3 + ",\"GIFT_SAVE_DATA\":{\"Dic\":{\"WELCOME\":true}}}");
             game.Run("click MoreBtn", "click GiftBtn");
 
             foreach (var (code, notice) in new[] { ("WELCOME", "兑换码已使用"), ("NOSUCH", "兑换码不存在"), ("EXPIRED", "兑换码失效") })
@@ -162,14 +162,6 @@ namespace Game.Tests
                 Assert.Contains("text \"3\"", Node(screen, "UIResourceBar(Clone)"));
                 game.Run("frames 60");
             }
-        }
-
-        private static GameSession Start(string save)
-        {
-            var dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            File.WriteAllText(Path.Combine(dir, "SaveData.json"), save);
-            return new GameSession(dir);
         }
 
         // The first shown node whose line starts with name: that line and the lines indented under it.

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using Xunit;
 
 namespace Game.Tests
@@ -28,7 +26,7 @@ namespace Game.Tests
         [Fact]
         public void UpgradingTowerTechRaisesTheTowersOfThatTypeOnTheField()
         {
-            var game = Start("{" + TwoTowers + ",\"PLAYER_SAVE_DATA\":{\"Level\":2,\"Exp\":0},\"ITEM_SAVE_DATA\":[{\"Id\":1005,\"Count\":2}]}");
+            var game = GameSession.OnSave("{" + TwoTowers + ",\"PLAYER_SAVE_DATA\":{\"Level\":2,\"Exp\":0},\"ITEM_SAVE_DATA\":[{\"Id\":1005,\"Count\":2}]}");
 
             game.Run("click TechBtn", "click TowerTechBtn", "click TowerRightBtn", "click UpgradeBtn", "frames 30");
             var tech = game.Show();
@@ -45,7 +43,7 @@ namespace Game.Tests
         [Fact]
         public void TechDetailsShowTheCoreSkillsAndTheTowerTechsByTab()
         {
-            var game = Start("{\"PLAYER_SAVE_DATA\":{\"Level\":2,\"Exp\":0}," +
+            var game = GameSession.OnSave("{\"PLAYER_SAVE_DATA\":{\"Level\":2,\"Exp\":0}," +
                 "\"CORE_TECH_SAVE_DATA\":[{\"TechId\":1,\"State\":1},{\"TechId\":2,\"State\":1}]," +
                 "\"TOWER_TECH_SAVE_DATA\":[{\"TowerType\":1,\"TechId\":1,\"Level\":2}]}");
 
@@ -65,20 +63,20 @@ namespace Game.Tests
         public void CoreTechStopsAtThePlayerLevelTheCostAndTheLastTech()
         {
             // Core tech 2 needs player level 2.
-            var game = Start("{\"ITEM_SAVE_DATA\":[{\"Id\":1004,\"Count\":3}]}");
+            var game = GameSession.OnSave("{\"ITEM_SAVE_DATA\":[{\"Id\":1004,\"Count\":3}]}");
             game.Run("click TechBtn", "click UpgradeBtn", "frames 30", "click UpgradeBtn");
             var screen = game.Show();
             Assert.Contains("玩家等级不足", screen);
             Assert.Contains("CoreTechLevelLabel \"1\"", screen);
             Assert.Contains("Label \"2\"", Node(screen, "CoreTechPointItem"));
 
-            var noChip = Start("{\"PLAYER_SAVE_DATA\":{\"Level\":2,\"Exp\":0},\"ITEM_SAVE_DATA\":[{\"Id\":1000,\"Count\":200}]}");
+            var noChip = GameSession.OnSave("{\"PLAYER_SAVE_DATA\":{\"Level\":2,\"Exp\":0},\"ITEM_SAVE_DATA\":[{\"Id\":1000,\"Count\":200}]}");
             noChip.Run("click TechBtn", "click UpgradeBtn");
             screen = noChip.Show();
             Assert.Contains("Core Chip</color> 数量不足", screen);
             Assert.Contains("CoreTechLevelLabel \"0\"", screen);
 
-            var levelTwo = Start("{\"PLAYER_SAVE_DATA\":{\"Level\":2,\"Exp\":0},\"ITEM_SAVE_DATA\":[{\"Id\":1004,\"Count\":3}]}");
+            var levelTwo = GameSession.OnSave("{\"PLAYER_SAVE_DATA\":{\"Level\":2,\"Exp\":0},\"ITEM_SAVE_DATA\":[{\"Id\":1004,\"Count\":3}]}");
             levelTwo.Run("click TechBtn", "click UpgradeBtn", "click UpgradeBtn", "frames 30", "click UpgradeBtn");
             screen = levelTwo.Show();
             Assert.Contains("核心科技已升至最高级别", screen);
@@ -90,35 +88,27 @@ namespace Game.Tests
         public void TowerTechStopsAtThePlayerLevelTheCostAndTheTop()
         {
             // Gun tech 1 level 2 needs player level 2.
-            var game = Start("{\"ITEM_SAVE_DATA\":[{\"Id\":1005,\"Count\":3}]}");
+            var game = GameSession.OnSave("{\"ITEM_SAVE_DATA\":[{\"Id\":1005,\"Count\":3}]}");
             game.Run("click TechBtn", "click TowerTechBtn", "click UpgradeBtn", "frames 30", "click UpgradeBtn", "frames 30");
             var screen = game.Show();
             Assert.Contains("玩家等级不足", screen);
             Assert.Contains("LevelLabel \"1/2\"", screen);
             Assert.Contains("Label \"2\"", Node(screen, "TowerTechPointItem"));
 
-            var noChip = Start("{\"PLAYER_SAVE_DATA\":{\"Level\":2,\"Exp\":0},\"ITEM_SAVE_DATA\":[{\"Id\":1000,\"Count\":200}]}");
+            var noChip = GameSession.OnSave("{\"PLAYER_SAVE_DATA\":{\"Level\":2,\"Exp\":0},\"ITEM_SAVE_DATA\":[{\"Id\":1000,\"Count\":200}]}");
             noChip.Run("click TechBtn", "click TowerTechBtn", "click UpgradeBtn", "frames 30");
             screen = noChip.Show();
             Assert.Contains("Tower Chip</color> 数量不足", screen);
             Assert.Contains("LevelLabel \"0/2\"", screen);
 
             // Cannon: tech 1, then the next tech 2; at the top the button pays nothing more.
-            var cannon = Start("{\"PLAYER_SAVE_DATA\":{\"Level\":2,\"Exp\":0},\"ITEM_SAVE_DATA\":[{\"Id\":1005,\"Count\":3}]}");
+            var cannon = GameSession.OnSave("{\"PLAYER_SAVE_DATA\":{\"Level\":2,\"Exp\":0},\"ITEM_SAVE_DATA\":[{\"Id\":1005,\"Count\":3}]}");
             cannon.Run("click TechBtn", "click TowerTechBtn", "click TowerRightBtn",
                 "click UpgradeBtn", "click UpgradeBtn", "click UpgradeBtn", "frames 30");
             screen = cannon.Show();
             Assert.Contains("LevelLabel \"1/1\"", Node(screen, "UITowerTechItemRightView(Clone)"));
             Assert.Contains("LevelLabel \"1/1\"", Node(screen, "UITowerTechItemLeftView(Clone)"));
             Assert.Contains("Label \"1\"", Node(screen, "TowerTechPointItem"));
-        }
-
-        private static GameSession Start(string save)
-        {
-            var dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            File.WriteAllText(Path.Combine(dir, "SaveData.json"), save);
-            return new GameSession(dir);
         }
 
         // The shown node whose line starts with the last of the given texts, each looked for below the

@@ -19,10 +19,7 @@ namespace Game.Tests
             return new GameSession(first.SaveDir);
         }
 
-        /// <summary>The running game's DataManager (Locator is internal to the game).</summary>
-        private static GameBase.DataManager DataManager =>
-            (GameBase.DataManager)typeof(GameBase.DataManager).Assembly.GetType("GameBase.Locator")
-                .GetProperty("DataManager").GetValue(null);
+        private static GameBase.DataManager DataManager => GameBase.Locator.DataManager;
 
         private static JsonObject Treasure(JsonObject counts, JsonObject active, JsonObject bonds)
         {
