@@ -109,7 +109,7 @@ public class UIBattleFuncPanelController : UIWidgetController
                 }
                 else
                 {
-                    string percent = Mathf.FloorToInt((1f - keyValuePair.Value) * 100).ToString() + "%";
+                    string percent = Mathf.Round((1f - keyValuePair.Value) * 100).ToString() + "%";
                     infoStr +=
                         $"<color=#C31400>怪物受到{TowerFunc.GetDamageTypeDes(keyValuePair.Key)}伤害减少: {percent}</color>\n";
                 }
