@@ -58,6 +58,7 @@ namespace UI
             _stagePanel = new UIStagePanelController(null);
             AddWidget(_stagePanel);
             _stagePanel.Root = _view.StagePanelRoot;
+            AddDebugPanel();
             
             ClearLoadingView();
             ShowFuncPanel();

@@ -28,6 +28,11 @@ public class UIDebugPanelController : UIWidgetController
 
         _view = _viewObj.GetComponent<UIDebugPanelView>();
         _view.GMPanelRoot.gameObject.SetActive(false);
+        // 界面从对象池复用时，先清掉上一次注册的点击
+        foreach (var button in _viewObj.GetComponentsInChildren<Button>(true))
+        {
+            button.onClick.RemoveAllListeners();
+        }
 
         _view.ToggleBtn.onClick.AddListener(SetDebugPanelActive);
         _view.ClearSavingBtn.onClick.AddListener(OnClearSavingClick);
