@@ -153,6 +153,8 @@ namespace Game.Tests
             // The day's reward alone leaves the dot: the one-day box waits too.
             game.Run("click DaySignBtn", "click Button#1");
             Assert.True(HasRedDot(game.Show(), "DaySignBtn"));
+            // A failure shows its notice too.
+            Assert.Contains("Label \"今日已签到\"", NoticeRoot(game.Run("frames 30", "click Button#1", "frames 30", "show")));
             game.Run("click Button#4", "click CloseBtn");
             Assert.False(HasRedDot(game.Show(), "DaySignBtn"));
 
