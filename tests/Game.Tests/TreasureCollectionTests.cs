@@ -100,12 +100,12 @@ namespace Game.Tests
             Assert.Contains("DesLabel \"<color=#11FF00>点击激活</color>\"", screen);
             Assert.Contains("LevelLabel \"lv.0\"", screen);
 
-            screen = game.Run("click Cell1/Btn", "click Cell2/Btn", "show");
+            screen = game.Run("click Cell1/Btn#1", "click Cell2/Btn#1", "show");
             Assert.Contains("NameLabel \"Ruby\"", screen);
             Assert.Contains("NameLabel \"Pearl\"", screen);
             Assert.DoesNotContain("UpgradeBtn", screen);
 
-            screen = game.Run("click Cell3/Btn", "show");
+            screen = game.Run("click Cell3/Btn#1", "show");
             Assert.Contains("NameLabel \"Crown\"", screen);
             Assert.Contains("LevelLabel \"lv.1\"", screen);
             Assert.Contains("UpgradeBtn [button]", screen);
