@@ -1029,7 +1029,10 @@ namespace GameBase
                         GainTreasureCollectionOperation(typeItemValue);
                         break;
                     case (int)GameScripts.Enum.ITEM_TYPE.Equip:
-                        GainEquipOperation(typeItemValue.ItemId, 1);
+                        for (int i = 0; i < typeItemValue.Count; i++)
+                        {
+                            GainEquipOperation(typeItemValue.ItemId, 1);
+                        }
                         break;
                 }
             }

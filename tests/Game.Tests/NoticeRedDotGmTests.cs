@@ -38,6 +38,10 @@ namespace Game.Tests
             Assert.Contains("text \"250\"", screen);
             Assert.DoesNotContain("UINoticeItem", NoticeRoot(screen));
 
+            // Two of an equip are two equips.
+            game.Run("type InputField 2,101,2", "click GainBtn", SaveSettles);
+            Assert.Equal(2, game.ReadSave()["EQUIP_SAVA_DATA"].AsArray().Count(e => (int)e["Id"] == 101));
+
             game.Run("click ToggleBtn");
             Assert.DoesNotContain("GainBtn", game.Show());
         }
