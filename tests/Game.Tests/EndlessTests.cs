@@ -42,13 +42,7 @@ namespace Game.Tests
         [Fact]
         public void NoRunLeftTodayTellsThePlayerAndStartsNothing()
         {
-            var game = new GameSession();
-            var save = game.ReadSave();
-            save["COMMON_VALUE_SAVE_DATA"] = new JsonObject { ["Dic"] = new JsonObject { ["4"] = 2 } };
-            save["TIMESTAMP_SAVE_DATA"]["Dic"]["7"] = GameUtils.GetUnixTimestamp().ToString();
-            game.WriteSave(save);
-
-            game = new GameSession(game.SaveDir);
+            var game = NoRunsLeftToday();
             Assert.Contains("GameCountLabel \"今日剩余次数：0\"", game.Run("click EndlessBtn", "show"));
             var screen = game.Run("click StartBtn", "show");
             Assert.Contains("Label \"今日次数已用完\"", screen);
@@ -161,12 +155,7 @@ namespace Game.Tests
         [Fact]
         public void AnAdGivesAnExtraRunOnceAndBackReturnsToTheMainScreen()
         {
-            var game = new GameSession();
-            var save = game.ReadSave();
-            save["COMMON_VALUE_SAVE_DATA"] = new JsonObject { ["Dic"] = new JsonObject { ["4"] = 2 } };
-            save["TIMESTAMP_SAVE_DATA"]["Dic"]["7"] = GameUtils.GetUnixTimestamp().ToString();
-            game.WriteSave(save);
-            game = new GameSession(game.SaveDir);
+            var game = NoRunsLeftToday();
             Assert.Contains("AdWatchCountLabel \"1/1\"", game.Run("click EndlessBtn", "show"));
 
             Assert.Contains("UIEndlessSelectView(Clone)", game.Run("click AdWatchBtn", "show"));
@@ -260,6 +249,17 @@ namespace Game.Tests
                 ["CoreHp"] = coreHp, ["WaveIndex"] = wave, ["Level"] = level, ["Exp"] = exp, ["ReviveState"] = reviveState,
                 ["TowerSaveDataDic"] = towerDic, ["TowerHpDic"] = new JsonObject(), ["EntryCountDic"] = new JsonObject(),
             };
+        }
+
+        /// <summary>A game whose two runs of today are used up.</summary>
+        private static GameSession NoRunsLeftToday()
+        {
+            var game = new GameSession();
+            var save = game.ReadSave();
+            save["COMMON_VALUE_SAVE_DATA"] = new JsonObject { ["Dic"] = new JsonObject { ["4"] = 2 } };
+            save["TIMESTAMP_SAVE_DATA"]["Dic"]["7"] = GameUtils.GetUnixTimestamp().ToString();
+            game.WriteSave(save);
+            return new GameSession(game.SaveDir);
         }
 
         /// <summary>A game whose save holds a run left open with these entries; the endless button is pressed.</summary>
