@@ -120,6 +120,7 @@ namespace Game.Tests
             game.Run("click ConfirmBtn", SaveSettles);
 
             Assert.Contains("text \"150\"", game.Show());
+            Assert.Contains("BuildLimitLabel \"可建造数量:5\"", game.Show());
             var save = game.ReadSave();
             Assert.Empty(save["TOWER_SAVE_DATA"].AsArray());
             Assert.Equal(1, PlotState(save, 3));
@@ -177,6 +178,27 @@ namespace Game.Tests
             Assert.Contains("Label \"该地块不可移动\"", screen);
             Assert.Equal(1, data.GetTowerData("t1").Plot);
             Assert.Equal(2, data.GetTowerData("t2").Plot);
+        }
+
+        [Fact]
+        public void TheGuideShowsOnlyOnStageOneOutsideBattle()
+        {
+            var game = StartWith(1, 100, 3, new int[0], ("t1", 1, 1, 7));
+            game.Run("click StartButton", "frames 60");
+            Assert.Contains("InfoLabel \"开始战斗吧\"", game.Show());
+            game.Run("click StartBtn");
+            Assert.DoesNotContain("UIGuidePanelView", game.Show());
+
+            // Stage 1 won: stage 2 is open, and the deploy shows no guide.
+            game = StartWith(1, 100, 3, new int[0], ("t1", 1, 1, 7));
+            var save = game.ReadSave();
+            save["STAGE_SAVE_DATA"] = new JsonArray(new JsonObject { ["StageIndex"] = 1, ["State"] = 2 });
+            game.WriteSave(save);
+            game = new GameSession(game.SaveDir);
+            game.Run("click StartButton", "frames 60");
+            var screen = game.Show();
+            Assert.Contains("UIDeployPanel(Clone)", screen);
+            Assert.DoesNotContain("UIGuidePanelView", screen);
         }
 
         private const int PLOT_EMPTY = 0;

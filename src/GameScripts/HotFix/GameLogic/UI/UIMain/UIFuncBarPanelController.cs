@@ -162,6 +162,7 @@ namespace GameScripts.UI.UIMain
             _eventGroup.AddListener<PlayerExpUpdateEvent>(OnHandleEventMessage);
             _eventGroup.AddListener<ItemUpdateEvent>(OnHandleEventMessage);
             _eventGroup.AddListener<BuildTowerEvent>(OnHandleEventMessage);
+            _eventGroup.AddListener<RemoveTowerEvent>(OnHandleEventMessage);
             _eventGroup.AddListener<CoreTechUnlockEvent>(OnHandleEventMessage);
         }
 
@@ -183,7 +184,7 @@ namespace GameScripts.UI.UIMain
                     UpdateItemCount();
                 }
             }
-            else if (message is BuildTowerEvent)
+            else if (message is BuildTowerEvent || message is RemoveTowerEvent)
             {
                 UpdateBuildCount();
             }
