@@ -19,8 +19,6 @@ namespace Game.Tests
             return new GameSession(first.SaveDir);
         }
 
-        private static GameBase.DataManager DataManager => GameBase.Locator.DataManager;
-
         private static JsonObject Treasure(JsonObject counts, JsonObject active, JsonObject bonds)
         {
             return new JsonObject
@@ -163,17 +161,47 @@ namespace Game.Tests
                 "click CollectionBtn", "click AchievementBtn", "show");
             Assert.Contains("ActiveText \"已解锁\"", screen);
             Assert.Contains("AchievementNameText \"Spender\"", screen);
+        }
 
-            // Kills of a monster reach its gallery target: that cell opens, the other stays locked.
-            DataManager.AddGalleryValueOperation(1, 4);
-            DataManager.CheckGalleryState();
-            screen = game.Run("click GalleryBtn", "show");
+        [Fact]
+        public void KillsInABattleOpenTheMonstersGalleryCellAndTheKillAchievement()
+        {
+            // Four Slimes killed before, a Gun on plot 7: a kill in this battle reaches both targets of five.
+            var game = StartOn(save =>
+            {
+                save["GALLERY_SAVE_DATA"] = new JsonObject { ["Dic"] = new JsonObject { ["1"] = 4 }, ["StateDic"] = new JsonObject() };
+                save["ACHIEVEMENT_SAVE_DATA"]["Dic"]["1"] = 4;
+                var plots = new JsonArray();
+                for (var i = 1; i <= 28; i++)
+                {
+                    plots.Add(new JsonObject { ["Index"] = i, ["State"] = i == 7 ? 2 : 0 });
+                }
+                save["PLOT_SAVE_DATA"] = plots;
+                save["TOWER_SAVE_DATA"] = new JsonArray(new JsonObject { ["Guid"] = "t7", ["Type"] = 1, ["Level"] = 1, ["PlotId"] = 7 });
+            });
+            var screen = game.Run("click CollectionBtn", "click GalleryBtn", "show");
             Assert.DoesNotContain("Slime", screen);
-            DataManager.AddGalleryValueOperation(1, 1);
-            DataManager.CheckGalleryState();
-            screen = game.Run("click CloseBtn", "click CollectionBtn", "click GalleryBtn", "show");
+            Assert.Matches("ActiveText \" \"\\s+AchievementNameText \"Slayer\"", game.Run("click AchievementBtn", "show"));
+
+            var shows = "";
+            game.Run("click CloseBtn", "click StartButton", "click StartBtn");
+            for (var frames = 0; frames < 3000 && !shows.Contains("战斗胜利"); frames += 30)
+            {
+                shows += game.Run("frames 30", "show");
+            }
+            // The notices come one each half second.
+            for (var i = 0; i < 10; i++)
+            {
+                shows += game.Run("frames 30", "show");
+            }
+            Assert.Contains("Label \"解锁成就<color=#00B416>Slime</color>\"", shows);
+            Assert.Contains("Label \"解锁成就<color=#00B416>Slayer</color>\"", shows);
+
+            screen = game.Run("click ConfirmBtn", "frames 40", "click CollectionBtn", "click GalleryBtn", "show");
             Assert.Contains("DesText \"累计击杀 5 只 Slime\"", screen);
             Assert.Contains("NameText \"???\"", screen);
+            screen = game.Run("click AchievementBtn", "show");
+            Assert.Matches("ActiveText \"已解锁\"\\s+AchievementNameText \"Slayer\"", screen);
         }
     }
 }
