@@ -122,6 +122,8 @@ namespace Game.Tests
 
             var screen = game.Run("click QuitBtn", "click ConfirmBtn", "show");
             Assert.Contains("TitleLabel \"抵挡了0波敌人\"", screen);
+            // The endless result has no ad double (the view hides its button), so no count of it either.
+            Assert.DoesNotContain("AdvCountLabel", screen);
             Assert.Contains("StartBtn [button]", screen);
             Assert.Contains("GameCountLabel \"今日剩余次数：1\"", screen);
             game.Run("click CloseBtn", "frames 60");
