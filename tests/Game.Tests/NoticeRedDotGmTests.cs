@@ -213,6 +213,22 @@ namespace Game.Tests
             Assert.False(HasRedDot(screen, "CollectionBtn"));
         }
 
+        [Fact]
+        public void TheMergeTabDotWaitsForFourSameEquipsAndGoesOnceTheyAreMerged()
+        {
+            var game = new GameSession();
+            game.Run("click ToggleBtn", "type InputField 2,101,3", "click GainBtn", "click ToggleBtn");
+            Assert.False(HasRedDot(game.Run("click BagBtn", "show"), "UIBagToggle(Clone)#3"));
+
+            game.Run("click CloseBtn", "click ToggleBtn", "type InputField 2,101,1", "click GainBtn", "click ToggleBtn");
+            var screen = game.Run("click BagBtn", "show");
+            Assert.True(HasRedDot(screen, "UIBagToggle(Clone)#3"));
+
+            screen = game.Run("click UIBagToggle(Clone)#3", "click ItemBtn#1", "click ItemBtn#2", "click ItemBtn#3",
+                "click ItemBtn#4", "click CompositeBtn", "frames 20", "show");
+            Assert.False(HasRedDot(screen, "UIBagToggle(Clone)#3"));
+        }
+
         /// <summary>The lines under the notice root.</summary>
         private static string NoticeRoot(string screen)
         {
