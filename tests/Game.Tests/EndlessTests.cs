@@ -122,8 +122,7 @@ namespace Game.Tests
 
             var screen = game.Run("click QuitBtn", "click ConfirmBtn", "show");
             Assert.Contains("TitleLabel \"抵挡了0波敌人\"", screen);
-            // The endless result has no ad double (the view hides its button), so no count of it either.
-            Assert.DoesNotContain("AdvCountLabel", screen);
+            Assert.Contains("AdvCountLabel \"3/3\"", screen);
             Assert.Contains("StartBtn [button]", screen);
             Assert.Contains("GameCountLabel \"今日剩余次数：1\"", screen);
             game.Run("click CloseBtn", "frames 60");
@@ -133,7 +132,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void WhenTheCoreFallsTheAdRevivesAndDecliningGivesTheRewards()
+        public void WhenTheCoreFallsTheAdRevivesAndDecliningGivesTheRewardsThatAnAdDoubles()
         {
             // One hit point left and no tower: the first monster to arrive ends the run.
             var game = OnSavedRun(SavedRun(100, 2, 1, 0), 101);
@@ -144,7 +143,8 @@ namespace Game.Tests
             Assert.Contains("TitleLabel \"抵挡了2波敌人\"", screen);
             Assert.Contains("NameLabel \"Coin\"", screen);
             Assert.Contains("CountLabel \"10\"", screen);
-            Assert.Contains("text \"210\"", game.Run("click CloseBtn", "click BackBtn", "show"));
+            // The ad (11) doubles the result's rewards.
+            Assert.Contains("text \"220\"", game.Run("click AdvRewardBtn", "click BackBtn", "show"));
 
             game = OnSavedRun(SavedRun(100, 2, 1, 0), 101);
             game.Run("click ConfirmBtn", "click TimeScaleBtn", "frames 500");

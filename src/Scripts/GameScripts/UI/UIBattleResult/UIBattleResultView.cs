@@ -44,7 +44,6 @@ namespace GameScripts.UI.UIBattleResult
 
         public void SetEndless()
         {
-            AdvRewardBtn.gameObject.SetActive(false);
             StatisticsObj.SetActive(false);
             ContentRoot.sizeDelta = new Vector2(560,400);
             TitleBg.SpriteName = "zdjs_di01";
