@@ -28,7 +28,7 @@ namespace Game.Tests
 
             // Taken tasks go last and read "已领取"; a click on it, or on an unfinished one, pays nothing.
             Assert.EndsWith("Text \"已领取\"", screen.Substring(0, screen.IndexOf("InfoText \"购买体力")).TrimEnd());
-            game.Run("click OperationBtn#5", "click OperationBtn#2", "frames 30");
+            game.Run("click OperationBtn#8", "click OperationBtn#2", "frames 30");
             screen = game.Show();
             Assert.Contains("text \"220\"", screen);
             Assert.Contains("text \"80\"", screen);
@@ -46,6 +46,21 @@ namespace Game.Tests
             Assert.Contains("InfoText \"体力消耗 <color=#ede96b>5/5</color> 点\"", screen);
             Assert.Contains("InfoText \"进行 <color=#ede96b>1/1</color> 次无尽模式\"", screen);
             Assert.Contains("InfoText \"购买体力 <color=#ede96b>0/1</color> 次\"", screen);
+        }
+
+        [Fact]
+        public void EquipLevelUpsMergesAndRefinesCountInTheDailyTasks()
+        {
+            const string scope = "{\"Id\":101,\"Level\":1,\"DicEquipEntry\":{\"1\":{\"EntryId\":1,\"UsedParams\":[600]},\"2\":{\"EntryId\":2,\"UsedParams\":[1000]}},\"Guid\":\"g";
+            var game = GameSession.OnSave("{\"ITEM_SAVE_DATA\":[{\"Id\":1000,\"Count\":200},{\"Id\":1001,\"Count\":100}]," +
+                               "\"EQUIP_SAVA_DATA\":[" + scope + "1\"}," + scope + "2\"}," + scope + "3\"}," + scope + "4\"}]}");
+            game.Run("click BagBtn", "click UIBagToggle(Clone)#2", "click ItemBtn#1", "click UpgradeBtn", "click RefineBtn", "click RefineBtn",
+                "click UIBagToggle(Clone)#3", "click AutoBtn", "click CompositeBtn", "click MoreBtn#2", "click TaskBtn");
+            var screen = game.Show();
+
+            Assert.Contains("InfoText \"装备强化 <color=#ede96b>1/1</color> 次\"", screen);
+            Assert.Contains("InfoText \"合成装备 <color=#ede96b>1/1</color> 次\"", screen);
+            Assert.Contains("InfoText \"洗炼 <color=#ede96b>1/1</color> 次装备\"", screen);
         }
 
         [Fact]

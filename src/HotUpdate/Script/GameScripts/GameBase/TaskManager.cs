@@ -21,6 +21,7 @@ namespace GameBase
                 case TASK_TYPE.TechUpgrade:
                 case TASK_TYPE.DiamondGain:
                 case TASK_TYPE.EndlessGame:
+                case TASK_TYPE.EquipRefine:
                     return Locator.DataManager.GetDailyTaskValue((int)taskType);
             }
             
