@@ -111,6 +111,33 @@ namespace Game.Tests
             Assert.Contains("Label \"1\"", Node(screen, "TowerTechPointItem"));
         }
 
+        [Fact]
+        public void TheSecondCoreTechHealsTheCoreOnceItFallsBelowHalf()
+        {
+            // Stage 1 with one Gun on plot 7: the core takes hits; core tech 2 heals 10% a second for 3 s below 50%.
+            var plots = "";
+            for (var i = 1; i <= 28; i++)
+            {
+                plots += (i > 1 ? "," : "") + "{\"Index\":" + i + ",\"State\":" + (i == 7 ? 2 : 0) + "}";
+            }
+            var game = GameSession.OnSave("{\"PLAYER_SAVE_DATA\":{\"Level\":2,\"Exp\":35}," +
+                "\"STAGE_SAVE_DATA\":[{\"StageIndex\":1,\"State\":4,\"RewardState1\":2,\"RewardState2\":2,\"RewardState3\":2}]," +
+                "\"PLOT_SAVE_DATA\":[" + plots + "],\"TOWER_SAVE_DATA\":[{\"Guid\":\"gun\",\"Type\":1,\"Level\":1,\"PlotId\":7}]," +
+                "\"CORE_TECH_SAVE_DATA\":[{\"TechId\":1,\"State\":1},{\"TechId\":2,\"State\":1}]}");
+            game.Run("click StartButton", "click StartBtn");
+
+            var last = 1f;
+            var healed = false;
+            for (var i = 0; i < 150 && !healed; i++)
+            {
+                var bar = Node(game.Run("frames 10", "show"), "CoreHpBar(Clone)", "ValueImage");
+                var fill = bar.Contains("[fill ") ? float.Parse(bar.Substring(bar.IndexOf("[fill ") + 6).TrimEnd(']', '\r', '\n')) : 1f;
+                healed = last < 0.5f && fill > last;
+                last = fill;
+            }
+            Assert.True(healed);
+        }
+
         // The shown node whose line starts with the last of the given texts, each looked for below the
         // line of the one before it: that line and the lines indented under it.
         private static string Node(string screen, params string[] path)
