@@ -57,7 +57,21 @@ namespace UnityEngine
                 if (mb._started && !mb._destroyed && mb.isActiveAndEnabled)
                     mb.SendMessageInternal("Update");
             }
-            AfterUpdate?.Invoke();
+            if (AfterUpdate != null)
+            {
+                // The loads and tweens run from Unity's Update too: an exception is logged and the frame goes on.
+                foreach (Action handler in AfterUpdate.GetInvocationList())
+                {
+                    try
+                    {
+                        handler();
+                    }
+                    catch (Exception e)
+                    {
+                        Debug.LogException(e);
+                    }
+                }
+            }
 
             Object[] toDestroy = s_toDestroy.ToArray();
             s_toDestroy.Clear();
