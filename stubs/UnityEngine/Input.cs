@@ -1,11 +1,13 @@
 // Stand-in for UnityEngine.Input (Unity engine is not available here).
 // The host sets the input for one frame with SimulateClick (stand-in only); EngineLoop clears it after the frame.
+// A tap is a touch and, as on a phone, the left mouse button too.
 namespace UnityEngine
 {
     public static class Input
     {
         private static bool s_mouseDown;
         private static Vector3 s_mousePosition;
+        private static Touch[] s_touches = new Touch[0];
 
         public static Vector3 mousePosition
         {
@@ -14,12 +16,12 @@ namespace UnityEngine
 
         public static int touchCount
         {
-            get { return 0; }
+            get { return s_touches.Length; }
         }
 
         public static Touch[] touches
         {
-            get { return new Touch[0]; }
+            get { return s_touches; }
         }
 
         public static bool GetMouseButtonDown(int button)
@@ -32,16 +34,19 @@ namespace UnityEngine
         {
             s_mouseDown = true;
             s_mousePosition = screenPosition;
+            s_touches = new[] { new Touch { fingerId = 0, position = screenPosition } };
         }
 
         internal static void EndFrame()
         {
             s_mouseDown = false;
+            s_touches = new Touch[0];
         }
 
         internal static void Reset()
         {
             s_mouseDown = false;
+            s_touches = new Touch[0];
             s_mousePosition = Vector3.zero;
         }
     }

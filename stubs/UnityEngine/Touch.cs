@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Touch (Unity engine is not available here); the stand-in Input has no touches.
+// Stand-in for UnityEngine.Touch (Unity engine is not available here); a host tap is one touch for a frame.
 namespace UnityEngine
 {
     public struct Touch
