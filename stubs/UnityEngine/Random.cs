@@ -3,7 +3,13 @@ namespace UnityEngine
 {
     public static class Random
     {
-        private static readonly System.Random s_random = new System.Random();
+        private static System.Random s_random = new System.Random();
+
+        // Seeds the draws that follow.
+        public static void InitState(int seed)
+        {
+            s_random = new System.Random(seed);
+        }
 
         // Max exclusive; a max not above min gives min.
         public static int Range(int minInclusive, int maxExclusive)

@@ -107,15 +107,16 @@ namespace Game.Tests
         [Fact]
         public void WhileRunningEnergyRisesWhenTheIntervalEnds()
         {
-            // One interval and 55 s closed: one energy at start, the next 5 s later (not at the first tick).
+            // One interval and 50 s closed: one energy at start, the next 10 s later (not at the first tick);
+            // the 10 s leave room for a slow start.
             var start = Now();
             var game = GameSession.OnSave("{\"ITEM_SAVE_DATA\":[{\"Id\":1003,\"Count\":5}]," +
-                               "\"TIMESTAMP_SAVE_DATA\":{\"Dic\":{\"0\":\"" + (start - 115) + "\"}}}");
+                               "\"TIMESTAMP_SAVE_DATA\":{\"Dic\":{\"0\":\"" + (start - 110) + "\"}}}");
             Thread.Sleep(1200);
             game.Run("frames 5");
             Assert.Contains("text \"6/30\"", game.Show());
 
-            while (Now() < start + 7)
+            while (Now() < start + 12)
             {
                 Thread.Sleep(100);
             }

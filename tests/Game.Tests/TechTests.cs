@@ -115,6 +115,8 @@ namespace Game.Tests
         public void TheSecondCoreTechHealsTheCoreOnceItFallsBelowHalf()
         {
             // Stage 1 with one Gun on plot 7: the core takes hits; core tech 2 heals 10% a second for 3 s below 50%.
+            // Monsters spawn at drawn points: the draw is fixed, so the battle plays the same way on every run.
+            UnityEngine.Random.InitState(1);
             var plots = "";
             for (var i = 1; i <= 28; i++)
             {
