@@ -1574,6 +1574,7 @@ namespace GameBase
             _equipSaveDataDic[equipGuid] = equipSaveDataRefine;
             AddDailyTaskValueOperation(GameScripts.Enum.TASK_TYPE.EquipRefine, 1);
             Locator.DataSaveManager.EquipDataSaving();
+            GameEventDefine.EquipInfoUpdateEvent.SendEventMessage(equipGuid);
             Locator.RedDotManager.OnEquipUpdate();
             return true;
         }
@@ -2216,6 +2217,8 @@ namespace GameBase
         public void GmSetLastDailyLoginIdOperation(int day)
         {
             _dailyLoginSaveData.LastLoginDay = day;
+            Locator.DataSaveManager.DailyLoginSaveDataSaving();
+            Locator.RedDotManager.OnDaySigninUpdate();
         }
 
         public bool DailyLoginOperation()

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Game.Tests
@@ -143,11 +144,20 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void RefiningPaysForTheLocksAndKeepsTheLockedEntry()
+        public void RefiningPaysForTheLocksKeepsTheLockedEntryAndTheTowersFollowTheNewEntries()
         {
-            var game = StartWithBag();
-            var screen = game.Run("click BagBtn", "click UIBagToggle(Clone)#2", "click ItemBtn#1", "click RefineBtn",
-                "click MaskBtn#2", "show");
+            // Scope+ g6 with a second entry no refine gives (attack +100%), worn by tower 1; a Gun on plot 2.
+            var fresh = StartWithBag();
+            var save = Saved(fresh);
+            save["EQUIP_SAVA_DATA"][5]["DicEquipEntry"]["2"] = Entry(1, 10000);
+            save["PLOT_SAVE_DATA"] = new JsonArray(new JsonObject { ["Index"] = 2, ["State"] = 2 });
+            save["TOWER_SAVE_DATA"] = new JsonArray(new JsonObject { ["Guid"] = "t1", ["Type"] = 1, ["Level"] = 1, ["PlotId"] = 2 });
+            fresh.WriteSave(save);
+            var game = new GameSession(fresh.SaveDir);
+            var screen = game.Run("click BagBtn", "click UIBagToggle(Clone)#2", "click ItemBtn#1", "click EquipBtn", "show");
+            Assert.Contains("AttackLabel \"攻击: 22\"", screen);
+
+            screen = game.Run("click ItemBtn#1", "click RefineBtn", "click MaskBtn#2", "show");
             Assert.Contains("TitleLabel \"装备洗炼\"", screen);
             Assert.Contains("LockSign", screen);
             Assert.Contains("100/10", screen);
@@ -157,6 +167,14 @@ namespace Game.Tests
             var entries = SavedEquip(game, "g6")["DicEquipEntry"];
             Assert.Equal(600, (int)entries["1"]["UsedParams"][0]);
             Assert.NotNull(entries["2"]);
+
+            // The tower's totals and the Gun on the field (attack 10) follow the new entries.
+            screen = game.Run("click ItemBtn#1", "show");
+            var attack = Regex.Match(screen, "攻击: <color=#3ebb5a>\\+(\\d+)<").Groups[1].Value;
+            Assert.NotEqual("22", attack);
+            Assert.Contains("AttackLabel \"攻击: " + attack + "\"", screen);
+            screen = game.Run("click CloseBtn", "click MoreBtn#2", "tap plot_2", "show");
+            Assert.Contains("AttackLabel \"攻击: " + (10 + int.Parse(attack)) + "\"", screen);
         }
 
         [Fact]

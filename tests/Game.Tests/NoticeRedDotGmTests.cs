@@ -92,10 +92,15 @@ namespace Game.Tests
             var game = new GameSession();
             var screen = game.Run("click ToggleBtn", "type InputField 2", "click DaySignSetBtn", "click DaySignBtn", "show");
             Assert.Matches(new Regex("SelectedSign\\s+DayText \"3\""), screen);
+            // The day set is saved: a restart shows it too.
+            game.Run(SaveSettles);
+            game = new GameSession(game.SaveDir);
+            screen = game.Run("click DaySignBtn", "show");
+            Assert.Matches(new Regex("SelectedSign\\s+DayText \"3\""), screen);
             screen = game.Run("click Button#3", "show");
             Assert.Contains("text \"120\"", screen);
 
-            screen = game.Run("click CloseBtn", "type InputField 2", "click StageBtn", "frames 20", "show");
+            screen = game.Run("click CloseBtn", "click ToggleBtn", "type InputField 2", "click StageBtn", "frames 20", "show");
             Assert.Contains("UIStageProgress(Clone)", screen);
             Assert.Contains("怪物受到火焰伤害增加: 20%", screen);
             Assert.Contains("text \"30/30\"", screen);
