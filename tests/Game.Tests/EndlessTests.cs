@@ -120,7 +120,9 @@ namespace Game.Tests
             Assert.Contains("InfoLabel \"是否退出无尽模式？\"", game.Run("click QuitBtn", "show"));
             Assert.Contains("QuitBtn [button]", game.Run("click CancelBtn", "show"));
 
+            // The tower taken is still being built: its progress bar goes with it.
             var screen = game.Run("click QuitBtn", "click ConfirmBtn", "show");
+            Assert.DoesNotContain("BuildTowerProgress", screen);
             Assert.Contains("TitleLabel \"抵挡了0波敌人\"", screen);
             Assert.Contains("AdvCountLabel \"3/3\"", screen);
             Assert.Contains("StartBtn [button]", screen);
@@ -152,6 +154,24 @@ namespace Game.Tests
             Assert.Contains("UIEndlessSelectView(Clone)", screen);
             Assert.Contains("ProgressText \"第2波\"", screen);
             Assert.Contains("BattleInfoLabel \"可建造防御塔：\\nGun x1\\n\"", screen);
+
+            // The extra pick is offered once: a resumed run does not offer it again.
+            game.Run("click Button#1", "frames 30");
+            Assert.Equal(2, (int)game.ReadSave()["ENDLESS_SAVE_DATA"]["ReviveState"]);
+            game = new GameSession(game.SaveDir);
+            Assert.DoesNotContain("UIEndlessSelectView", game.Run("click EndlessBtn", "click ConfirmBtn", "show"));
+        }
+
+        [Fact]
+        public void AFallInTheFirstWaveHasNoRunToReviveIntoAndShowsTheResult()
+        {
+            // A fresh run's only snapshot is at wave 0 (its first pick): the core falls in the first wave.
+            var game = new GameSession();
+            game.Run("click EndlessBtn", "click StartBtn", "click Button#1");
+            GameBase.Locator.GameManager.BattleField.GetMonsterTargetAgent(UnityEngine.Vector3.zero, 1f).TakeDamage(100000);
+            var screen = game.Run("frames 10", "show");
+            Assert.DoesNotContain("是否观看广告复活", screen);
+            Assert.Contains("TitleLabel \"抵挡了0波敌人\"", screen);
         }
 
         [Fact]

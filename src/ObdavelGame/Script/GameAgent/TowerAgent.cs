@@ -288,6 +288,10 @@ namespace GameScripts.GameAgent
 
         public override void OnUnload()
         {
+            if (IsTowerBuilding)
+            {
+                _stateMachine.ChangeState<FsmTowerIdle>();
+            }
             RemoveHpBar();
         }
 

@@ -85,6 +85,7 @@ namespace GameScripts.EndlessGameAgent
             if (_reviveState == 1)
             {
                 EndlessFunc.ReviveData.ReviveState = 2;
+                _reviveState = 2;
                 PopRandomEntry();
             }
             else

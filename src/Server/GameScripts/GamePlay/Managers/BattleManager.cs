@@ -67,7 +67,7 @@ namespace GameScripts
             
             List<TypeItemValue> rewardList = _battleAgent.GetStageRewards();
 
-            if (isRevive)
+            if (isRevive && GameFunc.EndlessFunc.ReviveData.WaveIndex != 0)
             {
                 Locator.UIManager.OpenWindow(WINDOWSIGN.AD_CONFIRM, new List<object>() { $"是否观看广告复活（提供一个额外的战力选项））？", new Action(OnPlayAdvEndlessResurrection), new Action(() => { ShowResultAndGainEndlessReward(rewardList);}) });
             }
