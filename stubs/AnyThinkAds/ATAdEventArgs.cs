@@ -15,23 +15,18 @@ namespace AnyThinkAds.Api
 
     public class ATAdRewardEventArgs : ATAdEventArgs
     {
-        public bool isRewarded { get; }
-
-        public ATAdRewardEventArgs(string placementId, bool isRewarded) : base(placementId)
+        public ATAdRewardEventArgs(string placementId) : base(placementId)
         {
-            this.isRewarded = isRewarded;
         }
     }
 
     public class ATAdErrorEventArgs : EventArgs
     {
         public string placementId { get; }
-        public string errorMessage { get; }
 
-        public ATAdErrorEventArgs(string placementId, string errorMessage)
+        public ATAdErrorEventArgs(string placementId)
         {
             this.placementId = placementId;
-            this.errorMessage = errorMessage;
         }
     }
 }

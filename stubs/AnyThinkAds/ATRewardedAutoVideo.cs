@@ -39,13 +39,13 @@ namespace AnyThinkAds.Api
         {
             if (!_loadedPlacements.Contains(placementId))
             {
-                onAdVideoFailureEvent?.Invoke(this, new ATAdErrorEventArgs(placementId, "ad not ready"));
+                onAdVideoFailureEvent?.Invoke(this, new ATAdErrorEventArgs(placementId));
                 return;
             }
             onAdVideoStartEvent?.Invoke(this, new ATAdEventArgs(placementId));
             onRewardEvent?.Invoke(this, new ATAdEventArgs(placementId));
             onAdVideoEndEvent?.Invoke(this, new ATAdEventArgs(placementId));
-            onAdVideoCloseEvent?.Invoke(this, new ATAdRewardEventArgs(placementId, true));
+            onAdVideoCloseEvent?.Invoke(this, new ATAdRewardEventArgs(placementId));
         }
     }
 

@@ -3,17 +3,12 @@ namespace AnyThinkAds.Api
 {
     public class ATSDKAPI
     {
-        private static bool _isLogDebug;
-        private static string _appId;
-
         public static void setLogDebug(bool isDebug)
         {
-            _isLogDebug = isDebug;
         }
 
         public static void initSDK(string appId, string appKey)
         {
-            _appId = appId;
         }
     }
 }

@@ -3,19 +3,11 @@ namespace UnityEngine
 {
     public struct AnimatorStateInfo
     {
-        private readonly string _name;
-
-        internal AnimatorStateInfo(string name, float length)
+        internal AnimatorStateInfo(float length)
         {
-            _name = name;
             this.length = length;
         }
 
         public float length { get; }
-
-        public bool IsName(string name)
-        {
-            return name == _name;
-        }
     }
 }

@@ -39,7 +39,6 @@ namespace UnityEngine
 
         public static void RunFrame(float deltaTime)
         {
-            Time.unscaledDeltaTime = deltaTime;
             Time.deltaTime = deltaTime * Time.timeScale;
             Time.time += Time.deltaTime;
 
@@ -88,7 +87,6 @@ namespace UnityEngine
             s_roots.Clear();
             s_toDestroy.Clear();
             Time.deltaTime = 0f;
-            Time.unscaledDeltaTime = 0f;
             Time.time = 0f;
             Time.timeScale = 1f;
             Input.Reset();

@@ -29,11 +29,6 @@ namespace UnityEngine
             return method;
         }
 
-        internal bool HasMessage(string message)
-        {
-            return FindMessage(GetType(), message) != null;
-        }
-
         internal void SendMessageInternal(string message)
         {
             MethodInfo method = FindMessage(GetType(), message);

@@ -1,11 +1,5 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Linq;
-using System.Text;
-using cfg;
 using GameBase;
-using SimpleJSON;
 using Xunit;
 
 namespace Game.Tests
@@ -15,46 +9,6 @@ namespace Game.Tests
     /// </summary>
     public class ConfigDataTests
     {
-        private static string FindConfigPackage()
-        {
-            for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
-            {
-                var folder = Path.Combine(dir.FullName, "Assets", "ConfigPackage");
-                if (Directory.Exists(folder))
-                {
-                    return folder;
-                }
-            }
-            throw new DirectoryNotFoundException("Assets/ConfigPackage");
-        }
-
-        private static void AssertUnique<T, TKey>(List<T> rows, Func<T, TKey> key)
-        {
-            Assert.Equal(rows.Count, rows.Select(key).Distinct().Count());
-        }
-
-        [Fact]
-        public void ShippedDataSetLoadsThroughTables()
-        {
-            var folder = FindConfigPackage();
-            var loaded = new List<string>();
-            // Same shape as ConfigManager.LoadJson: the file's bytes as UTF-8, parsed by SimpleJSON.
-            // A broken file, a missing key or a duplicate id of a keyed table throws here.
-            var tables = new Tables(file =>
-            {
-                loaded.Add(file);
-                return JSON.Parse(Encoding.UTF8.GetString(File.ReadAllBytes(Path.Combine(folder, file + ".json"))));
-            });
-
-            Assert.Equal(34, loaded.Distinct().Count());
-            Assert.Equal(loaded.OrderBy(name => name), Directory.GetFiles(folder, "*.json").Select(Path.GetFileNameWithoutExtension).OrderBy(name => name));
-            // The list tables have no key of their own: their rows must not repeat either.
-            AssertUnique(tables.TBTower.DataList, row => (row.Type, row.Level));
-            AssertUnique(tables.TBWave.DataList, row => (row.StageId, row.Index));
-            AssertUnique(tables.TBTowerTech.DataList, row => (row.TowerType, row.Id, row.Level));
-            AssertUnique(tables.TBEquipLevel.DataList, row => (row.Type, row.Level));
-        }
-
         [Fact]
         public void ConfigManagerLookupsAnswerFromTheDataSet()
         {

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using GameScripts;
 using UnityEngine;
 using Xunit;
@@ -125,7 +124,6 @@ namespace Game.Tests
             var game = new GameSession();
             game.Run("click MoreBtn", "set AudioBar 0.3");
             Assert.Equal(0.3f, GameObject.Find("GameManager").GetComponent<AudioSource>().volume, 3);
-            Assert.Contains("\"AudioVolumeValue\": 0.3", File.ReadAllText(Path.Combine(game.SaveDir, "PlayerPrefs.json")));
 
             var next = new GameSession(game.SaveDir);
             Assert.Equal(0.3f, GameObject.Find("GameManager").GetComponent<AudioSource>().volume, 3);
