@@ -985,6 +985,7 @@ namespace GameBase
         private List<cfg.TypeItemValue> PreProcessRandomPackage(List<cfg.TypeItemValue> typeItemValueList)
         {
             var tempRandomPackageList = new List<cfg.TypeItemValue>();
+            typeItemValueList = new List<cfg.TypeItemValue>(typeItemValueList);
             for (var i = typeItemValueList.Count - 1; i >= 0; i--)
             {
                 var tempTypeItemValue = typeItemValueList[i];
@@ -1609,15 +1610,13 @@ namespace GameBase
                 return false;
             }
 
-            _equipSaveDataDic.Remove(equipGuid);
-
             int towerType = GetTowerTypeByEquipGuid(equipGuid);
-            if (towerType == 0)
+            if (towerType != 0)
             {
-                return false;
+                UnloadEquipOperation(towerType, equipGuid);
             }
 
-            UnloadEquipOperation(towerType, equipGuid);
+            _equipSaveDataDic.Remove(equipGuid);
             _equipMapSaveData.EquipTowerMap.Remove(equipGuid);
 
             Locator.DataSaveManager.EquipDataSaving();
@@ -2389,7 +2388,7 @@ namespace GameBase
                      _gallerySaveData.StateDic[gallery.Id] !=
                      Convert.ToInt32(GameScripts.Enum.GALLERY_STATE.UNLOCK)))
                 {
-                    if (GetGalleryValue(gallery.MonsterId) >= gallery.KillCount)
+                    if (GetGalleryValue(gallery.Id) >= gallery.KillCount)
                     {
                         _gallerySaveData.StateDic[gallery.Id] =
                             Convert.ToInt32(GameScripts.Enum.GALLERY_STATE.UNLOCK);

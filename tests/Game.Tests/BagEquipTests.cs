@@ -180,7 +180,16 @@ namespace Game.Tests
         [Fact]
         public void MergingFourSameEquipsMakesTheFirstAdvancedAndGivesTheOthersLevelCostsBack()
         {
-            var game = StartWithBag();
+            // Scope g4 was worn by tower 1 and taken off.
+            var fresh = StartWithBag();
+            var save = Saved(fresh);
+            save["EQUIP_MAP_SAVA_DATA"] = new JsonObject
+            {
+                ["TowerEquipMap"] = new JsonObject { ["1"] = new JsonObject { ["1"] = null } },
+                ["EquipTowerMap"] = new JsonObject { ["g4"] = 0 },
+            };
+            fresh.WriteSave(save);
+            var game = new GameSession(fresh.SaveDir);
             // Composite tab list: g6, g2, g1, g3, g4, g5. Picking g1 leaves only Scopes in the list.
             var screen = game.Run("click BagBtn", "click UIBagToggle(Clone)#3", "click ItemBtn#3", "click ItemBtn#2",
                 "click CompositeBtn", "show");
@@ -192,6 +201,10 @@ namespace Game.Tests
             Assert.Equal(new[] { "g1", "g5", "g6" }, equips.Select(e => (string)e["Guid"]).OrderBy(g => g));
             Assert.Equal(102, (int)SavedEquip(game, "g1")["Id"]);
             Assert.Equal(210, SavedCount(game, 1000));
+
+            // The merged g4 is gone from the equip map too, as the next equip saves it.
+            game.Run("click UIBagToggle(Clone)#2", "click ItemBtn#1", "click EquipBtn");
+            Assert.Equal(new[] { "g1" }, Saved(game)["EQUIP_MAP_SAVA_DATA"]["EquipTowerMap"].AsObject().Select(e => e.Key));
         }
 
         [Fact]

@@ -73,9 +73,12 @@ namespace Game.Tests
         [Fact]
         public void UpgradingATowerPaysItsCostAndRaisesItsLevel()
         {
-            var game = StartWith(1, 120, 3, new int[0], ("t1", 1, 1, 1));
+            var game = StartWith(1, 120, 3, new int[0], ("t1", 1, 1, 1), ("t5", 5, 1, 2));
 
-            var screen = game.Run("tap plot_1", "show");
+            // The Laser deals electric damage (damage type 5).
+            Assert.Contains("DamageTypeLabel \"伤害类型: 电磁\"", game.Run("tap plot_2", "show"));
+
+            var screen = game.Run("click MaskBtn", "tap plot_1", "show");
             Assert.Contains("LvLabel \"Lv.1\"", screen);
             Assert.Contains("AttackLabel \"攻击: 10\"", screen);
             Assert.Contains("HpLabel \"生命: 100\"", screen);

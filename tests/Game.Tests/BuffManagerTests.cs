@@ -61,6 +61,12 @@ namespace Game.Tests
             EngineLoop.RunFrame(1f);
             manager.UpdateBuffs();
             Assert.Equal(1, running.RemoveCount);
+
+            // 清除时仍在生效的buff也要撤销
+            var cleared = new CountingTowerBuff(2, 5);
+            manager.AddBuff(cleared);
+            manager.ClearAllBuff();
+            Assert.Equal(1, cleared.RemoveCount);
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using System;
 using System.Text.Json.Nodes;
 using System.Threading;
 using GameScripts;
@@ -102,6 +103,22 @@ namespace Game.Tests
             var full = GameSession.OnSave("{\"ITEM_SAVE_DATA\":[{\"Id\":1003,\"Count\":28}]," +
                                "\"TIMESTAMP_SAVE_DATA\":{\"Dic\":{\"0\":\"" + (Now() - 6000) + "\"}}}");
             Assert.Contains("text \"30/30\"", full.Show());
+
+            // Singapore was 7:30 ahead of UTC in 1970 and is 8 ahead now: the same 5 intervals and a half.
+            var zone = Environment.GetEnvironmentVariable("TZ");
+            Environment.SetEnvironmentVariable("TZ", "Asia/Singapore");
+            TimeZoneInfo.ClearCachedData();
+            try
+            {
+                var singapore = GameSession.OnSave("{\"ITEM_SAVE_DATA\":[{\"Id\":1003,\"Count\":5}]," +
+                                   "\"TIMESTAMP_SAVE_DATA\":{\"Dic\":{\"0\":\"" + (DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 330) + "\"}}}");
+                Assert.Contains("text \"10/30\"", singapore.Show());
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", zone);
+                TimeZoneInfo.ClearCachedData();
+            }
         }
 
         [Fact]
@@ -122,6 +139,10 @@ namespace Game.Tests
             }
             game.Run("frames 5");
             Assert.Contains("text \"7/30\"", game.Show());
+
+            // The next interval counts from the end of this one, not from the tick that saw it end.
+            game.Run("frames 31");
+            Assert.Equal(start + 10, long.Parse((string)game.ReadSave()["TIMESTAMP_SAVE_DATA"]["Dic"]["0"]));
         }
     }
 }

@@ -41,6 +41,13 @@ namespace Game.Tests
             game.Run("click Reward3/Btn", "frames 30");
             Assert.Contains("Label \"目标未完成\"", game.Show());
             Assert.Equal(250, ItemCount(game.ReadSave(), 1000));
+
+            // The third star's Lucky Box opens into one of its contents; the stage still offers the box.
+            game = StartOn(save => SetStages(save, (1, 4, 2, 2, 1)));
+            game.Run("click LeftButton", "frames 10", "click Reward3/Btn", "frames 30");
+            save = game.ReadSave();
+            Assert.Contains((ItemCount(save, 1000), ItemCount(save, 1001)), new[] { (250, 100), (200, 105) });
+            Assert.Equal(1008, GameBase.Locator.ConfigManager.GetStage(1).StageReward3.Single().ItemId);
         }
 
         // Deploy and start (J9): the mistakes named.
@@ -53,6 +60,11 @@ namespace Game.Tests
             Assert.Contains("Label \"请先建造防御塔。\"", screen);
             Assert.Contains("StartBtn [button]", screen);
             Assert.DoesNotContain("UIStageProgress", screen);
+
+            // Back to the stage choice while the background fades: the background and its mask come back whole.
+            game.Run("click BackBtn", "frames 10");
+            var main = UnityEngine.EngineLoop.Roots.First(root => root.name == "UIRoot").GetComponentInChildren<UI.UIMainView>();
+            Assert.Equal((1f, 1f), (main.Bg.color.a, main.BgMask.color.a));
 
             game = StartOn(save =>
             {

@@ -49,6 +49,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AWindowClosedBeforeItsPrefabLoadedNeverShows()
+        {
+            var game = new GameSession();
+            GameBase.Locator.UIManager.OpenWindow(UI.WINDOWSIGN.SETTING);
+            GameBase.Locator.UIManager.CloseWindow(UI.WINDOWSIGN.SETTING);
+            game.Run("frames 10");
+
+            Assert.Empty(ActiveWindows("POP"));
+        }
+
+        [Fact]
         public void ClosingAWindowBySignRemovesItFromTheScreen()
         {
             var game = new GameSession();

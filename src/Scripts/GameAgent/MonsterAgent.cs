@@ -11,6 +11,7 @@ namespace GameScripts.GameAgent
 {
 public class MonsterAgent : BaseAgent
 {
+    private static readonly System.Random _random = new System.Random();
     private string _monsterGuid;
     private int    _monsterId;
     private int    _level;
@@ -41,7 +42,7 @@ public class MonsterAgent : BaseAgent
     private MONSTER_TYPE               _monsterType;
     
     public float HpPercent     => (float)_hp       / _maxHp;
-    public float ShieldPercent => (float)_shield   / _maxShield;
+    public float ShieldPercent => _maxShield > 0 ? (float)_shield / _maxShield : 0f;
     public bool  IsDead        => _hp         <= 0;
     public int   MaxHp         => _maxHp;
 
@@ -60,7 +61,7 @@ public class MonsterAgent : BaseAgent
         cfg.MonsterData monsterData = GameBase.Locator.ConfigManager.GetMonsterData(_level);
         _hp          = (int)(monsterData.Hp   * (_monsterConfig.HpCoefficient        / 10000.0f));
         _speed       = _monsterConfig.Speed                                          / 100.0f;
-        _attackSpeed = (int)(monsterData.AttackSpeed / 10000.0f) * (_monsterConfig.AttackSpeedCoefficient / 10000.0f);
+        _attackSpeed = (monsterData.AttackSpeed / 10000.0f) * (_monsterConfig.AttackSpeedCoefficient / 10000.0f);
         
         _attackRange = 0.2f;
         _damage      = (int)(monsterData.Attack * (_monsterConfig.AttackCoefficient / 10000.0f));
@@ -233,7 +234,7 @@ public class MonsterAgent : BaseAgent
         TakeDamageWithoutCollection(towerGuid,damageType,damage);
     }
     
-    public void TakeDamageWithoutCollection(string towerGuid, int damageType, int damage)
+    public void TakeDamageWithoutCollection(string towerGuid, int damageType, int damage, bool isToDead = false)
     {
         if (IsDead) return;
 
@@ -242,7 +243,7 @@ public class MonsterAgent : BaseAgent
         if (GameBase.Locator.GameManager.IsEndlessMode == false)
         {
             // xx类怪物受到钢铁汉子第二/第3效果，有概率秒杀怪物
-            bool isInstantKill = EquipFunc.GetMonsterOnTakeDamageIsInstantKill(towerGuid, (int)_monsterType);
+            bool isInstantKill = !isToDead && EquipFunc.GetMonsterOnTakeDamageIsInstantKill(towerGuid, (int)_monsterType);
             if (isInstantKill)
             {
                 ToDead(towerGuid, damageType);
@@ -286,6 +287,11 @@ public class MonsterAgent : BaseAgent
         // 技能减伤
         float skillRate = _skillManager.GetSkillDamageReduction();
         damage = Mathf.CeilToInt(damage * (1 - skillRate));
+        // 秒杀不受护盾和减伤影响
+        if (isToDead)
+        {
+            damage = _hp + _shield;
+        }
 
         _monsterActor.ShowDamageValue(damage, isCrit);
         _monsterActor.OnTakeDamageAnimation();
@@ -374,7 +380,7 @@ public class MonsterAgent : BaseAgent
     public void ToDead(string towerGuid,int damageType)
     {
         _monsterActor.OnTakeDamageAnimation();
-        TakeDamage(towerGuid,damageType,_hp);
+        TakeDamageWithoutCollection(towerGuid,damageType,_hp,true);
     }
 
     public void ToDead()
@@ -581,7 +587,7 @@ public class MonsterAgent : BaseAgent
     {
         if (GameBase.Locator.GameManager.IsEndlessMode) return;
         
-        System.Random random   = new System.Random();
+        System.Random random   = _random;
         int    dropRate = _monsterConfig.DropRate;
         if (random.Next(1, 10001) > dropRate) return;
         

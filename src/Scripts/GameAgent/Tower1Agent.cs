@@ -30,6 +30,8 @@ namespace GameScripts.GameAgent
         protected override void ResetEquipInfo()
         {
             base.ResetEquipInfo();
+            _equipExtraBulletCount = 0;
+            _equipReboundTime = 0;
             for (int i = 1; i <= 6; i++)
             {
                 string equipGuid = GameBase.Locator.DataManager.GetTowerEquipGuid((int)_towerType, i);
@@ -46,11 +48,11 @@ namespace GameScripts.GameAgent
                                 cfg.EquipEntry equipCfg = GameBase.Locator.ConfigManager.GetEquipEntry(entry.EntryId);
                                 if (equipCfg.Type == (int)EQUIP_ENTRY_TYPE.Trajectory)
                                 {
-                                    _equipExtraBulletCount = entry.UsedParams[0];
+                                    _equipExtraBulletCount += entry.UsedParams[0];
                                 }
                                 else if (equipCfg.Type == (int)EQUIP_ENTRY_TYPE.Rebound)
                                 {
-                                    _equipReboundTime = entry.UsedParams[0];
+                                    _equipReboundTime += entry.UsedParams[0];
                                 }
                             }
                         }

@@ -31,6 +31,8 @@ namespace GameScripts.GameAgent
         protected override void ResetEquipInfo()
         {
             base.ResetEquipInfo();
+            _equipExplosionRange = 0f;
+            _equipExplosionDamage = 0f;
             for (int i = 1; i <= 6; i++)
             {
                 string equipGuid = GameBase.Locator.DataManager.GetTowerEquipGuid((int)_towerType, i);
@@ -47,12 +49,12 @@ namespace GameScripts.GameAgent
                                 cfg.EquipEntry equipCfg = GameBase.Locator.ConfigManager.GetEquipEntry(entry.EntryId);
                                 if (equipCfg.Type == (int)EQUIP_ENTRY_TYPE.ExplosionRange)
                                 {
-                                    _equipExplosionRange = entry.UsedParams[0] / 10000f;
+                                    _equipExplosionRange += entry.UsedParams[0] / 10000f;
                                 }
                                 else if (equipCfg.Type == (int)EQUIP_ENTRY_TYPE.ExplosionDamage)
                                 {
-                                    _equipExplosionDamage = entry.UsedParams[0] / 10000f;
-                                    AddDamageFactor(_equipExplosionDamage);
+                                    _equipExplosionDamage += entry.UsedParams[0] / 10000f;
+                                    AddDamageFactor(entry.UsedParams[0] / 10000f);
                                 }
                             }
                         }

@@ -374,6 +374,7 @@ namespace UI
             _view.Bg.gameObject.SetActive(true);
             _view.BgMask.gameObject.SetActive(true);
             _view.Bg.DOFade(1f,0.01f);
+            _view.BgMask.DOFade(1f,0.01f);
         }
 
         private void ClearLoadingView()

@@ -88,9 +88,8 @@ namespace GameScripts.DataModel
                     }
                     if (index==-1) continue;
                     var item = AttributeList[index];
-                    AttributeList.RemoveAt(index);
                     int val = item.Value + Mathf.CeilToInt(item.Value * (kvp.Value.UsedParams[0] / 10000f));
-                    AttributeList.Add(new KeyValuePair<int, int>(item.Key, val));
+                    AttributeList[index] = new KeyValuePair<int, int>(item.Key, val);
                 }
 
                 if (equipEntry.Type == 2)

@@ -10,6 +10,8 @@ namespace GameScripts.GameFunc
 {
     public class CommonFunc
     {
+        private static readonly Random _random = new Random();
+
         public static string GetIconBg(int quality)
         {
             if (quality < (int)ITEM_QUALITY.COLOR_BLUE)
@@ -76,7 +78,7 @@ namespace GameScripts.GameFunc
             {
                 rateCount += item.Rate;
             }
-            Random ra = new Random();
+            Random ra = _random;
             HashSet<int> isUsedIndex = new();
             for(int i = 0;i<itemCount;i++)
             {
@@ -84,12 +86,14 @@ namespace GameScripts.GameFunc
                 int count = 0;
                 for(int j = 0;j < itemList.Count; j++)
                 {
+                    if (isUsedIndex.Contains(j)) continue;
                     var item = itemList[j];
                     count += item.Rate;
-                    if(num < count && !isUsedIndex.Contains(j))
+                    if(num < count)
                     {
                         ret.Add(new TypeItemValue(item.Type, item.ItemId, item.Count));
                         isUsedIndex.Add(j);
+                        rateCount -= item.Rate;
                         break;
                     }
                 }
@@ -152,7 +156,7 @@ namespace GameScripts.GameFunc
             {
                 total += data.Item2;
             }
-            Random ra = new Random();
+            Random ra = _random;
             for (int i = 0; i < count; i++)
             {
                 int num = ra.Next(0, total);

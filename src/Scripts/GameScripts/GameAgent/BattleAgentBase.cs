@@ -227,7 +227,7 @@ namespace GameScripts.GameAgent
             {
                 MonsterAgent firstMonster = _monsterAgentList.Find(agent => agent.MonsterGuid == monsterGuid);
                 if (firstMonster == null)
-                    return;
+                    continue;
                 Vector3 position = firstMonster.Position;
                 //计算出本次 召唤数量
                 int totalCount = 0;

@@ -125,10 +125,10 @@ namespace GameScripts
         public static long GetUnixTimestamp(DateTime dateTime)
         {
             // 设置一个 DateTime 对象来代表 Unix 时间戳的起始点
-            DateTime unixStart = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
+            DateTime unixStart = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 
             // 计算时间差
-            TimeSpan timeDifference = dateTime - unixStart;
+            TimeSpan timeDifference = dateTime.ToUniversalTime() - unixStart;
 
             // 转换为秒数并返回
             return (long)timeDifference.TotalSeconds;
@@ -137,8 +137,8 @@ namespace GameScripts
         // 将 Unix 时间戳转换为 DateTime
         public static DateTime FromUnixTimestamp(long unixTimestamp)
         {
-            DateTime unixStart = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-            return unixStart.AddSeconds(unixTimestamp);
+            DateTime unixStart = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return unixStart.AddSeconds(unixTimestamp).ToLocalTime();
         }
 
         public static float GetPermyriad(int value)

@@ -37,6 +37,7 @@ namespace GameScripts.GameAgent.MonsterFsm
             {
                 _owner.Position += _direction * _distance;
                 Debug.Log("KnockBack Dis = " + _distance);
+                _distance = 0;
             }
             else
             {

@@ -29,6 +29,8 @@ namespace GameScripts.GameAgent
         protected override void ResetEquipInfo()
         {
             base.ResetEquipInfo();
+            _equipSlowRange = 0f;
+            _equipSlowRate = 0f;
 
             for (int i = 1; i <= 6; i++)
             {
@@ -46,11 +48,11 @@ namespace GameScripts.GameAgent
                     var entryInfo = GameBase.Locator.ConfigManager.GetEquipEntry(valueData.EntryId);
                     if (entryInfo.Type == (int)EQUIP_ENTRY_TYPE.SlowRange)
                     {
-                        _equipSlowRange = valueData.UsedParams[0] / 10000f;
+                        _equipSlowRange += valueData.UsedParams[0] / 10000f;
                     }
                     else if (entryInfo.Type == (int)EQUIP_ENTRY_TYPE.SlowRate)
                     {
-                        _equipSlowRate = valueData.UsedParams[0] / 10000f;
+                        _equipSlowRate += valueData.UsedParams[0] / 10000f;
                     }
                 }
             }

@@ -38,6 +38,8 @@ namespace GameScripts.GameAgent
         protected override void ResetEquipInfo()
         {
             base.ResetEquipInfo();
+            _equipKnockBack = 0;
+            _equipRange = 0f;
 
             for (int i = 1; i <= 6; i++)
             {
@@ -55,11 +57,11 @@ namespace GameScripts.GameAgent
                     var entryInfo = GameBase.Locator.ConfigManager.GetEquipEntry(valueData.EntryId);
                     if (entryInfo.Type == (int)EQUIP_ENTRY_TYPE.KnockBack)
                     {
-                        _equipKnockBack = valueData.UsedParams[0];
+                        _equipKnockBack += valueData.UsedParams[0];
                     }
                     else if (entryInfo.Type == (int)EQUIP_ENTRY_TYPE.Range)
                     {
-                        _equipRange = valueData.UsedParams[0] / 10000f;
+                        _equipRange += valueData.UsedParams[0] / 10000f;
                     }
                 }
             }

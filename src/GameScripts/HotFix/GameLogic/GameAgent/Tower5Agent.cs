@@ -59,6 +59,8 @@ namespace GameScripts.GameAgent
         protected override void ResetEquipInfo()
         {
             base.ResetEquipInfo();
+            _equipExtraDuration = 0f;
+            _equipExtraDamage = 0f;
 
             for (int i = 1; i <= 6; i++)
             {
@@ -76,12 +78,12 @@ namespace GameScripts.GameAgent
                     var entryInfo = GameBase.Locator.ConfigManager.GetEquipEntry(valueData.EntryId);
                     if (entryInfo.Type == (int)EQUIP_ENTRY_TYPE.LaserDuration)
                     {
-                        _equipExtraDuration = valueData.UsedParams[0];
+                        _equipExtraDuration += valueData.UsedParams[0];
                     }
                     else if (entryInfo.Type == (int)EQUIP_ENTRY_TYPE.ExtraDamage5)
                     {
-                        _equipExtraDamage = valueData.UsedParams[0] / 10000f;
-                        AddDamageFactor(_equipExtraDamage);
+                        _equipExtraDamage += valueData.UsedParams[0] / 10000f;
+                        AddDamageFactor(valueData.UsedParams[0] / 10000f);
                     }
                 }
             }

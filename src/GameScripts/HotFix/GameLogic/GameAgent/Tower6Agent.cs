@@ -57,6 +57,8 @@ namespace GameScripts.GameAgent
         protected override void ResetEquipInfo()
         {
             base.ResetEquipInfo();
+            _equipLinkCount = 0;
+            _equipExtraDamage = 0f;
 
             for (int i = 1; i <= 6; i++)
             {
@@ -74,12 +76,12 @@ namespace GameScripts.GameAgent
                     var entryInfo = GameBase.Locator.ConfigManager.GetEquipEntry(valueData.EntryId);
                     if (entryInfo.Type == (int)EQUIP_ENTRY_TYPE.LinkCount)
                     {
-                        _equipLinkCount = valueData.UsedParams[0];
+                        _equipLinkCount += valueData.UsedParams[0];
                     }
                     else if (entryInfo.Type == (int)EQUIP_ENTRY_TYPE.ExtraDamage6)
                     {
-                        _equipExtraDamage = valueData.UsedParams[0] / 10000f;
-                        AddDamageFactor(_equipExtraDamage);
+                        _equipExtraDamage += valueData.UsedParams[0] / 10000f;
+                        AddDamageFactor(valueData.UsedParams[0] / 10000f);
                     }
                 }
             }

@@ -68,9 +68,10 @@ namespace GameBase
             var nowTime = GameUtils.GetUnixTimestamp();
             if (nowTime > _energyRecoverTime + _energyRecoverInterval)
             {
-                _energyRecoverTime = nowTime;
-                Locator.DataManager.SetTimestampOperation(0, nowTime);
-                Locator.DataManager.RecoverEnergyOperation(1);
+                var tickValue = (int)(nowTime - _energyRecoverTime) / _energyRecoverInterval;
+                _energyRecoverTime += tickValue * _energyRecoverInterval;
+                Locator.DataManager.SetTimestampOperation(0, _energyRecoverTime);
+                Locator.DataManager.RecoverEnergyOperation(tickValue);
             }
         }
 

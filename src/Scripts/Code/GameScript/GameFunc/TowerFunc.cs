@@ -344,9 +344,9 @@ namespace GameScripts.GameFunc
                 case DAMAGE_TYPE.Pulse:
                     return "脉冲";
                 case DAMAGE_TYPE.Electric:
-                    return "热能";
-                case DAMAGE_TYPE.Thermal:
                     return "电磁";
+                case DAMAGE_TYPE.Thermal:
+                    return "热能";
                 default:
                     return "";
             }

@@ -10,6 +10,8 @@ namespace GameScripts.GameFunc
 
     public class EquipFunc
     {
+        private static readonly System.Random _random = new System.Random();
+
         /// <summary>
         /// 获取装备是否能升级
         /// </summary>
@@ -269,7 +271,7 @@ namespace GameScripts.GameFunc
         {
             var equipEntryConfig =
                 GameBase.Locator.ConfigManager.GetEquipEntry(equipEntryId);
-            var random = new System.Random();
+            var random = _random;
             if(equipEntryConfig.UsedParams.Count == 1)
             {
                 return new List<int> { equipEntryConfig.UsedParams[0] };
@@ -463,7 +465,7 @@ namespace GameScripts.GameFunc
         /// <returns></returns>
         public static bool IsValidInRate(int rate)
         {
-            var random = new System.Random();
+            var random = _random;
             int randomValue = random.Next(1, 10001);
             return randomValue <= rate;
         }
@@ -476,7 +478,7 @@ namespace GameScripts.GameFunc
         /// <returns></returns>
         public static int GetRandomValue(int min,int max)
         {
-            var random = new System.Random();
+            var random = _random;
             int randomValue = random.Next(min, max + 1);
             return randomValue;
         }
@@ -689,7 +691,7 @@ namespace GameScripts.GameFunc
                     }
                     case 8:
                     {
-                        if(tower.HpPercent <= 30)
+                        if(tower.HpPercent <= 0.3f)
                         {
                             extraRate += equipEntry.UsedParams[0] / 10000f;
                         }

@@ -40,7 +40,7 @@ namespace GameScripts.GameFunc
                         var towerTechConfig = GameBase.Locator.ConfigManager.GetTowerTech(towerType,techType, curLevel + 1);
                         if(!GameBase.Locator.DataManager.CheckItemEnough(towerTechConfig.LevelCost).Item1)
                         {
-                            break;
+                            continue;
                         }
                         return true;
                     }

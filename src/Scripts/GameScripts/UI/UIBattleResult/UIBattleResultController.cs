@@ -151,6 +151,7 @@ namespace GameScripts.UI.UIBattleResult
         private List<TypeItemValue> GetAdRewardList()
         {
             var result = new List<TypeItemValue>();
+            if (_rewardList == null) return result;
             
             foreach (var reward in _rewardList)
             {

@@ -10,6 +10,7 @@ namespace GameScripts.GameActor
     public class CoreBuildEffectActor : BaseActor
     {
         private Action _onActorUnload;
+        private UniTimer _unloadTimer;
 
         private float GetLifeTime()
         {
@@ -26,11 +27,22 @@ namespace GameScripts.GameActor
         {
             base.Inited();
             Position = new Vector3(0, 0.376f, 0);
-            GameBase.Locator.TimerManager.CreateOnceTimer(GetLifeTime(), () =>
+            _unloadTimer = GameBase.Locator.TimerManager.CreateOnceTimer(GetLifeTime(), () =>
             {
+                _unloadTimer = null;
                 Dispose();
                 _onActorUnload?.Invoke();
             });
+        }
+
+        protected override void OnUnload()
+        {
+            base.OnUnload();
+            if (_unloadTimer != null)
+            {
+                GameBase.Locator.TimerManager.RemoveTimer(_unloadTimer);
+                _unloadTimer = null;
+            }
         }
 
         public void SetActorUnload(Action onActorUnload)

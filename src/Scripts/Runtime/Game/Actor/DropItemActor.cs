@@ -11,6 +11,7 @@ namespace GameScripts.GameActor
     {
         private SpriteRenderer _spriteRenderer;
         private string _spriteName;
+        private Tweener _collectTweener;
 
         protected override void Init()
         {
@@ -31,10 +32,21 @@ namespace GameScripts.GameActor
 
         public void StartCollectAnimation(UnityAction onComplete)
         {
-            ActorObject.transform.DOMove(Vector3.zero, 2).OnComplete(() =>
+            _collectTweener = ActorObject.transform.DOMove(Vector3.zero, 2).OnComplete(() =>
             {
+                _collectTweener = null;
                 onComplete.Invoke();
             }).SetEase(Ease.OutQuad);
+        }
+
+        protected override void OnUnload()
+        {
+            base.OnUnload();
+            if (_collectTweener != null)
+            {
+                _collectTweener.Kill();
+                _collectTweener = null;
+            }
         }
 
         /// <summary>

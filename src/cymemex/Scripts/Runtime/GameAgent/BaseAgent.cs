@@ -120,7 +120,7 @@ namespace GameScripts.GameAgent
         /// </summary>
         public void Dispose()
         {
-            _actor.Dispose();
+            _actor?.Dispose();
             OnUnload();
         }
     }

@@ -46,6 +46,7 @@ namespace GameScripts.UI.UIEndless
             }
 
             _entryIdList = (List<int>)_arguments[0];
+            _subEntryIdList = null;
             if (_arguments.Count > 1)
             {
                 _subEntryIdList = (List<int>)_arguments[1];

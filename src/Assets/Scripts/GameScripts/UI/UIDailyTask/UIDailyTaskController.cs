@@ -43,7 +43,7 @@ namespace GameScripts.UI.UIDailyTask
             }
             taskIndexList.Sort((id1, id2) =>
             {
-                return GetTaskSortValue(id1) < GetTaskSortValue(id2) ? -1 : 1;
+                return GetTaskSortValue(id1).CompareTo(GetTaskSortValue(id2));
             });
             foreach (var taskId in taskIndexList)
             {

@@ -56,11 +56,7 @@ namespace GameScripts.UI.UITreasure
         {
             var leftCount = GameFunc.CollectionFunc.GetTodayLeftTreasureHuntCount();
             _view.Countlabel.text = leftCount.ToString();
-            if (leftCount < _huntCountTimes)
-            {
-                _huntCountTimes = leftCount;
-            }
-            _huntCountTimes = Mathf.Clamp(_huntCountTimes,1,DefaultTimes);
+            _huntCountTimes = Mathf.Clamp(leftCount,1,DefaultTimes);
             _view.HuntBtn1.SetString("超能探索 x1");
             _view.HuntBtn2.SetString($"超能探索 x{_huntCountTimes}");
         }

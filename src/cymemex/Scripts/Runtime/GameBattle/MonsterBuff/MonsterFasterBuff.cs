@@ -25,7 +25,7 @@ namespace GameScripts.GameBattle.MonsterBuff
         public override void OnRemove()
         {
             _owner.RemoveSpeedFactor(_fasterRate);
-            _owner.AddFasterEffect();
+            _owner.RemoveFasterEffect();
         }
     }
 }

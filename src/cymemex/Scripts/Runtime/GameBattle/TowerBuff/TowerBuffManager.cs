@@ -44,6 +44,10 @@ namespace GameScripts.GameBattle.TowerBuff
 
         public void ClearAllBuff()
         {
+            foreach (var buff in _buffList)
+            {
+                buff.OnRemove();
+            }
             _buffList.Clear();
         }
     }

@@ -177,6 +177,8 @@ namespace UI
             if (_isDisposed)
             {
                 ReleaseGameObject();
+                _viewObj = null;
+                return;
             }
             InnerSetRoot();
             InnerSetAnchor();

@@ -32,7 +32,7 @@ namespace UI
         public void SetValue(float value)
         {
             value = Mathf.Clamp(value, 0, 1);
-            var maxValue = _imgSize - _margin;
+            var maxValue = _imgSize;
             var realValue = value * (_imgSize - 2 * _margin) + _margin;
             var fillAmout = (realValue) / (maxValue);
             ValueImage.fillAmount =fillAmout;

@@ -221,7 +221,7 @@ namespace GameBase
         public List<TowerTech> GetTowerTechLevelList(int towerType, int id)
         {
             InitTowerTechTable();
-            return GetTowerTechList(towerType).GetValueOrDefault(id);
+            return GetTowerTechList(towerType)?.GetValueOrDefault(id);
         }
         
         public int GetTowerTechMaxLevel(int towerType, int id)
@@ -258,7 +258,7 @@ namespace GameBase
             {
                 return null;
             }
-            return _equipLevelTable[type][level];
+            return _equipLevelTable[type].GetValueOrDefault(level);
         }
 
         public void InitEquipLevelTable()
@@ -334,7 +334,7 @@ namespace GameBase
 
         public int GetDailyLoginNewRoundDayLoginId()
         {
-            var list = _tables.TBDailyLogin.DataList;
+            var list = new List<DailyLogin>(_tables.TBDailyLogin.DataList);
             list.Sort((a, b) =>
             {
                 if (a.Round == b.Round)
