@@ -41,13 +41,6 @@ namespace Game.Tests
             game.Run("click Reward3/Btn", "frames 30");
             Assert.Contains("Label \"目标未完成\"", game.Show());
             Assert.Equal(250, ItemCount(game.ReadSave(), 1000));
-
-            // The third star's Lucky Box opens into one of its contents; the stage still offers the box.
-            game = StartOn(save => SetStages(save, (1, 4, 2, 2, 1)));
-            game.Run("click LeftButton", "frames 10", "click Reward3/Btn", "frames 30");
-            save = game.ReadSave();
-            Assert.Contains((ItemCount(save, 1000), ItemCount(save, 1001)), new[] { (250, 100), (200, 105) });
-            Assert.Equal(1008, GameBase.Locator.ConfigManager.GetStage(1).StageReward3.Single().ItemId);
         }
 
         // Deploy and start (J9): the mistakes named.

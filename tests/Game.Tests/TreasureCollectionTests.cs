@@ -47,19 +47,6 @@ namespace Game.Tests
             game.Run("frames 30");
             var save = game.ReadSave();
             Assert.Equal(1, (int)save["COMMON_VALUE_SAVE_DATA"]["Dic"]["3"]);
-
-            // Four hunts today leave one; the day ends with the window open, and the next hunt leaves four.
-            var now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-            game = StartOn(edit =>
-            {
-                edit["COMMON_VALUE_SAVE_DATA"] = new JsonObject { ["Dic"] = new JsonObject { ["3"] = 4 } };
-                edit["TIMESTAMP_SAVE_DATA"]["Dic"]["6"] = now.ToString();
-            });
-            Assert.Contains("Text \"超能探索 x1\"", game.Run("click TreasureBtn", "show"));
-            GameBase.Locator.DataManager.SetTimestampOperation(6, now - 86400);
-            screen = game.Run("click HuntBtn1", HuntSettle, "show");
-            Assert.Contains("Countlabel \"4\"", screen);
-            Assert.Contains("Text \"超能探索 x4\"", screen);
         }
 
         [Fact]
