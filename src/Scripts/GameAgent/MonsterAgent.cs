@@ -11,7 +11,6 @@ namespace GameScripts.GameAgent
 {
 public class MonsterAgent : BaseAgent
 {
-    private static readonly System.Random _random = new System.Random();
     private string _monsterGuid;
     private int    _monsterId;
     private int    _level;
@@ -587,7 +586,7 @@ public class MonsterAgent : BaseAgent
     {
         if (GameBase.Locator.GameManager.IsEndlessMode) return;
         
-        System.Random random   = _random;
+        System.Random random   = CommonFunc.SharedRandom;
         int    dropRate = _monsterConfig.DropRate;
         if (random.Next(1, 10001) > dropRate) return;
         

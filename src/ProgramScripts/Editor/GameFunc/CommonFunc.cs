@@ -10,7 +10,8 @@ namespace GameScripts.GameFunc
 {
     public class CommonFunc
     {
-        private static readonly Random _random = new Random();
+        // 全部随机共用一个生成器，同一时刻的多次随机互不相同
+        public static readonly Random SharedRandom = new Random();
 
         public static string GetIconBg(int quality)
         {
@@ -78,7 +79,7 @@ namespace GameScripts.GameFunc
             {
                 rateCount += item.Rate;
             }
-            Random ra = _random;
+            Random ra = SharedRandom;
             HashSet<int> isUsedIndex = new();
             for(int i = 0;i<itemCount;i++)
             {
@@ -156,7 +157,7 @@ namespace GameScripts.GameFunc
             {
                 total += data.Item2;
             }
-            Random ra = _random;
+            Random ra = SharedRandom;
             for (int i = 0; i < count; i++)
             {
                 int num = ra.Next(0, total);

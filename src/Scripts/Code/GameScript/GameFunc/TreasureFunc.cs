@@ -7,8 +7,6 @@ namespace GameScripts.GameFunc
 {
     public class TreasureFunc
     {
-        private static readonly System.Random _random = new System.Random();
-
         public static int GetRandomTreasureId(int? libraryId = null)
         {
             var rewardDataList = GameBase.Locator.ConfigManager.GetTreasureRewardList();
@@ -40,7 +38,7 @@ namespace GameScripts.GameFunc
             }
 
             // Generate a random number between 0 and totalWeight - 1
-            System.Random random = _random;
+            System.Random random = CommonFunc.SharedRandom;
             int randomValue = random.Next(0, totalWeight);
 
             // Find the treasure ID based on random value

@@ -10,8 +10,6 @@ namespace GameScripts.GameFunc
 
     public class EquipFunc
     {
-        private static readonly System.Random _random = new System.Random();
-
         /// <summary>
         /// 获取装备是否能升级
         /// </summary>
@@ -271,7 +269,7 @@ namespace GameScripts.GameFunc
         {
             var equipEntryConfig =
                 GameBase.Locator.ConfigManager.GetEquipEntry(equipEntryId);
-            var random = _random;
+            var random = CommonFunc.SharedRandom;
             if(equipEntryConfig.UsedParams.Count == 1)
             {
                 return new List<int> { equipEntryConfig.UsedParams[0] };
@@ -465,7 +463,7 @@ namespace GameScripts.GameFunc
         /// <returns></returns>
         public static bool IsValidInRate(int rate)
         {
-            var random = _random;
+            var random = CommonFunc.SharedRandom;
             int randomValue = random.Next(1, 10001);
             return randomValue <= rate;
         }
@@ -478,7 +476,7 @@ namespace GameScripts.GameFunc
         /// <returns></returns>
         public static int GetRandomValue(int min,int max)
         {
-            var random = _random;
+            var random = CommonFunc.SharedRandom;
             int randomValue = random.Next(min, max + 1);
             return randomValue;
         }

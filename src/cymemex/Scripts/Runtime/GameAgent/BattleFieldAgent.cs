@@ -15,7 +15,6 @@ namespace GameScripts.GameAgent
     // 战场
     public class BattleFieldAgent : BaseAgent
     {
-        private static readonly System.Random _random = new System.Random();
         protected readonly EventGroup _eventGroup = new EventGroup();
         protected Dictionary<int, PlotAgent> _plotAgentDic;
         protected Dictionary<string, TowerAgent> _towerAgentDic;
@@ -435,7 +434,7 @@ namespace GameScripts.GameAgent
 
         public List<TowerAgent> GetRandomTowerAgent(int count)
         {
-            System.Random rand = _random;
+            System.Random rand = CommonFunc.SharedRandom;
             List<TowerAgent> towerAgentList = new List<TowerAgent>();
             List<TowerAgent> towerAgentValueList = _towerAgentDic.Values.Where(t => !t.IsDead).ToList();
 
