@@ -7,10 +7,10 @@ namespace GameScripts.UI.UINotice
     public class UINoticeItemController : UIWidgetController
     {
         //动画 1秒内完成
-        private const float LIEF_TIME = 1f;
+        private const float LIFE_TIME = 1f;
         
         private UINoticeItemView _view;
-        private float _lifeTime = LIEF_TIME;
+        private float _lifeTime = LIFE_TIME;
         private string _content;
         
         public bool IsDead => (_lifeTime < 0);
@@ -49,7 +49,7 @@ namespace GameScripts.UI.UINotice
 
         private void UpdatePosition()
         {
-            _viewObj.transform.localPosition = new Vector3(0, 100, 0) * (1 - _lifeTime / LIEF_TIME);
+            _viewObj.transform.localPosition = new Vector3(0, 100, 0) * (1 - _lifeTime / LIFE_TIME);
         }
     }
 }

@@ -63,9 +63,9 @@ namespace GameScripts.UI.UIDailyTask
         private int GetTaskSortValue(int id)
         {
             var taskConfig = GameBase.Locator.ConfigManager.GetDailyTask(id);
-            var currentVallue = GameBase.Locator.TaskManager.GetDailyTaskValue((GameScripts.Enum.TASK_TYPE)taskConfig.Type);
+            var currentValue = GameBase.Locator.TaskManager.GetDailyTaskValue((GameScripts.Enum.TASK_TYPE)taskConfig.Type);
             var needValue = taskConfig.Value;
-            var finished = currentVallue >= needValue;
+            var finished = currentValue >= needValue;
             var pick = GameBase.Locator.TaskManager.GetDailyTaskState(id);
             if (pick == (int)GameScripts.Enum.DAILY_TASK_STATE.PICKED)
             {

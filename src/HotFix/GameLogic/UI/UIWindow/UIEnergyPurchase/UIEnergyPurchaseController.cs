@@ -39,16 +39,16 @@ namespace UI
             cfg.GlobalConfig globalConfig = GameBase.Locator.ConfigManager.GetGlobalConfig();
             int costDiamondCount = globalConfig.DiamondPurchaseEnergyCost;
             int addEnergyCount = globalConfig.DiamondPurchaseEnergy;
-            var enegyListItemController = new UIItemController(new List<object>
+            var energyItemController = new UIItemController(new List<object>
             {
                 1,
                 energyItemID,
                 addEnergyCount,
             });
-            AddWidget(enegyListItemController);
-            enegyListItemController.Root = _view.IconRoot;
-            enegyListItemController.SetAnchorCenter();
-            enegyListItemController.Position = Vector2.zero;
+            AddWidget(energyItemController);
+            energyItemController.Root = _view.IconRoot;
+            energyItemController.SetAnchorCenter();
+            energyItemController.Position = Vector2.zero;
 
             var diamondItem = GameBase.Locator.ConfigManager.GetItem(1, diamondItemID);
             _view.SetDiamondIcon(diamondItem.Icon);

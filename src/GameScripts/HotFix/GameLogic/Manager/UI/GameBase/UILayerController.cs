@@ -34,9 +34,9 @@ namespace UI
         {
         }
 
-        public void Reset(List<object> arugments)
+        public void Reset(List<object> arguments)
         {
-            _arguments = arugments;
+            _arguments = arguments;
             if (IsLoaded)
             {
                 OnOpen();
@@ -59,10 +59,10 @@ namespace UI
             GameBase.Locator.UIManager.CloseWindow(this);
         }
         
-        protected static UILayerController CreateWindow(List<object> arugments)
+        protected static UILayerController CreateWindow(List<object> arguments)
         {
             Debug.LogError($"Please Override CreateWindow");
-            return new UILayerController(arugments);
+            return new UILayerController(arguments);
         }
 
         public void SetSafeArea()

@@ -34,8 +34,8 @@ namespace UI
             value = Mathf.Clamp(value, 0, 1);
             var maxValue = _imgSize;
             var realValue = value * (_imgSize - 2 * _margin) + _margin;
-            var fillAmout = (realValue) / (maxValue);
-            ValueImage.fillAmount =fillAmout;
+            var fillAmount = (realValue) / (maxValue);
+            ValueImage.fillAmount =fillAmount;
             UpdateSlider();
         }
 
