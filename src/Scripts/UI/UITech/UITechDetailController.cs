@@ -33,9 +33,9 @@ namespace GameScripts.UI.UITech
             SetTitle("科技详情");
             UpdatePanel();
             
-            _view.CoreMenu.SetClick(OnBtn1Click);
-            _view.TowerMenu.SetClick(OnBtn2Click);
-            _view.TowerTechMenu.SetClick(OnBtn3Click);
+            _view.CoreMenu.SetClick(OnCoreMenuClick);
+            _view.TowerMenu.SetClick(OnTowerMenuClick);
+            _view.TowerTechMenu.SetClick(OnTowerTechMenuClick);
         }
         
         /// <summary>
@@ -67,19 +67,19 @@ namespace GameScripts.UI.UITech
             }
         }
 
-        private void OnBtn1Click()
+        private void OnCoreMenuClick()
         {
             _panelIndex = 1;
             UpdatePanel();
         }
         
-        private void OnBtn2Click()
+        private void OnTowerMenuClick()
         {
             _panelIndex = 2;
             UpdatePanel();
         }
         
-        private void OnBtn3Click()
+        private void OnTowerTechMenuClick()
         {
             _panelIndex = 3;
             UpdatePanel();

@@ -36,9 +36,9 @@ namespace GameScripts.UI.UITech
         private void UpdateIcon()
         {
             _view.TowerIcon.SpriteName = $"T{(int)_towerData.TowerType}";
-            var towerData =
+            var towerConfig =
                 GameBase.Locator.ConfigManager.GetTower(_towerData.Id, 1);
-            string label = $"{towerData.Name} lv.{_towerData.Level}";
+            string label = $"{towerConfig.Name} lv.{_towerData.Level}";
             _view.TowerNameLabel.text = label;
         }
         

@@ -90,8 +90,8 @@ namespace GameScripts.UI.UITech
         {
             RemoveAllWidget();
 
-            var Dic = GameBase.Locator.ConfigManager.GetTowerTechList(_towerType);
-            _techIdList = Dic.Keys.ToList();
+            var techDic = GameBase.Locator.ConfigManager.GetTowerTechList(_towerType);
+            _techIdList = techDic.Keys.ToList();
             _cellCount = _techIdList.Count;
             foreach (var techId in _techIdList)
             {

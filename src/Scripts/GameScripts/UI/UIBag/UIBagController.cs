@@ -22,7 +22,7 @@ namespace GameScripts.UI.UIBag
         private UIBagTowerInfoPanelController _towerInfoPanelController;
         private UIBagEquipCompositePanelController _equipCompositePanelController;
         private UIFuncBarPanelController _funcBarPanelController;
-        Dictionary<BagTab, string> TagNameDic = new Dictionary<BagTab, string>()
+        Dictionary<BagTab, string> TabNameDic = new Dictionary<BagTab, string>()
         {
             { BagTab.Item, "道具" },
             { BagTab.Equip, "装备" },
@@ -44,9 +44,9 @@ namespace GameScripts.UI.UIBag
             base.Inited();
             _view =  _viewObj.GetComponent<UIBagView>();
             
-            var m_resource_bar = new UIResourceBarController(null);
-            AddWidget(m_resource_bar);
-            m_resource_bar.Root = _view.ResourceBarNode;
+            var resourceBarController = new UIResourceBarController(null);
+            AddWidget(resourceBarController);
+            resourceBarController.Root = _view.ResourceBarNode;
 
             _index = BagTab.Item;
 
@@ -70,16 +70,16 @@ namespace GameScripts.UI.UIBag
         {
             _toggleList = new List<UIBagToggleController>();
 
-            foreach (var item in TagNameDic)
+            foreach (var item in TabNameDic)
             {
                 var controller = new UIBagToggleController(null);
                 controller.Root = _view.ToggleRoot;
                 AddWidget(controller);
                 controller.SetName(item.Value);
                 controller.SetToggleOn(item.Key == _index);
-                controller.SetBagTag(item.Key);
-                var tag = item.Key;
-                controller.SetOnClick(() => { SetBagTag(tag); });
+                controller.SetBagTab(item.Key);
+                var tab = item.Key;
+                controller.SetOnClick(() => { SetBagTab(tab); });
                 _toggleList.Add(controller);
             }
         }
@@ -92,7 +92,7 @@ namespace GameScripts.UI.UIBag
             }
         }
         
-        private void SetBagTag(BagTab tab)
+        private void SetBagTab(BagTab tab)
         {
             _index = tab;
             

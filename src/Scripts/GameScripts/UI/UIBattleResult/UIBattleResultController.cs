@@ -122,9 +122,9 @@ namespace GameScripts.UI.UIBattleResult
                     item.Value,
                     isFirst
                 };
-                var alreadyElectedController = new UIBattleResultStatisticCellController(arguments);
-                alreadyElectedController.Root = _view.StatisticsRoot;
-                AddWidget(alreadyElectedController);
+                var statisticCellController = new UIBattleResultStatisticCellController(arguments);
+                statisticCellController.Root = _view.StatisticsRoot;
+                AddWidget(statisticCellController);
                 
                 isFirst = false;
             }

@@ -22,10 +22,10 @@ namespace GameScripts.UI.UICollection
             base.Inited();
             _view = _viewObj.GetComponent<UIGalleryPanelView>();
             RemoveAllWidget();
-            var galleryIdList = GameBase.Locator.ConfigManager.GetGalleryList();
-            foreach (var galleryId in galleryIdList)
+            var galleryList = GameBase.Locator.ConfigManager.GetGalleryList();
+            foreach (var gallery in galleryList)
             {
-                UIGalleryCellController controller = new UIGalleryCellController(new List<object>(){galleryId.Id});
+                UIGalleryCellController controller = new UIGalleryCellController(new List<object>(){gallery.Id});
                 controller.Root = _view.ContentRoot;
                 AddWidget(controller);
             }

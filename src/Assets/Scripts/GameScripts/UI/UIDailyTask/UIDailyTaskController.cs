@@ -35,17 +35,17 @@ namespace GameScripts.UI.UIDailyTask
         private void UpdateList()
         {
             RemoveAllWidget();
-            var dailyTaskIdList = GameBase.Locator.ConfigManager.GetDailyTaskList();
-            List<int> taskIndexList = new List<int>();
-            foreach (var task in dailyTaskIdList)
+            var dailyTaskList = GameBase.Locator.ConfigManager.GetDailyTaskList();
+            List<int> taskIdList = new List<int>();
+            foreach (var task in dailyTaskList)
             {
-                taskIndexList.Add(task.Id);
+                taskIdList.Add(task.Id);
             }
-            taskIndexList.Sort((id1, id2) =>
+            taskIdList.Sort((id1, id2) =>
             {
                 return GetTaskSortValue(id1).CompareTo(GetTaskSortValue(id2));
             });
-            foreach (var taskId in taskIndexList)
+            foreach (var taskId in taskIdList)
             {
                 UIDailyTaskCellController uIControl = new UIDailyTaskCellController(new List<object> { taskId });
                 AddWidget(uIControl);

@@ -86,8 +86,8 @@ namespace GameScripts.UI.UITech
             {
                 return UITechCellView.State.LevelNotReach;
             }
-            var curTechId = TechId - 1;
-            if (curTechId > 0 && GameBase.Locator.DataManager.GetCoreTechState(curTechId) == 0)
+            var preTechId = TechId - 1;
+            if (preTechId > 0 && GameBase.Locator.DataManager.GetCoreTechState(preTechId) == 0)
             {
                 return UITechCellView.State.PreTechNotUpgrade;
             }

@@ -81,12 +81,12 @@ namespace GameScripts.UI.UITreasureBondUpgrade
             {
                 var key = keys[i];
                 var colorStr = GameUtils.ColorToHex(GameFunc.CommonFunc.GetQualityColor(key));
-                var needConsumeCount = _consumeDic.GetValueOrDefault(key, 0);
-                var ownCount = _needConsumeDic[key];
-                var canConsumeColor = needConsumeCount >= ownCount ? "#35FF00" : "#FF3800";
+                var consumeCount = _consumeDic.GetValueOrDefault(key, 0);
+                var needCount = _needConsumeDic[key];
+                var canConsumeColor = consumeCount >= needCount ? "#35FF00" : "#FF3800";
 
                 var itemStr =
-                    $"<color=#{colorStr}>品质{key}</color><color={canConsumeColor}>({needConsumeCount}/{ownCount})个</color>";
+                    $"<color=#{colorStr}>品质{key}</color><color={canConsumeColor}>({consumeCount}/{needCount})个</color>";
                 str += itemStr;
                 if (i != cnt - 1)
                 {
@@ -100,9 +100,9 @@ namespace GameScripts.UI.UITreasureBondUpgrade
         public bool CheckItemSelected(int itemId)
         {
             var quality = GameBase.Locator.ConfigManager.GetTreasureCollection(itemId).Quality;
-            var needConsumeCount = _consumeDic.GetValueOrDefault(quality, 0);
-            var ownCount = _needConsumeDic.GetValueOrDefault(quality, 0);
-            if (needConsumeCount >= ownCount)
+            var consumeCount = _consumeDic.GetValueOrDefault(quality, 0);
+            var needCount = _needConsumeDic.GetValueOrDefault(quality, 0);
+            if (consumeCount >= needCount)
             {
                 GameBase.Locator.NoticeManager.OnNotice("该品质已经达到最大数量");
                 return false;

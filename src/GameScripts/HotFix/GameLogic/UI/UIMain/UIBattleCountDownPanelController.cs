@@ -12,8 +12,8 @@ namespace GameScripts.UI.UIMain
     {
         private UIBattleCountDownPanelView _view;
         private UniTimer _timer;
-        private Sequence _sequence;
-        private Sequence _sequence2;
+        private Sequence _bossWarningSequence;
+        private Sequence _bossSkillSequence;
         private int _countDown = 3;
         public UIBattleCountDownPanelController(List<object> arguments) : base(arguments)
         {
@@ -69,7 +69,7 @@ namespace GameScripts.UI.UIMain
             sequence.Append(_view.WarningImage.DOFade(0, 0.5f));
             sequence.Append(_view.WarningImage.DOFade(1, 0.5f));
             sequence.Append(_view.WarningImage.DOFade(0, 0.5f));
-            _sequence = sequence;
+            _bossWarningSequence = sequence;
         }
 
         private void ShowBossSkillName(string skillName)
@@ -79,7 +79,7 @@ namespace GameScripts.UI.UIMain
             Sequence sequence = DOTween.Sequence();
             sequence.Append(_view.BossSkillText.transform.DOScale(Vector3.one * 1.2f, 0.6f));
             sequence.Append(_view.BossSkillText.transform.DOScale(Vector3.zero, 1.6f));
-            _sequence2 = sequence;
+            _bossSkillSequence = sequence;
             
         }
 
@@ -90,13 +90,13 @@ namespace GameScripts.UI.UIMain
             {
                 GameBase.Locator.TimerManager.RemoveTimer(_timer);
             }
-            if (_sequence != null)
+            if (_bossWarningSequence != null)
             {
-                _sequence.Kill();
+                _bossWarningSequence.Kill();
             }
-            if(_sequence2 != null)
+            if(_bossSkillSequence != null)
             {
-                _sequence2.Kill();
+                _bossSkillSequence.Kill();
             }
         }
 

@@ -35,15 +35,15 @@ namespace GameScripts.UI.UIMain
             UpdateBtnState();
             RedDotRootDic["DailyLogin"] =(_view.DaySignBtn.transform, new Vector2(28, 28));
             GameBase.Locator.RedDotManager.Register("DailyLogin", this);
-            string refreshKey = 1006.ToString();
-            RecordRedDotRoot("DailyRefresh", refreshKey, _view.ShopBtn.transform, new Vector2(28, 28));
-            GameBase.Locator.RedDotManager.Register("DailyRefresh", refreshKey, this);
-            string refreshKey2 = 1004.ToString();
-            RecordRedDotRoot("DailyRefresh", refreshKey2, _view.TreasureBtn.transform, new Vector2(28, 28));
-            GameBase.Locator.RedDotManager.Register("DailyRefresh", refreshKey2, this);
-            string refreshKey5 = 1007.ToString();
-            RecordRedDotRoot("DailyRefresh", refreshKey5, _view.EndlessBtn.transform, new Vector2(28, 28));
-            GameBase.Locator.RedDotManager.Register("DailyRefresh", refreshKey5, this);
+            string shopRefreshKey = 1006.ToString();
+            RecordRedDotRoot("DailyRefresh", shopRefreshKey, _view.ShopBtn.transform, new Vector2(28, 28));
+            GameBase.Locator.RedDotManager.Register("DailyRefresh", shopRefreshKey, this);
+            string treasureRefreshKey = 1004.ToString();
+            RecordRedDotRoot("DailyRefresh", treasureRefreshKey, _view.TreasureBtn.transform, new Vector2(28, 28));
+            GameBase.Locator.RedDotManager.Register("DailyRefresh", treasureRefreshKey, this);
+            string endlessRefreshKey = 1007.ToString();
+            RecordRedDotRoot("DailyRefresh", endlessRefreshKey, _view.EndlessBtn.transform, new Vector2(28, 28));
+            GameBase.Locator.RedDotManager.Register("DailyRefresh", endlessRefreshKey, this);
         }
 
         private void UpdateBtnState()

@@ -43,7 +43,7 @@ namespace GameScripts.UI.UIBag
             InnerSetRedDot();
         }
 
-        public void SetBagTag(UIBagController.BagTab val)
+        public void SetBagTab(UIBagController.BagTab val)
         {
             _bagTab = val;
 

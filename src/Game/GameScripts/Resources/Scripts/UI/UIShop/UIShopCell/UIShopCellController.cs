@@ -12,7 +12,7 @@ namespace UI
     {
         private UIShopCellView _view;
         private int _shopItemId;
-        private bool _isSell = false;
+        private bool _isSold = false;
 
         public UIShopCellController(List<object> arguments) : base(arguments)
         {
@@ -45,7 +45,7 @@ namespace UI
             var costItem = Locator.ConfigManager.GetShopItem(_shopItemId).CostItem;
             var costItemConfig = Locator.ConfigManager.GetItem(costItem.Type, costItem.ItemId);
             _view.Icon.SpriteName = costItemConfig.Icon;
-            _isSell = state == 1;
+            _isSold = state == 1;
             _view.BuyBtn.SetString(shopItemSaveData.Price.ToString());
             _view.BuyBtn.SetClick(OnBuyClick);
             _view.SetDiscount(discount);
@@ -71,11 +71,11 @@ namespace UI
 
         private void UpdateState()
         {
-            _view.BuyBtn.SetGray(_isSell);
-            _view.Icon.IsGray = _isSell;
-            _view.BuyBtn.text.color = _isSell ? Color.gray : GameUtils.HexToColor("#97F4EA");
+            _view.BuyBtn.SetGray(_isSold);
+            _view.Icon.IsGray = _isSold;
+            _view.BuyBtn.text.color = _isSold ? Color.gray : GameUtils.HexToColor("#97F4EA");
 
-            if (!_isSell) return;
+            if (!_isSold) return;
             _view.BuyBtn.SetString("已售");
             _view.BuyBtn.RemoveClick();
         }
