@@ -180,9 +180,9 @@ namespace GameScripts.UI.UITech
         /// <param name="towerType"></param>
         private void UpdateTowerImg(int towerType)
         {
-            _view.TowerIcon.SpriteName = $"dby_ta_c0{(int)towerType}";
+            _view.TowerIcon.SpriteName = $"dby_ta_c0{towerType}";
             var tower = GameBase.Locator.ConfigManager
-                .GetTower((int)towerType, 1);
+                .GetTower(towerType, 1);
             _view.TowerNameLabel.text = tower.Name;
         }
         

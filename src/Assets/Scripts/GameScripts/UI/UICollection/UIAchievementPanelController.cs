@@ -22,7 +22,7 @@ namespace GameScripts.UI.UICollection
         protected override void Inited()
         {
             base.Inited();
-            _view = _viewObj.GetComponent<UIAchievementPanelView>() as UIAchievementPanelView;
+            _view = _viewObj.GetComponent<UIAchievementPanelView>();
             RemoveAllWidget();
             var achievementList = GameBase.Locator.ConfigManager.GetAchievementList();
             foreach (var achievement in achievementList)

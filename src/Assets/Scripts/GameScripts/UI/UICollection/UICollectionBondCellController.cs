@@ -23,7 +23,7 @@ namespace GameScripts.UI.UICollection
         protected override void Inited()
         {
             base.Inited();
-            _view = _viewObj.GetComponent<UICollectionBondCellView>() as UICollectionBondCellView;
+            _view = _viewObj.GetComponent<UICollectionBondCellView>();
             _bondId = (int)_arguments[0];
             var config = GameBase.Locator.ConfigManager.GetTreasureBond(_bondId, 1);
             if (config.Relationship.Count != 3)

@@ -21,7 +21,7 @@ namespace GameScripts.UI.UIDailyLogin
         protected override void Inited()
         {
             base.Inited();
-            _view = _viewObj.GetComponent<UICumulativeBoxView>() as UICumulativeBoxView;
+            _view = _viewObj.GetComponent<UICumulativeBoxView>();
             _id = (int)_arguments[0];
 
             var config = GameBase.Locator.ConfigManager.GetDailyLoginCumulative(_id);

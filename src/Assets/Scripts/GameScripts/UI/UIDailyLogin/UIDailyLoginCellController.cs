@@ -26,7 +26,7 @@ namespace GameScripts.UI.UIDailyLogin
         protected override void Inited()
         {
             base.Inited();
-            _view = _viewObj.GetComponent<UIDailyLoginCellView>() as UIDailyLoginCellView;
+            _view = _viewObj.GetComponent<UIDailyLoginCellView>();
             _dailyLoginId = (int)_arguments[0];
 
             var dailyLoginConfig = GameBase.Locator.ConfigManager.GetDailyLogin(_dailyLoginId);
