@@ -70,8 +70,7 @@ namespace UI
         {
             if (Locator.DataManager.GetIsAchievementLogin())
             {
-                 long timestamp = GameUtils.GetUnixTimestamp();
-                Locator.DataManager.SetTimestampOperation(5, timestamp);
+                Locator.DataManager.SetTimestampOperation(5, GameUtils.GetUnixTimestamp());
                 Locator.DataManager.AddAchievementValueOperation(7, 1);
             }
         }

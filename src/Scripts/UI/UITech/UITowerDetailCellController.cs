@@ -38,8 +38,7 @@ namespace GameScripts.UI.UITech
             _view.TowerIcon.SpriteName = $"T{(int)_towerData.TowerType}";
             var towerConfig =
                 GameBase.Locator.ConfigManager.GetTower(_towerData.Id, 1);
-            string label = $"{towerConfig.Name} lv.{_towerData.Level}";
-            _view.TowerNameLabel.text = label;
+            _view.TowerNameLabel.text = $"{towerConfig.Name} lv.{_towerData.Level}";
         }
         
         private void UpdateEntry()

@@ -31,15 +31,13 @@ namespace GameScripts.UI.UIBattleResult
             StatisticsObj.SetActive(true);
             ContentRoot.sizeDelta = new Vector2(560,850);
             
-            var titleBg =
+            TitleBg.SpriteName =
                 isWin ?
                     "zdjs_di01" 
                     : 
                     "zdjs_di02";
-            TitleBg.SpriteName = titleBg;
             
-            var titleString = isWin ? "战斗胜利" : "战斗失败";
-            TitleLabel.text = titleString;
+            TitleLabel.text = isWin ? "战斗胜利" : "战斗失败";
         }
 
         public void SetEndless()

@@ -52,8 +52,7 @@ namespace GameScripts.UI.UICollection
             };
 
             UpdateBtnGrayState();
-            var defaultPanelType = GetDefaultPanelType();
-            SetPanel(defaultPanelType);
+            SetPanel(GetDefaultPanelType());
         }
 
         private Panel_Type GetDefaultPanelType()

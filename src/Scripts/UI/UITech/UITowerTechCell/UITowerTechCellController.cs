@@ -45,8 +45,7 @@ namespace GameScripts.UI.UITech
             var config = Locator.ConfigManager.GetTowerTech(_towerType, _towerTechId, techLv);
             if (config != null)
             {
-                var des = TowerFunc.GetTowerSkillDes(config);
-                _view.SetDes(des);
+                _view.SetDes(TowerFunc.GetTowerSkillDes(config));
             }
 
             _view.SetLevel($"{level}/{maxLv}");

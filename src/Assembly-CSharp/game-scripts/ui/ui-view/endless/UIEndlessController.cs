@@ -105,8 +105,7 @@ namespace GameScripts.UI.UIEndless
 
         public static UIEndlessController CreateWindow(List<object> arguments)
         {
-            UIEndlessController controller = new UIEndlessController(arguments);
-            return controller;
+            return new UIEndlessController(arguments);
         }
 
         protected override void AddListeners()

@@ -73,8 +73,7 @@ namespace GameScripts.UI.UIEndless
 
         public static UIEndlessSelectController CreateWindow(List<object> arguments)
         {
-            UIEndlessSelectController controller = new UIEndlessSelectController(arguments);
-            return controller;
+            return new UIEndlessSelectController(arguments);
         }
 
         private void OnAdWatchClick()

@@ -56,8 +56,7 @@ namespace GameScripts.UI.UIEndless
 
         public static UIEndlessTowerBuildController CreateWindow(List<object> arguments)
         {
-            UIEndlessTowerBuildController controller = new UIEndlessTowerBuildController(arguments);
-            return controller;
+            return new UIEndlessTowerBuildController(arguments);
         }
 
         protected override void AddListeners()

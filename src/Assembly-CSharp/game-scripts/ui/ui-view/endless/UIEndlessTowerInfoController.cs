@@ -76,8 +76,7 @@ namespace GameScripts.UI.UIEndless
 
         public static UIEndlessTowerInfoController CreateWindow(List<object> arguments)
         {
-            UIEndlessTowerInfoController controller = new UIEndlessTowerInfoController(arguments);
-            return controller;
+            return new UIEndlessTowerInfoController(arguments);
         }
     }
 }

@@ -28,10 +28,8 @@ namespace GameScripts.UI.UITech
             _view = _viewObj.GetComponent<UICoreTechDetailSkillCellView>();
             _skillType = (int)_arguments[0];
             _skillParams = (List<int>)_arguments[1];
-            var desStr = CoreFunc.GetSkillDes(_skillType, _skillParams);
-            _view.DesLabel.text = desStr;
-            var spriteName = CoreFunc.GetCoreTechSkillIconSpriteName(_skillType);
-            _view.Icon.SpriteName = spriteName;
+            _view.DesLabel.text = CoreFunc.GetSkillDes(_skillType, _skillParams);
+            _view.Icon.SpriteName = CoreFunc.GetCoreTechSkillIconSpriteName(_skillType);
         }
     }
 }

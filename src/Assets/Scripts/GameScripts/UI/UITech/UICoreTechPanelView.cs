@@ -13,8 +13,7 @@ namespace GameScripts.UI.UITech
         {
             var scrollRectTrans = ScrollRect.GetComponent<RectTransform>();
             var verticalLayoutGroup = ContentRoot.GetComponent<VerticalLayoutGroup>();
-            var paddingBottom = Mathf.CeilToInt(scrollRectTrans.rect.height) / 2 - 176;
-            verticalLayoutGroup.padding.bottom = paddingBottom;
+            verticalLayoutGroup.padding.bottom = Mathf.CeilToInt(scrollRectTrans.rect.height) / 2 - 176;
         }
     }
 }

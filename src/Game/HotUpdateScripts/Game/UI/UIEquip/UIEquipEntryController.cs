@@ -94,8 +94,7 @@ namespace GameScripts.UI.UIEquip
                 max = configEntry.UsedParams[1];
             }
 
-            string colorStr = GetEntryValueColor(_entryParams[0], min, max);
-            _view.SetStrValueColor(colorStr);
+            _view.SetStrValueColor(GetEntryValueColor(_entryParams[0], min, max));
         }
 
         private string GetEntryValueColor(int val, int min, int max)

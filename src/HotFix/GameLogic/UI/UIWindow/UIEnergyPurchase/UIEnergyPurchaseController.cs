@@ -63,8 +63,7 @@ namespace UI
             cfg.GlobalConfig globalConfig = GameBase.Locator.ConfigManager.GetGlobalConfig();
             int purchaseCount = globalConfig.DiamondPurchaseEnergyCount;
             int curCount = GameBase.Locator.DataManager.GetTodayEnergyPurchaseCount();
-            string curText = $"{curCount}/{purchaseCount}";
-            _view.SetPurchaseCount(curText);
+            _view.SetPurchaseCount($"{curCount}/{purchaseCount}");
         }
 
         private void OnPurchaseClick()

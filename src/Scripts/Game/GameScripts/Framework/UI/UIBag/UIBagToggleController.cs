@@ -119,11 +119,9 @@ namespace GameScripts.UI.UIBag
                 return;
             }
 
-            string sprite = _isOn ? "bg_anniu01" : "bg_anniu02";
-            _view.SetSprite(sprite);
+            _view.SetSprite(_isOn ? "bg_anniu01" : "bg_anniu02");
 
-            var color = _isOn ? _onColor : _offColor;
-            _view.SetColor(color);
+            _view.SetColor(_isOn ? _onColor : _offColor);
         }
     }
 }

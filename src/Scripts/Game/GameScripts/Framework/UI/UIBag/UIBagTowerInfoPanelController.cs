@@ -180,8 +180,7 @@ namespace GameScripts.UI.UIBag
                 }
 
                 var controller = _equipDict[i];
-                bool isEnableLevelUp = GameScripts.GameFunc.EquipFunc.GetIsEnableEquipUpLevel(controller.GetGuid());
-                controller.SetRedDot(isEnableLevelUp);
+                controller.SetRedDot(GameScripts.GameFunc.EquipFunc.GetIsEnableEquipUpLevel(controller.GetGuid()));
             }
         }
 

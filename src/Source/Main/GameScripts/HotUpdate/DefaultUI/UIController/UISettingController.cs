@@ -30,8 +30,7 @@ namespace UI.UISetting
             _view.CloseBtn.SetClick(CloseSelf);
             _view.GiftBtn.SetClick(OnGiftBtnClick);
 
-            var volume = Locator.PlayerConfigManager.GetAudioVolumeValue();
-            _view.AudioBar.value = volume;
+            _view.AudioBar.value = Locator.PlayerConfigManager.GetAudioVolumeValue();
             _view.AudioBar.onValueChanged.RemoveAllListeners();
             _view.AudioBar.onValueChanged.AddListener(OnAudioBarValueChanged);
         }

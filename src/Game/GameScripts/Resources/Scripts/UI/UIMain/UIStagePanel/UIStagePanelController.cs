@@ -130,8 +130,7 @@ namespace UI
         {
             var stageSaveData = GameBase.Locator.DataManager.GetStageSaveData(_curStageIndex);
             var haveBeenRewarded = stageSaveData.State >= 4;
-            var result = GameScripts.GameFunc.CommonFunc.GetIsFuncOpen(2000) && haveBeenRewarded;
-            _view.SweepButton.gameObject.SetActive(result);
+            _view.SweepButton.gameObject.SetActive(GameScripts.GameFunc.CommonFunc.GetIsFuncOpen(2000) && haveBeenRewarded);
         }
 
         private void UpdateStarImg()
