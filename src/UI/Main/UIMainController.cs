@@ -70,8 +70,8 @@ namespace UI
         {
             if (Locator.DataManager.GetIsAchievementLogin())
             {
-                Locator.DataManager.SetTimestampOperation(5, GameUtils.GetUnixTimestamp());
-                Locator.DataManager.AddAchievementValueOperation(7, 1);
+                Locator.DataManager.SetTimestampOperation((int)GameScripts.Enum.TIMESTAMP_TYPE.Login, GameUtils.GetUnixTimestamp());
+                Locator.DataManager.AddAchievementValueOperation((int)GameScripts.Enum.ACHIEVEMENT_TYPE.LoginTotalDay, 1);
             }
         }
 

@@ -31,8 +31,8 @@ namespace GameScripts.UI.UITech
             _view.InitView();
             
             _view.CloseBtn.SetClick(CloseSelf);
-            _view.CoreTechPointItem.SetItemId(1004);
-            _view.TowerTechPointItem.SetItemId(1005);
+            _view.CoreTechPointItem.SetItemId((int)GameScripts.Enum.VALUE_ITEM_TYPE.CoreTechPoint);
+            _view.TowerTechPointItem.SetItemId((int)GameScripts.Enum.VALUE_ITEM_TYPE.TowerTechPoint);
 
             _view.CoreTechBtn.SetClick(OnCoreTechBtnClick);
             _view.TowerTechBtn.SetClick(OnTowerTechBtnClick);
@@ -234,8 +234,8 @@ namespace GameScripts.UI.UITech
         {
             if (message is ItemUpdateEvent)
             {
-                _view.CoreTechPointItem.UpdateCount(1004);
-                _view.TowerTechPointItem.UpdateCount(1005);
+                _view.CoreTechPointItem.UpdateCount((int)GameScripts.Enum.VALUE_ITEM_TYPE.CoreTechPoint);
+                _view.TowerTechPointItem.UpdateCount((int)GameScripts.Enum.VALUE_ITEM_TYPE.TowerTechPoint);
             }
 
             if (message is CoreTechUnlockEvent)

@@ -28,7 +28,7 @@ namespace GameScripts.UI.UITech
             _view = _viewObj.GetComponent<UITechDetailView>();
             _view.InitView();
 
-            _panelIndex = 1;
+            _panelIndex = (int)PanelTab.Core;
             
             SetTitle("科技详情");
             UpdatePanel();
@@ -47,17 +47,17 @@ namespace GameScripts.UI.UITech
             
             switch (_panelIndex)
             {
-                case 1:
+                case (int)PanelTab.Core:
                     var corePanel = new UICoreTechDetailPanelController(null);
                     corePanel.Root = _view.PanelRoot;
                     AddWidget(corePanel);
                     break;
-                case 2:
+                case (int)PanelTab.Tower:
                     var towerPanel = new UITowerDetailPanelController(null);
                     towerPanel.Root = _view.PanelRoot;
                     AddWidget(towerPanel);
                     break;
-                case 3:
+                case (int)PanelTab.TowerTech:
                     var towerTechPanel = new UITowerTechDetailPanelController(null);
                     towerTechPanel.Root = _view.PanelRoot;
                     AddWidget(towerTechPanel);
@@ -69,19 +69,19 @@ namespace GameScripts.UI.UITech
 
         private void OnCoreMenuClick()
         {
-            _panelIndex = 1;
+            _panelIndex = (int)PanelTab.Core;
             UpdatePanel();
         }
         
         private void OnTowerMenuClick()
         {
-            _panelIndex = 2;
+            _panelIndex = (int)PanelTab.Tower;
             UpdatePanel();
         }
         
         private void OnTowerTechMenuClick()
         {
-            _panelIndex = 3;
+            _panelIndex = (int)PanelTab.TowerTech;
             UpdatePanel();
         }
     }

@@ -15,7 +15,7 @@ namespace GameScripts.UI.UITech
         /// <param name="itemId"></param>
         public void SetItemId(int itemId)
         {
-            var item = GameBase.Locator.ConfigManager.GetItem(1, itemId);
+            var item = GameBase.Locator.ConfigManager.GetItem((int)GameScripts.Enum.ITEM_TYPE.Noraml, itemId);
             NameLabel.text = item.Name;
             UpdateCount(itemId);
         }

@@ -192,7 +192,7 @@ namespace GameScripts.UI.UITreasureBondUpgrade
 
                 if (isIndexSelected)
                 {
-                    itemList.Add(new TypeItemValue(3, _itemControllerList[i].ItemId, 1));
+                    itemList.Add(new TypeItemValue((int)GameScripts.Enum.ITEM_TYPE.TreasureCollection, _itemControllerList[i].ItemId, 1));
                 }
             }
             

@@ -156,7 +156,7 @@ namespace GameScripts.UI.UIBattleResult
             foreach (var reward in _rewardList)
             {
                 // 去除经验
-                if(reward.ItemId != 1002)
+                if(reward.ItemId != (int)GameScripts.Enum.VALUE_ITEM_TYPE.Exp)
                 {
                     result.Add(new TypeItemValue(reward.Type, reward.ItemId, reward.Count));
                 }

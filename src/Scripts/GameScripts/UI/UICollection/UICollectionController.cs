@@ -57,18 +57,18 @@ namespace GameScripts.UI.UICollection
 
         private Panel_Type GetDefaultPanelType()
         {
-            if (CommonFunc.GetIsFuncOpen(1004))
+            if (CommonFunc.GetIsFuncOpen((int)GameScripts.Enum.FUNCTION.Treasure))
             {
                 // 默认图鉴:收集品
                 return Panel_Type.Collection;
             }
 
-            if (CommonFunc.GetIsFuncOpen(1005))
+            if (CommonFunc.GetIsFuncOpen((int)GameScripts.Enum.FUNCTION.Achievement))
             {
                 return Panel_Type.Achievement;
             }
             
-            if (CommonFunc.GetIsFuncOpen(1003))
+            if (CommonFunc.GetIsFuncOpen((int)GameScripts.Enum.FUNCTION.Gallery))
             {
                 return Panel_Type.Gallery;
             }
@@ -79,9 +79,9 @@ namespace GameScripts.UI.UICollection
 
         private void UpdateBtnGrayState()
         {
-            SetBtnGray(_view.CollectionBtn, !CommonFunc.GetIsFuncOpen(1004));
-            SetBtnGray(_view.GalleryBtn, !CommonFunc.GetIsFuncOpen(1003));
-            SetBtnGray(_view.AchievementBtn, !CommonFunc.GetIsFuncOpen(1005));
+            SetBtnGray(_view.CollectionBtn, !CommonFunc.GetIsFuncOpen((int)GameScripts.Enum.FUNCTION.Treasure));
+            SetBtnGray(_view.GalleryBtn, !CommonFunc.GetIsFuncOpen((int)GameScripts.Enum.FUNCTION.Gallery));
+            SetBtnGray(_view.AchievementBtn, !CommonFunc.GetIsFuncOpen((int)GameScripts.Enum.FUNCTION.Achievement));
         }
 
         private void SetBtnGray(UILabelButton btn, bool isGray)
@@ -92,21 +92,21 @@ namespace GameScripts.UI.UICollection
 
         private void OnCollectionClick()
         {
-            var openSuccess = CommonFunc.CheckFuncOpen(1004);
+            var openSuccess = CommonFunc.CheckFuncOpen((int)GameScripts.Enum.FUNCTION.Treasure);
             if (!openSuccess) return;
             SetPanel(Panel_Type.Collection);
         }
         
         private void OnGalleryClick()
         {
-            var openSuccess = CommonFunc.CheckFuncOpen(1003);
+            var openSuccess = CommonFunc.CheckFuncOpen((int)GameScripts.Enum.FUNCTION.Gallery);
             if (!openSuccess) return;
             SetPanel(Panel_Type.Gallery);
         }
         
         private void OnAchievementClick()
         {
-            var openSuccess = CommonFunc.CheckFuncOpen(1005);
+            var openSuccess = CommonFunc.CheckFuncOpen((int)GameScripts.Enum.FUNCTION.Achievement);
             if (!openSuccess) return;
             SetPanel(Panel_Type.Achievement);
         }

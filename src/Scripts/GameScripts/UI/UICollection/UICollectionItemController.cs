@@ -44,7 +44,7 @@ namespace GameScripts.UI.UICollection
 
         private void UpdateIcon()
         {
-            var item = GameBase.Locator.ConfigManager.GetItem(3, _collectionId);
+            var item = GameBase.Locator.ConfigManager.GetItem((int)GameScripts.Enum.ITEM_TYPE.TreasureCollection, _collectionId);
             _view.IconImg.SpriteName = item.Icon;
         }
 

@@ -27,7 +27,7 @@ namespace GameScripts.UI.UICollection
             _view = _viewObj.GetComponent<UIGalleryCellView>();
             _galleryId = (int)_arguments[0];
 
-            if (GameBase.Locator.DataManager.GetGalleryState(_galleryId) == 1)
+            if (GameBase.Locator.DataManager.GetGalleryState(_galleryId) == (int)GameScripts.Enum.GALLERY_STATE.UNLOCK)
             {
                 _view.SetGalleryId(_galleryId);
             }

@@ -54,7 +54,7 @@ namespace GameScripts.UI.UIEndless
                 OnStageStart();
             }
 
-            Locator.DataManager.AddDailyRefreshValueOperation(1007);
+            Locator.DataManager.AddDailyRefreshValueOperation((int)GameScripts.Enum.FUNCTION.Endless);
         }
 
         private void ShowBtnRoot()

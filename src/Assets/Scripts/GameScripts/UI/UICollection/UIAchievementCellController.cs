@@ -39,7 +39,7 @@ namespace GameScripts.UI.UICollection
         private string GetAchievementParam(int achievementId)
         {
             var config = GameBase.Locator.ConfigManager.GetAchievement(achievementId);
-            if (config.Type == 4)//闯关
+            if (config.Type == (int)ACHIEVEMENT_TYPE.StagePass)//闯关
             {
                 var stageId = config.AchievementParams[0];
                 return GameBase.Locator.ConfigManager.GetStage(stageId).Name;

@@ -78,7 +78,7 @@ namespace GameScripts.UI.UITech
 
         private UITechCellView.State GetTechState()
         {
-            if (GameBase.Locator.DataManager.GetCoreTechState(_techId) == 1)
+            if (GameBase.Locator.DataManager.GetCoreTechState(_techId) == (int)GameScripts.Enum.CORE_TECH_STATE.Unlock)
             {
                 return UITechCellView.State.Upgraded;
             }

@@ -155,7 +155,7 @@ namespace GameScripts.UI.UIEquip
 
             foreach (var item in equipData.AttributeList)
             {
-                if (item.Key == 19)
+                if (item.Key == (int)ATTRIBUTE_TYPE.ATTACK_SPEED)
                     continue;
 
                 UIEquipEntryController attribute = new UIEquipEntryController(null);

@@ -59,7 +59,7 @@ namespace GameScripts.UI.UIMain
 
         private void UpdateItemCount()
         {
-            int itemId = 1006;
+            int itemId = CodeConfig.BuildMaterialItemId;
             var itemConfig = GameBase.Locator.ConfigManager.GetItem((int) ITEM_TYPE.Noraml, itemId);
             int count = GameBase.Locator.DataManager.GetItemValueCount(itemId);
             _view.BuildMatCountLabel.text = $"{itemConfig.Name}:{count}";
@@ -115,7 +115,7 @@ namespace GameScripts.UI.UIMain
 
         private void OnTechBtnClick()
         {
-            if (!GameScripts.GameFunc.CommonFunc.CheckFuncOpen(1000))
+            if (!GameScripts.GameFunc.CommonFunc.CheckFuncOpen((int)FUNCTION.Tech))
             {
                 return;
             }
@@ -129,7 +129,7 @@ namespace GameScripts.UI.UIMain
 
         private void OnDailyTaskBtnClick()
         {
-            if (!GameScripts.GameFunc.CommonFunc.CheckFuncOpen(1001))
+            if (!GameScripts.GameFunc.CommonFunc.CheckFuncOpen((int)FUNCTION.DailyTask))
             {
                 return;
             }
@@ -138,7 +138,7 @@ namespace GameScripts.UI.UIMain
 
         private void OnCollectionClick()
         {
-            var funcOpenIdList = new List<int> { 1004, 1003, 1005 };
+            var funcOpenIdList = new List<int> { (int)FUNCTION.Treasure, (int)FUNCTION.Gallery, (int)FUNCTION.Achievement };
             if (!GameScripts.GameFunc.CommonFunc.CheckFuncOpen(funcOpenIdList))
             {
                 return;
@@ -148,11 +148,11 @@ namespace GameScripts.UI.UIMain
 
         private void UpdateFuncOpen()
         {
-            _view.TechBtn.SetGray(!GameScripts.GameFunc.CommonFunc.GetIsFuncOpen(1000));
-            _view.TaskBtn.SetGray(!GameScripts.GameFunc.CommonFunc.GetIsFuncOpen(1001));
-            _view.CollectionBtn.SetGray(!GameScripts.GameFunc.CommonFunc.GetIsFuncOpen(1003) 
-                && !GameScripts.GameFunc.CommonFunc.GetIsFuncOpen(1004) && 
-                !GameScripts.GameFunc.CommonFunc.GetIsFuncOpen(1005));
+            _view.TechBtn.SetGray(!GameScripts.GameFunc.CommonFunc.GetIsFuncOpen((int)FUNCTION.Tech));
+            _view.TaskBtn.SetGray(!GameScripts.GameFunc.CommonFunc.GetIsFuncOpen((int)FUNCTION.DailyTask));
+            _view.CollectionBtn.SetGray(!GameScripts.GameFunc.CommonFunc.GetIsFuncOpen((int)FUNCTION.Gallery) 
+                && !GameScripts.GameFunc.CommonFunc.GetIsFuncOpen((int)FUNCTION.Treasure) && 
+                !GameScripts.GameFunc.CommonFunc.GetIsFuncOpen((int)FUNCTION.Achievement));
         }
 
 
@@ -179,7 +179,7 @@ namespace GameScripts.UI.UIMain
             }
             else if(message is ItemUpdateEvent itemUpdateEvent)
             {
-                if(itemUpdateEvent.ItemId == 1006)
+                if(itemUpdateEvent.ItemId == CodeConfig.BuildMaterialItemId)
                 {
                     UpdateItemCount();
                 }

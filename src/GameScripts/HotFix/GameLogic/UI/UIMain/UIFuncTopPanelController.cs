@@ -35,28 +35,28 @@ namespace GameScripts.UI.UIMain
             UpdateBtnState();
             RedDotRootDic["DailyLogin"] =(_view.DaySignBtn.transform, new Vector2(28, 28));
             GameBase.Locator.RedDotManager.Register("DailyLogin", this);
-            string shopRefreshKey = 1006.ToString();
+            string shopRefreshKey = ((int)FUNCTION.Shop).ToString();
             RecordRedDotRoot("DailyRefresh", shopRefreshKey, _view.ShopBtn.transform, new Vector2(28, 28));
             GameBase.Locator.RedDotManager.Register("DailyRefresh", shopRefreshKey, this);
-            string treasureRefreshKey = 1004.ToString();
+            string treasureRefreshKey = ((int)FUNCTION.Treasure).ToString();
             RecordRedDotRoot("DailyRefresh", treasureRefreshKey, _view.TreasureBtn.transform, new Vector2(28, 28));
             GameBase.Locator.RedDotManager.Register("DailyRefresh", treasureRefreshKey, this);
-            string endlessRefreshKey = 1007.ToString();
+            string endlessRefreshKey = ((int)FUNCTION.Endless).ToString();
             RecordRedDotRoot("DailyRefresh", endlessRefreshKey, _view.EndlessBtn.transform, new Vector2(28, 28));
             GameBase.Locator.RedDotManager.Register("DailyRefresh", endlessRefreshKey, this);
         }
 
         private void UpdateBtnState()
         {
-            bool isOpen = GameScripts.GameFunc.CommonFunc.GetIsFuncOpen(1002);
+            bool isOpen = GameScripts.GameFunc.CommonFunc.GetIsFuncOpen((int)FUNCTION.DailyLogin);
             _view.DaySignBtn.gameObject.SetActive(isOpen);
-            isOpen = GameScripts.GameFunc.CommonFunc.GetIsFuncOpen(1006);
+            isOpen = GameScripts.GameFunc.CommonFunc.GetIsFuncOpen((int)FUNCTION.Shop);
             _view.ShopBtn.gameObject.SetActive(isOpen);
-            isOpen = GameScripts.GameFunc.CommonFunc.GetIsFuncOpen(1004);
+            isOpen = GameScripts.GameFunc.CommonFunc.GetIsFuncOpen((int)FUNCTION.Treasure);
             _view.TreasureBtn.gameObject.SetActive(isOpen);
-            isOpen = GameScripts.GameFunc.CommonFunc.GetIsFuncOpen(1007);
+            isOpen = GameScripts.GameFunc.CommonFunc.GetIsFuncOpen((int)FUNCTION.Endless);
             _view.EndlessBtn.gameObject.SetActive(isOpen);
-            isOpen = GameScripts.GameFunc.CommonFunc.GetIsFuncOpen(1008);
+            isOpen = GameScripts.GameFunc.CommonFunc.GetIsFuncOpen((int)FUNCTION.AdWatch);
             _view.AdWatchBtn.gameObject.SetActive(isOpen);
         }
 

@@ -33,15 +33,15 @@ namespace UI
             _view.CloseButton.SetClick(CloseSelf);
 
             //设置图标
-            int diamondItemID = 1001;
-            int energyItemID = 1003;
+            int diamondItemID = (int)GameScripts.Enum.VALUE_ITEM_TYPE.Diamond;
+            int energyItemID = (int)GameScripts.Enum.VALUE_ITEM_TYPE.Energy;
 
             cfg.GlobalConfig globalConfig = GameBase.Locator.ConfigManager.GetGlobalConfig();
             int costDiamondCount = globalConfig.DiamondPurchaseEnergyCost;
             int addEnergyCount = globalConfig.DiamondPurchaseEnergy;
             var energyItemController = new UIItemController(new List<object>
             {
-                1,
+                (int)GameScripts.Enum.ITEM_TYPE.Noraml,
                 energyItemID,
                 addEnergyCount,
             });
@@ -50,7 +50,7 @@ namespace UI
             energyItemController.SetAnchorCenter();
             energyItemController.Position = Vector2.zero;
 
-            var diamondItem = GameBase.Locator.ConfigManager.GetItem(1, diamondItemID);
+            var diamondItem = GameBase.Locator.ConfigManager.GetItem((int)GameScripts.Enum.ITEM_TYPE.Noraml, diamondItemID);
             _view.SetDiamondIcon(diamondItem.Icon);
             // 元宝需求数量显示
             _view.PurchaseBtn.SetString(costDiamondCount.ToString());

@@ -61,7 +61,7 @@ namespace GameScripts.UI.UIEndless
             _view.SetBg(data.Quality);
             if (data.TowerType == 0)
             {
-                if (data.EffectType == 1)
+                if (data.EffectType == (int)GameScripts.Enum.ENDLESS_ENTRY_TYPE.Tower)
                 {
                     _view.Icon.SpriteName = "T" + data.EffectValue.ToString();
                 }
@@ -79,27 +79,27 @@ namespace GameScripts.UI.UIEndless
         private void UpdateIconMask()
         {
             var data = Locator.ConfigManager.GetEndlessEntry(_entryId);
-            if (data.EffectType == 26)
+            if (data.EffectType == (int)GameScripts.Enum.ENDLESS_ENTRY_TYPE.CoreHpRecover)
             {
                 _view.IconMask.SpriteName = "BUFF_jdhp";
             }
-            else if (data.EffectType == 24)
+            else if (data.EffectType == (int)GameScripts.Enum.ENDLESS_ENTRY_TYPE.TowerCritDamage)
             {
                 _view.IconMask.SpriteName = "BUFF_bjsh";
             }
-            else if (data.EffectType == 23)
+            else if (data.EffectType == (int)GameScripts.Enum.ENDLESS_ENTRY_TYPE.TowerCritRate)
             {
                 _view.IconMask.SpriteName = "BUFF_bjgl";
             }
-            else if (data.EffectType == 20)
+            else if (data.EffectType == (int)GameScripts.Enum.ENDLESS_ENTRY_TYPE.TowerDamageIncrease)
             {
                 _view.IconMask.SpriteName = "BUFF_sh";
             }
-            else if (data.EffectType == 25)
+            else if (data.EffectType == (int)GameScripts.Enum.ENDLESS_ENTRY_TYPE.TowerHitDecrease)
             {
                 _view.IconMask.SpriteName = "BUFF_shjm";
             }
-            else if (data.EffectType == 22)
+            else if (data.EffectType == (int)GameScripts.Enum.ENDLESS_ENTRY_TYPE.TowerHpIncrease)
             {
                 _view.IconMask.SpriteName = "BUFF_hp";
             }

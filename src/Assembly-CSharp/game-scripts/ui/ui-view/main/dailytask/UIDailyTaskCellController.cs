@@ -45,7 +45,7 @@ namespace GameScripts.UI.UIDailyTask
             int value = Locator.TaskManager.GetDailyTaskValue((TASK_TYPE)_task.Type);
             int need = _task.Value;
             bool isEnough = value >= need;
-            bool isPick = Locator.TaskManager.GetDailyTaskState(_taskId) == 1;
+            bool isPick = Locator.TaskManager.GetDailyTaskState(_taskId) == (int)DAILY_TASK_STATE.PICKED;
             if (!isEnough)
             {
                 _view.SetBtnUnable();

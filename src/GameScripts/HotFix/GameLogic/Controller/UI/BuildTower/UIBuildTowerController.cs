@@ -63,9 +63,9 @@ namespace UI
 
         private void UpdateItem()
         {
-            const int itemId = 1006;
+            const int itemId = GameScripts.CodeConfig.BuildMaterialItemId;
             var value = GameBase.Locator.DataManager.GetItemValueCount(itemId);
-            var cfg = GameBase.Locator.ConfigManager.GetItem(1,itemId);
+            var cfg = GameBase.Locator.ConfigManager.GetItem((int)GameScripts.Enum.ITEM_TYPE.Noraml,itemId);
             _view.ItemLabel.text = $"当前拥有：{value} {cfg.Name}";
         }
         

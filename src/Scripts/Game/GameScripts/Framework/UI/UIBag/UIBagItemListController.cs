@@ -92,8 +92,8 @@ namespace GameScripts.UI.UIBag
             {
                 foreach (var item in Locator.DataManager.ValueItemDic)
                 {
-                    var itemCfg = Locator.ConfigManager.GetItem(1, (int) item.Key);
-                    if (itemCfg.ItemType == 1)
+                    var itemCfg = Locator.ConfigManager.GetItem((int)ITEM_TYPE.Noraml, (int) item.Key);
+                    if (itemCfg.ItemType == (int)ITEM_TYPE_SUB.Value)
                     {
                         continue;
                     }
@@ -107,12 +107,12 @@ namespace GameScripts.UI.UIBag
                     int num = item.Value;
                     var controller = new UIItem.UIItemController(new List<object>()
                     {
-                        1, itemId, num
+                        (int)ITEM_TYPE.Noraml, itemId, num
                     });
                     controller.Root = _view.ContentRoot;
                     controller.SetItemClick(() =>
                     {
-                        Locator.UIManager.ViewItem(1, itemId, true);
+                        Locator.UIManager.ViewItem((int)ITEM_TYPE.Noraml, itemId, true);
                     });
                     AddWidget(controller);
                 }

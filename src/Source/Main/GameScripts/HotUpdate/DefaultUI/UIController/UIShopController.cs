@@ -41,7 +41,7 @@ namespace UI
             RefreshShopItemList();
             UpdateAdvWatchCount();
 
-            Locator.DataManager.AddDailyRefreshValueOperation(1006);
+            Locator.DataManager.AddDailyRefreshValueOperation((int)GameScripts.Enum.FUNCTION.Shop);
         }
 
         private void RefreshShopItemList()

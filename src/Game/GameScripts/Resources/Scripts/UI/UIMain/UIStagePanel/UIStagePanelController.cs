@@ -74,7 +74,7 @@ namespace UI
             for (int i = 1; i <= stageIndex; i++)
             {
                 var stageSaveData = GameBase.Locator.DataManager.GetStageSaveData(i);
-                if (stageSaveData.RewardState1 == 1 || stageSaveData.RewardState2 == 1 || stageSaveData.RewardState3 == 1)
+                if (stageSaveData.RewardState1 == (int)GameScripts.Enum.TASK_STATE.Finished || stageSaveData.RewardState2 == (int)GameScripts.Enum.TASK_STATE.Finished || stageSaveData.RewardState3 == (int)GameScripts.Enum.TASK_STATE.Finished)
                 {
                     return true;
                 }
@@ -89,7 +89,7 @@ namespace UI
             for (int i = stageIndex; i <= maxStageIndex; i++)
             {
                 var stageSaveData = GameBase.Locator.DataManager.GetStageSaveData(i);
-                if (stageSaveData.RewardState1 == 1 || stageSaveData.RewardState2 == 1 || stageSaveData.RewardState3 == 1)
+                if (stageSaveData.RewardState1 == (int)GameScripts.Enum.TASK_STATE.Finished || stageSaveData.RewardState2 == (int)GameScripts.Enum.TASK_STATE.Finished || stageSaveData.RewardState3 == (int)GameScripts.Enum.TASK_STATE.Finished)
                 {
                     return true;
                 }
@@ -129,8 +129,8 @@ namespace UI
         private void UpdateSweepBtn()
         {
             var stageSaveData = GameBase.Locator.DataManager.GetStageSaveData(_curStageIndex);
-            var haveBeenRewarded = stageSaveData.State >= 4;
-            _view.SweepButton.gameObject.SetActive(GameScripts.GameFunc.CommonFunc.GetIsFuncOpen(2000) && haveBeenRewarded);
+            var haveBeenRewarded = stageSaveData.State >= (int)GameScripts.Enum.STAGE_STATE.ThreeStar;
+            _view.SweepButton.gameObject.SetActive(GameScripts.GameFunc.CommonFunc.GetIsFuncOpen((int)GameScripts.Enum.FUNCTION.Sweep) && haveBeenRewarded);
         }
 
         private void UpdateStarImg()

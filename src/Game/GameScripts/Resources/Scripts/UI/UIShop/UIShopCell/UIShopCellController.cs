@@ -45,7 +45,7 @@ namespace UI
             var costItem = Locator.ConfigManager.GetShopItem(_shopItemId).CostItem;
             var costItemConfig = Locator.ConfigManager.GetItem(costItem.Type, costItem.ItemId);
             _view.Icon.SpriteName = costItemConfig.Icon;
-            _isSold = state == 1;
+            _isSold = state == (int)GameScripts.Enum.SHOP_ITEM_STATE.SOLD;
             _view.BuyBtn.SetString(shopItemSaveData.Price.ToString());
             _view.BuyBtn.SetClick(OnBuyClick);
             _view.SetDiscount(discount);

@@ -43,7 +43,7 @@ namespace UI.UIAdWatchReward
             List<Cfg.AdvEntry> dataList = new List<Cfg.AdvEntry>();
             foreach (var entry in entryList)
             {
-                if (entry.Type == 1)
+                if (entry.Type == (int)GameScripts.Enum.ADV_EFFECT_TYPE.GetItem)
                 {
                     dataList.Add(entry);
                 }
