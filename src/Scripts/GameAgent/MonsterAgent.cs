@@ -24,7 +24,7 @@ public class MonsterAgent : BaseAgent
     private int    _damage;
     private int    _waveIndex;
     
-    private float                  _stunEndEndTime;
+    private float                  _stunEndTime;
     private float                  _knockBackDistance;
     private Vector3                _knockBackDirection;
     private StateMachine           _stateMachine;
@@ -82,7 +82,7 @@ public class MonsterAgent : BaseAgent
     public float AttackRange => _attackRange;
     public float AttackSpeed => _attackSpeed;
     
-    public float StunEndTime       => _stunEndEndTime;
+    public float StunEndTime       => _stunEndTime;
     public float KnockBackDistance => _knockBackDistance;
     public Vector3 KnockBackDirection => _knockBackDirection;
 
@@ -179,7 +179,7 @@ public class MonsterAgent : BaseAgent
 
     public void BackToNormalState()
     {
-        if (Time.time > _stunEndEndTime)
+        if (Time.time > _stunEndTime)
         {
             _stateMachine.ChangeState<MonsterFsm.FsmMonsterWalk>();
         }else
@@ -392,7 +392,7 @@ public class MonsterAgent : BaseAgent
         if (IsDead) return;
         if(_skillManager.IsResistStun) return;
         
-        _stunEndEndTime = Time.time + stunTime;
+        _stunEndTime = Time.time + stunTime;
         
         _stateMachine.ChangeState<MonsterFsm.FsmMonsterStun>();
     }

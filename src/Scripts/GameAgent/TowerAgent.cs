@@ -178,7 +178,7 @@ namespace GameScripts.GameAgent
 
         private bool IsTowerBuilding => _stateMachine.CurrentNode == typeof(FsmTowerBuild).FullName;
 
-        #region Town Attribute Setting
+        #region Tower Attribute Setting
         
 
         public void Update(float deltaTime)

@@ -7,7 +7,7 @@ namespace GameScripts.EndlessGameAgent
         private Dictionary<int, bool> _unlockTowerTypeDic = new Dictionary<int, bool>();
         private Dictionary<int, bool> _removeIdDic = new Dictionary<int, bool>();
 
-        private List<(int, int)> _wightList = new List<(int, int)>();
+        private List<(int, int)> _weightList = new List<(int, int)>();
 
         public EndlessEntryPool()
         {
@@ -16,7 +16,7 @@ namespace GameScripts.EndlessGameAgent
 
         private void ResetPool()
         {
-            _wightList = new List<(int, int)>();
+            _weightList = new List<(int, int)>();
             List<cfg.EndlessEntry> allList = GameBase.Locator.ConfigManager.GetAllEndlessEntry();
             foreach (cfg.EndlessEntry entry in allList)
             {
@@ -25,7 +25,7 @@ namespace GameScripts.EndlessGameAgent
                     if (entry.TowerType == 0 || _unlockTowerTypeDic.ContainsKey(entry.TowerType))
                     {
                         int weight = GameBase.Locator.ConfigManager.GetEndlessEntryLibRate(entry.LibId);
-                        _wightList.Add((entry.EntryId, entry.Rate * weight));
+                        _weightList.Add((entry.EntryId, entry.Rate * weight));
                     }
                 }
             }
@@ -57,7 +57,7 @@ namespace GameScripts.EndlessGameAgent
 
         public List<int> GetRandomTriple()
         {
-            return GameScripts.GameFunc.CommonFunc.GetRandomValue(_wightList, 3);
+            return GameScripts.GameFunc.CommonFunc.GetRandomValue(_weightList, 3);
         }
     }
 }

@@ -36,7 +36,7 @@ namespace GameScripts.GameAgent.BlastFsm
         //寻找线段上的怪物 
         private List<MonsterAgent> FindMonsters()
         {
-            (Vector3 beginPos, Vector3 endtPos) = _owner.GetLinePoints();
+            (Vector3 beginPos, Vector3 endPos) = _owner.GetLinePoints();
 
             BattleAgentBase battleAgent = GameBase.Locator.BattleManager.BattleAgent;
             if (battleAgent == null)
@@ -44,7 +44,7 @@ namespace GameScripts.GameAgent.BlastFsm
                 return null;
             }
 
-            return battleAgent.FindLineMonsters(beginPos, endtPos);
+            return battleAgent.FindLineMonsters(beginPos, endPos);
         }
 
         void IStateNode.OnUpdate()

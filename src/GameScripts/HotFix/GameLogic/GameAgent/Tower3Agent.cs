@@ -13,7 +13,7 @@ namespace GameScripts.GameAgent
         private float _equipSlowRate;
 
         // 天赋属性
-        private float _tachSlowRange;
+        private float _techSlowRange;
         private float _techSlowRate;
         private int _techTrajectory;
 
@@ -93,7 +93,7 @@ namespace GameScripts.GameAgent
             var techAttrs = GameFunc.TowerFunc.GetTowerTechFeature(TOWER_TYPE.TOWER3);
             if (techAttrs.ContainsKey((int)Tower_3_Feature.SlowRange))
             {
-                _tachSlowRange = techAttrs[(int)Tower_3_Feature.SlowRange] / 10000f;
+                _techSlowRange = techAttrs[(int)Tower_3_Feature.SlowRange] / 10000f;
             }
             if (techAttrs.ContainsKey((int)Tower_3_Feature.SlowRate))
             {
@@ -112,7 +112,7 @@ namespace GameScripts.GameAgent
 
         public float GetSlowRange()
         {
-            return _tachSlowRange + _skillSlowRange + _equipSlowRange;
+            return _techSlowRange + _skillSlowRange + _equipSlowRange;
         }
 
         public int GetBulletCount()

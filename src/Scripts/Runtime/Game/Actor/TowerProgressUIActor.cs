@@ -6,7 +6,7 @@ namespace GameScripts.GameActor
     public class TowerProgressUIActor : BaseActor
     {
         private float _progressValue = -1;
-        private float _miniValue;
+        private float _minValue;
 
         private global::UI.UIProgress _progress;
         protected override void Init()
@@ -48,7 +48,7 @@ namespace GameScripts.GameActor
 
         private void ClampValue()
         {
-            _progressValue = (1f - _miniValue) * _progressValue + _miniValue;
+            _progressValue = (1f - _minValue) * _progressValue + _minValue;
         }
     }
 }
