@@ -29,9 +29,9 @@ namespace GameScripts.GameBattle
         {
             string msg = "";
             // 按伤害从高到低排序
-            var sortedDic = _towerDamageStatistics.ToList();
-            sortedDic.Sort((a, b) => b.Value.CompareTo(a.Value)); // 从大到小排序
-            foreach(var item in sortedDic)
+            var sortedList = _towerDamageStatistics.ToList();
+            sortedList.Sort((a, b) => b.Value.CompareTo(a.Value)); // 从大到小排序
+            foreach(var item in sortedList)
             {
                 int towerType = (int)GameBase.Locator.GameManager.BattleField.GetTowerAgent(item.Key).TowerType;
                 var data = GameBase.Locator.ConfigManager.GetTower(towerType, 1);

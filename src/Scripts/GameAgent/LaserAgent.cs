@@ -113,10 +113,10 @@ namespace GameScripts.GameAgent
         public float GetLaserDuration()
         {
             float duration = 1f;
-            Tower5Agent _tower5Agent = _towerAgent as Tower5Agent;
-            if (_tower5Agent != null)
+            Tower5Agent tower5Agent = _towerAgent as Tower5Agent;
+            if (tower5Agent != null)
             {
-                duration =_tower5Agent.GetDuration();
+                duration =tower5Agent.GetDuration();
             }
 
             return duration;

@@ -281,8 +281,8 @@ public class MonsterAgent : BaseAgent
         }
 
         // 属性克制系数
-        float tr = GameBase.Locator.BattleManager.BattleAgent?.GetDamageTypeRate(damageType) ?? 0f;
-        damage = Mathf.CeilToInt(damage * tr);
+        float damageTypeRate = GameBase.Locator.BattleManager.BattleAgent?.GetDamageTypeRate(damageType) ?? 0f;
+        damage = Mathf.CeilToInt(damage * damageTypeRate);
         // 技能减伤
         float skillRate = _skillManager.GetSkillDamageReduction();
         damage = Mathf.CeilToInt(damage * (1 - skillRate));

@@ -92,13 +92,13 @@ public class PlotAgent : BaseAgent
         if (isAnyFoundation && isAnyTower == false) return; // 只能拆一次塔，只能造一次地基
 
         int count = GameBase.Locator.DataManager.GetFoundationCount();
-        cfg.Foundation plot  = GameBase.Locator.ConfigManager.GetFoundation(count + 1);
-        if (plot == null || plot.Cost.Count <= 0) return;
+        cfg.Foundation foundation  = GameBase.Locator.ConfigManager.GetFoundation(count + 1);
+        if (foundation == null || foundation.Cost.Count <= 0) return;
 
-        cfg.TypeItemValue item  = plot.Cost[0];
-        cfg.Item          iCfg  = GameBase.Locator.ConfigManager.GetItem(item.Type, item.ItemId);
-        int               count1 = GameBase.Locator.DataManager.GetItemValueCount(item.ItemId);
-        string            msg    = $"确定是否要建造地基？\n <size=26>需要{iCfg.Name} {item.Count}个(拥有{count1}个)）</size>";
+        cfg.TypeItemValue item  = foundation.Cost[0];
+        cfg.Item          itemConfig  = GameBase.Locator.ConfigManager.GetItem(item.Type, item.ItemId);
+        int               ownedCount = GameBase.Locator.DataManager.GetItemValueCount(item.ItemId);
+        string            msg    = $"确定是否要建造地基？\n <size=26>需要{itemConfig.Name} {item.Count}个(拥有{ownedCount}个)）</size>";
         GameBase.Locator.UIManager.OpenWindow(global::UI.WINDOWSIGN.CONFIRM, new List<object> { msg, new System.Action(BuildFoundation) });
     }
 

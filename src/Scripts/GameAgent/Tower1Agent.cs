@@ -8,9 +8,9 @@ namespace GameScripts.GameAgent
 {
     public class Tower1Agent : TowerAgent
     {
-        private const int c_1Attribute = (int)Tower_1_Feature.Trajectory;
-        private const int c_2Attribute = (int)Tower_1_Feature.AttackSpeed;
-        private const int c_3Attribute = (int)Tower_1_Feature.Rebound;
+        private const int c_TrajectoryAttribute = (int)Tower_1_Feature.Trajectory;
+        private const int c_AttackSpeedAttribute = (int)Tower_1_Feature.AttackSpeed;
+        private const int c_ReboundAttribute = (int)Tower_1_Feature.Rebound;
 
         private int _equipReboundTime;
         private int _equipExtraBulletCount;
@@ -64,19 +64,19 @@ namespace GameScripts.GameAgent
         protected override void ResetExtraInfo()
         {
             base.ResetExtraInfo();
-            if (SkillDic.ContainsKey(c_1Attribute))
+            if (SkillDic.ContainsKey(c_TrajectoryAttribute))
             {
-                _skillExtraBulletCount = SkillDic[c_1Attribute];
+                _skillExtraBulletCount = SkillDic[c_TrajectoryAttribute];
             }
 
-            if (SkillDic.ContainsKey(c_2Attribute))
+            if (SkillDic.ContainsKey(c_AttackSpeedAttribute))
             {
-                _attackSpeedFactorSkill = SkillDic[c_2Attribute] / 10000f;
+                _attackSpeedFactorSkill = SkillDic[c_AttackSpeedAttribute] / 10000f;
             }
 
-            if (SkillDic.ContainsKey(c_3Attribute))
+            if (SkillDic.ContainsKey(c_ReboundAttribute))
             {
-                _skillReboundTime = SkillDic[c_3Attribute];
+                _skillReboundTime = SkillDic[c_ReboundAttribute];
             }
         }
 
@@ -84,28 +84,28 @@ namespace GameScripts.GameAgent
         {
             base.ResetTechInfo();
             Dictionary<int, int> features = TowerFunc.GetTowerTechFeature(TOWER_TYPE.TOWER1);
-            if (features.ContainsKey(c_1Attribute))
+            if (features.ContainsKey(c_TrajectoryAttribute))
             {
-                _techExtraBulletCount = features[c_1Attribute];
+                _techExtraBulletCount = features[c_TrajectoryAttribute];
             }
 
-            if (features.ContainsKey(c_2Attribute))
+            if (features.ContainsKey(c_AttackSpeedAttribute))
             {
-                AddAttackSpeedFactor(features[c_2Attribute] / 10000f);
+                AddAttackSpeedFactor(features[c_AttackSpeedAttribute] / 10000f);
             }
 
-            if (features.ContainsKey(c_3Attribute))
+            if (features.ContainsKey(c_ReboundAttribute))
             {
-                _techReboundTime = features[c_3Attribute];
+                _techReboundTime = features[c_ReboundAttribute];
             }
         }
 
         public override List<(int, int)> GetFeatureList()
         {
             List<(int, int)> list = new List<(int, int)>();
-            list.Add((c_1Attribute, GetBulletCount()));
-            list.Add((c_2Attribute, Mathf.FloorToInt(AttackSpeedFactor * 10000f)));
-            list.Add((c_3Attribute, GetReboundTime()));
+            list.Add((c_TrajectoryAttribute, GetBulletCount()));
+            list.Add((c_AttackSpeedAttribute, Mathf.FloorToInt(AttackSpeedFactor * 10000f)));
+            list.Add((c_ReboundAttribute, GetReboundTime()));
 
             return list;
         }

@@ -9,9 +9,9 @@ namespace GameScripts.GameAgent
 {
     public class Tower2Agent : TowerAgent
     {
-        private const int c_4Attribute = (int)Tower_2_Feature.ExplosionRange;
-        private const int c_5Attribute = (int)Tower_2_Feature.ExplosionDamage;
-        private const int c_6Attribute = (int)Tower_2_Feature.BurnDamage;
+        private const int c_ExplosionRangeAttribute = (int)Tower_2_Feature.ExplosionRange;
+        private const int c_ExplosionDamageAttribute = (int)Tower_2_Feature.ExplosionDamage;
+        private const int c_BurnDamageAttribute = (int)Tower_2_Feature.BurnDamage;
 
         private float _equipExplosionDamage;
         private float _equipExplosionRange;
@@ -66,20 +66,20 @@ namespace GameScripts.GameAgent
         protected override void ResetExtraInfo()
         {
             base.ResetExtraInfo();
-            if (SkillDic.ContainsKey(c_5Attribute))
+            if (SkillDic.ContainsKey(c_ExplosionDamageAttribute))
             {
-                _skillExplosionDamage = SkillDic[c_5Attribute] / 10000f;
+                _skillExplosionDamage = SkillDic[c_ExplosionDamageAttribute] / 10000f;
                 _damageIncreaseSkill  = _skillExplosionDamage;
             }
 
-            if (SkillDic.ContainsKey(c_4Attribute))
+            if (SkillDic.ContainsKey(c_ExplosionRangeAttribute))
             {
-                _skillExplosionRange = SkillDic[c_4Attribute] / 10000f;
+                _skillExplosionRange = SkillDic[c_ExplosionRangeAttribute] / 10000f;
             }
 
-            if (SkillDic.ContainsKey(c_6Attribute))
+            if (SkillDic.ContainsKey(c_BurnDamageAttribute))
             {
-                _skillBurnDamage = SkillDic[c_6Attribute] / 10000f;
+                _skillBurnDamage = SkillDic[c_BurnDamageAttribute] / 10000f;
             }
         }
 
@@ -87,29 +87,29 @@ namespace GameScripts.GameAgent
         {
             base.ResetTechInfo();
             Dictionary<int, int> features = TowerFunc.GetTowerTechFeature(TOWER_TYPE.TOWER2);
-            if (features.ContainsKey(c_5Attribute))
+            if (features.ContainsKey(c_ExplosionDamageAttribute))
             {
-                _techExplosionDamage = features[c_5Attribute] / 10000f;
+                _techExplosionDamage = features[c_ExplosionDamageAttribute] / 10000f;
                 AddDamageFactor(_techExplosionDamage);
             }
 
-            if (features.ContainsKey(c_4Attribute))
+            if (features.ContainsKey(c_ExplosionRangeAttribute))
             {
-                _techExplosionRange = features[c_4Attribute] / 10000f;
+                _techExplosionRange = features[c_ExplosionRangeAttribute] / 10000f;
             }
 
-            if (features.ContainsKey(c_6Attribute))
+            if (features.ContainsKey(c_BurnDamageAttribute))
             {
-                _techBurnDamage = features[c_6Attribute] / 10000f;
+                _techBurnDamage = features[c_BurnDamageAttribute] / 10000f;
             }
         }
 
         public override List<(int, int)> GetFeatureList()
         {
             List<(int, int)> list = new List<(int, int)>();
-            list.Add((c_5Attribute, Mathf.FloorToInt(GetExplosionDamage() * 10000f)));
-            list.Add((c_4Attribute, Mathf.FloorToInt(GetExplosionRange() * 10000f)));
-            list.Add((c_6Attribute, Mathf.FloorToInt(GetBurnDamageRate() * 10000f)));
+            list.Add((c_ExplosionDamageAttribute, Mathf.FloorToInt(GetExplosionDamage() * 10000f)));
+            list.Add((c_ExplosionRangeAttribute, Mathf.FloorToInt(GetExplosionRange() * 10000f)));
+            list.Add((c_BurnDamageAttribute, Mathf.FloorToInt(GetBurnDamageRate() * 10000f)));
 
             return list;
         }

@@ -8,7 +8,7 @@ namespace GameScripts.GameBattle.TowerBuff
     {
         private float _disturbRate; // 干扰倍率
 
-        public TowerDisturbBuff(string towerGuid, TowerAgent owner, float disturbRate, int duration) : base(towerGuid, owner, duration)
+        public TowerDisturbBuff(string monsterGuid, TowerAgent owner, float disturbRate, int duration) : base(monsterGuid, owner, duration)
         {
             ID = 1;
             _disturbRate = disturbRate;

@@ -63,10 +63,10 @@ namespace GameScripts.GameAgent.LaserFsm
             TowerAgent towerAgent = GameBase.Locator.GameManager.BattleField.TowerAgentDic[towerGuid];
             if (towerAgent != null)
             {
-                Tower5Agent t5 = towerAgent as Tower5Agent;
-                if (t5.GetSlowRate() > 0)
+                Tower5Agent tower5Agent = towerAgent as Tower5Agent;
+                if (tower5Agent.GetSlowRate() > 0)
                 {
-                    _slowRate = t5.GetSlowRate();
+                    _slowRate = tower5Agent.GetSlowRate();
                 }
             }
         }

@@ -45,9 +45,9 @@ namespace GameScripts.GameAgent.TowerFsm
                 return;
             }
             _currentTime += Time.deltaTime;
-            var hpPercent = Mathf.Clamp01(_currentTime / _buildTime);
-            _towerProgressUIActor.SetProgress(hpPercent);
-            _owner.TowerActor.SetTransparent(hpPercent);
+            var progress = Mathf.Clamp01(_currentTime / _buildTime);
+            _towerProgressUIActor.SetProgress(progress);
+            _owner.TowerActor.SetTransparent(progress);
 
             if (_currentTime >= _buildTime)
             {

@@ -201,7 +201,7 @@ namespace GameScripts.GameAgent
         /// </summary>
         public List<TypeItemValue> GetFirstBreakRewards(int index)
         {
-            List<TypeItemValue> rsp = new List<TypeItemValue>();
+            List<TypeItemValue> result = new List<TypeItemValue>();
             List<TypeItemValue> rewards = null;
             switch (index)
             {
@@ -218,17 +218,17 @@ namespace GameScripts.GameAgent
 
             foreach (TypeItemValue itemValue in rewards)
             {
-                TypeItemValue.Add(rsp, itemValue);
+                TypeItemValue.Add(result, itemValue);
             }
 
-            return rsp;
+            return result;
         }
 
         public string GetWaveTxt()
         {
-            int sec = UnityEngine.Mathf.CeilToInt((float)_battleTime / _stageConfig.WaveInterval);
-            sec = UnityEngine.Mathf.Min(sec, _waveList.Count);
-            return $"{sec}/{_waveList.Count}";
+            int waveNumber = UnityEngine.Mathf.CeilToInt((float)_battleTime / _stageConfig.WaveInterval);
+            waveNumber = UnityEngine.Mathf.Min(waveNumber, _waveList.Count);
+            return $"{waveNumber}/{_waveList.Count}";
         }
 
         public float GetStageTimeRate()

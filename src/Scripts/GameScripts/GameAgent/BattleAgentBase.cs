@@ -120,7 +120,7 @@ namespace GameScripts.GameAgent
             //特效
             _effectAgentList.ForEach(effectAgent => { effectAgent.Update(deltaTime); });
             //清理
-            (from WaveAgentBase in _waveAgentList where WaveAgentBase.IsOver select WaveAgentBase).ToList().ForEach(
+            (from waveAgent in _waveAgentList where waveAgent.IsOver select waveAgent).ToList().ForEach(
                 overWaveAgent => { _waveAgentList.Remove(overWaveAgent); });
             ClearToDisposeBullet();
             ClearToDisposeMonster();
@@ -520,21 +520,21 @@ namespace GameScripts.GameAgent
                 return null;
             }
 
-            List<(MonsterAgent, float)> rsp = new List<(MonsterAgent, float)>();
+            List<(MonsterAgent, float)> inRangeList = new List<(MonsterAgent, float)>();
             foreach (MonsterAgent monsterAgent in _monsterAgentList)
             {
                 float dis = Vector3.Distance(tower.Position, monsterAgent.Position);
                 if (tower.AttackRange >= dis)
                 {
-                    rsp.Add((monsterAgent, dis));
+                    inRangeList.Add((monsterAgent, dis));
                 }
             }
 
-            rsp.Sort((item1, item2) => item1.Item2.CompareTo(item2.Item2));
+            inRangeList.Sort((item1, item2) => item1.Item2.CompareTo(item2.Item2));
 
 
             List<MonsterAgent> monsterAgents = new List<MonsterAgent>();
-            foreach ((MonsterAgent, float) tuple in rsp)
+            foreach ((MonsterAgent, float) tuple in inRangeList)
             {
                 monsterAgents.Add(tuple.Item1);
                 if (monsterAgents.Count >= 10)
@@ -549,17 +549,17 @@ namespace GameScripts.GameAgent
         /// </summary>
         public List<MonsterAgent> FindRangeMonsters(Vector3 position, float range)
         {
-            List<MonsterAgent> rsp = new List<MonsterAgent>();
+            List<MonsterAgent> result = new List<MonsterAgent>();
             foreach (MonsterAgent monsterAgent in _monsterAgentList)
             {
                 float dis = Vector3.Distance(position, monsterAgent.Position);
                 if (range >= dis)
                 {
-                    rsp.Add(monsterAgent);
+                    result.Add(monsterAgent);
                 }
             }
 
-            return rsp;
+            return result;
         }
 
         /// <summary>

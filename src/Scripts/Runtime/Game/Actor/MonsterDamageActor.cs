@@ -55,8 +55,8 @@ namespace GameScripts.GameActor
 
             _text.text = _damageValue.ToString();
             _text.color = IsCrit ? Color.red : Color.white;
-            int isUp = Position.y > 0 ? 1 : -1;
-            ActorObject.transform.DOLocalMoveY(Position.y + isUp * 20, 0.8f).OnComplete(() =>
+            int direction = Position.y > 0 ? 1 : -1;
+            ActorObject.transform.DOLocalMoveY(Position.y + direction * 20, 0.8f).OnComplete(() =>
             {
                 Dispose();
             });

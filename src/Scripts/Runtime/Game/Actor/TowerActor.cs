@@ -38,9 +38,9 @@ namespace GameScripts.GameActor
                 return;
             }
 
-            var a = _spriteRenderer.color;
-            a.a = _transparent;
-            _spriteRenderer.color = a;
+            var color = _spriteRenderer.color;
+            color.a = _transparent;
+            _spriteRenderer.color = color;
         }
     }
 }

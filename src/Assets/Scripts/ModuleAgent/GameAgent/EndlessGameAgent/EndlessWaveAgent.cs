@@ -61,9 +61,9 @@ namespace GameScripts.EndlessGameAgent
             _refreshTimes = _endlessWaveConfig.RefreshCount;
             _refreshInterval = _endlessWaveConfig.RefreshInterval/1000f;
             InitDamageRateDic();
-            EndlessBase ebCfg = GameBase.Locator.ConfigManager.GetEndlessBase();
-            IsExistBoss = _waveIndex % ebCfg.BossWaveInterval ==0;
-            IsExistExtraBoss = _waveIndex % ebCfg.BossWaveIntervalExtra ==0;
+            EndlessBase endlessBase = GameBase.Locator.ConfigManager.GetEndlessBase();
+            IsExistBoss = _waveIndex % endlessBase.BossWaveInterval ==0;
+            IsExistExtraBoss = _waveIndex % endlessBase.BossWaveIntervalExtra ==0;
         }
         
         /// <summary>
