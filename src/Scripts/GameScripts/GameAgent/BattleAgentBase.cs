@@ -6,7 +6,7 @@ using GameScripts.GameFunc;
 using GameScripts.GameActor;
 using UnityEngine;
 using GameScripts.Enum;
-using GroupCollection = UniFramework.Event.EventGroup;
+using UniFramework.Event;
 
 
 namespace GameScripts.GameAgent
@@ -28,7 +28,7 @@ namespace GameScripts.GameAgent
         //怪物AgentList
         protected List<MonsterAgent> _monsterAgentList;
 
-        protected readonly GroupCollection _eventGroup = new GroupCollection();
+        protected readonly EventGroup _eventGroup = new EventGroup();
 
         //子弹AgentList
         protected List<BulletAgent> _bulletAgentList;
