@@ -180,8 +180,7 @@ namespace GameScripts.GameAgent
             else if (message is GameScripts.EventDefines.GameEventDefine.EquipInfoUpdateEvent)
             {
                 var ev = message as GameScripts.EventDefines.GameEventDefine.EquipInfoUpdateEvent;
-                string equipGuid = ev.EquipGuid;
-                int type = Locator.DataManager.GetTowerTypeByEquipGuid(equipGuid);
+                int type = Locator.DataManager.GetTowerTypeByEquipGuid(ev.EquipGuid);
                 OnEquipTower(type);
             }
             else if (message is GameScripts.EventDefines.GameEventDefine.DeployEnterEvent)

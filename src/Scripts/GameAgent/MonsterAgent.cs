@@ -202,8 +202,7 @@ public class MonsterAgent : BaseAgent
         _shield       = _skillManager.GetShieldValue();
         _maxShield    = _shield;
         
-        bool isSkillShield = _skillManager.IsSkillShield;
-        if (isSkillShield)
+        if (_skillManager.IsSkillShield)
         {
             AddSpeedFactor(-0.66f);
         }
@@ -211,8 +210,7 @@ public class MonsterAgent : BaseAgent
 
     public int GetCollectionExtraDamage()
     {
-        int value = GameBase.Locator.BattleManager.BattleAgentStage?.GetCollectionExtraDamage(_monsterId) ?? 0;
-        return value;
+        return GameBase.Locator.BattleManager.BattleAgentStage?.GetCollectionExtraDamage(_monsterId) ?? 0;
     }
     
 

@@ -50,8 +50,7 @@ public class PlotAgent : BaseAgent
         float duration = 2f;
         _timer = GameBase.Locator.TimerManager.CreateDurationTimer(0f, duration, () =>
         {
-            float dTime = Time.deltaTime;
-            duration                 -= dTime;
+            duration                 -= Time.deltaTime;
             _progressActor.SetProgress((2f - duration) / 2f);
             if (duration <= 0f)
             {

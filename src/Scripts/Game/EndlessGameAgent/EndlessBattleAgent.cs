@@ -119,14 +119,12 @@ namespace GameScripts.EndlessGameAgent
 
         public void RefreshRandomEntry()
         {
-            List<object> dataList = GetEntryDataList();
-            EndlessEntryRefreshEvent.SendEventMessage(dataList);
+            EndlessEntryRefreshEvent.SendEventMessage(GetEntryDataList());
         }
 
         private void PopRandomEntry()
         {
-            List<object> dataList = GetEntryDataList();
-            GameBase.Locator.UIManager.OpenWindow(global::UI.WINDOWSIGN.ENDLESS_SELECT, dataList);
+            GameBase.Locator.UIManager.OpenWindow(global::UI.WINDOWSIGN.ENDLESS_SELECT, GetEntryDataList());
         }
 
         protected override void ExecuteWave()
@@ -457,8 +455,7 @@ namespace GameScripts.EndlessGameAgent
 
         private void OnRemoveTower(int towerType)
         {
-            int towerEntryId = GetTowerBuildEntryId(towerType);
-            _entryPool.AddBack(towerEntryId);
+            _entryPool.AddBack(GetTowerBuildEntryId(towerType));
             _entryPool.LockTowerType(towerType);
         }
     }

@@ -59,8 +59,7 @@ namespace GameScripts.GameAgent.LaserFsm
         // 初始化 减速 Buff 数据
         private void InitSlowBuffData()
         {
-            string towerGuid = _owner.TowerGuid;
-            TowerAgent towerAgent = GameBase.Locator.GameManager.BattleField.TowerAgentDic[towerGuid];
+            TowerAgent towerAgent = GameBase.Locator.GameManager.BattleField.TowerAgentDic[_owner.TowerGuid];
             if (towerAgent != null)
             {
                 Tower5Agent tower5Agent = towerAgent as Tower5Agent;

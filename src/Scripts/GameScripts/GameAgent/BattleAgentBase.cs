@@ -252,8 +252,7 @@ namespace GameScripts.GameAgent
 
         public void RemoveMonster(MonsterAgent monsterAgent)
         {
-            int waveIndex = monsterAgent.WaveIndex;
-            WaveCounterSub(waveIndex);
+            WaveCounterSub(monsterAgent.WaveIndex);
             _toDisposeMonsterList.Add(monsterAgent);
         }
 

@@ -68,11 +68,10 @@ namespace GameScripts.GameAgent
                 var data = GameBase.Locator.DataManager.GetEquipData(equipGuid);
                 if (data.DicEquipEntry == null)
                     continue;
-                foreach (var (_, dataValue) in data.DicEquipEntry)
+                foreach (var (_, valueData) in data.DicEquipEntry)
                 {
                     if (!GameFunc.EquipFunc.GetEntryIsValid(data.Id, i))
                         continue;
-                    var valueData = dataValue;
                     var entryInfo = GameBase.Locator.ConfigManager.GetEquipEntry(valueData.EntryId);
                     if (entryInfo.Type == (int)EQUIP_ENTRY_TYPE.LinkCount)
                     {
