@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using GameBase;
 using cfg;
+using GameScripts.Enum;
 using GameScripts.GameAgent;
 using GameScripts.GameActor;
 
@@ -66,29 +67,29 @@ namespace GameScripts.GameBattle
                     Debug.LogError($"缺少怪物技能配置 {skillId}");
                     continue;
                 }
-                if (cfg.Type == 5)
+                if (cfg.Type == (int)MONSTER_SKILL_TYPE.ResistKnock)
                 {
                     _isResistKnock = true;
                 }
-                else if (cfg.Type == 6)
+                else if (cfg.Type == (int)MONSTER_SKILL_TYPE.ResistSlow)
                 {
                     _isResistSlow = true;
                 }
-                else if (cfg.Type == 7)
+                else if (cfg.Type == (int)MONSTER_SKILL_TYPE.ResistStun)
                 {
                     _isResistStun = true;
                 }
-                else if (cfg.Type == 8)
+                else if (cfg.Type == (int)MONSTER_SKILL_TYPE.DamageReduction)
                 {
                     _isDamageReduction = true;
                     _damageReductionParams = (cfg.SkillParams[0] / 10000f, cfg.SkillParams[1] / 10000f);
                 }
-                else if (cfg.Type == 9)
+                else if (cfg.Type == (int)MONSTER_SKILL_TYPE.Shield)
                 {
                     _isSkillShield = true;
                     _shieldValueHpPercent = cfg.SkillParams[0] / 10000f;
                 }
-                else if (cfg.Type == 1 ||cfg.Type == 2 ||cfg.Type == 3 ||cfg.Type == 4 ||cfg.Type == 10)
+                else if (cfg.Type == (int)MONSTER_SKILL_TYPE.HpRecover ||cfg.Type == (int)MONSTER_SKILL_TYPE.SpeedUp ||cfg.Type == (int)MONSTER_SKILL_TYPE.Disturb ||cfg.Type == (int)MONSTER_SKILL_TYPE.Summon ||cfg.Type == (int)MONSTER_SKILL_TYPE.Missile)
                 {
                     _coolDownDic.Add(skillId, cfg.SkillParams[0]);
                 }
@@ -121,23 +122,23 @@ namespace GameScripts.GameBattle
             int type = cfg.Type;
             // 发送技能使用事件
             GameScripts.EventDefines.GameEventDefine.StageBossSkillEvent.SendEventMessage(cfg.SkillDes);
-            if (type == 1) // 吸血
+            if (type == (int)MONSTER_SKILL_TYPE.HpRecover) // 吸血
             {
                 ExecRecoverHpSkill(skillId);
             }
-            else if (type == 2) // 加速
+            else if (type == (int)MONSTER_SKILL_TYPE.SpeedUp) // 加速
             {
                 ExecSpeedUpSkill(skillId);
             }
-            else if (type == 4) // 召唤
+            else if (type == (int)MONSTER_SKILL_TYPE.Summon) // 召唤
             {
                 ExecSummonSkill(skillId);
             }
-            else if (type == 3) // 干扰
+            else if (type == (int)MONSTER_SKILL_TYPE.Disturb) // 干扰
             {
                 ExecDisturbSkill(skillId);
             }
-            else if (type == 10) // 导弹轰击
+            else if (type == (int)MONSTER_SKILL_TYPE.Missile) // 导弹轰击
             {
                 ExecMissileSkill(skillId);
             }

@@ -185,10 +185,10 @@ namespace GameScripts.GameAgent
             }
             else if (message is GameScripts.EventDefines.GameEventDefine.DeployEnterEvent)
             {
-                if (Locator.DataManager.GetCommonValue(2) == 0)
+                if (Locator.DataManager.GetCommonValue((int)COMMON_VALUE_TYPE.CoreBuildAnimation) == 0)
                 {
                     _coreAgent.PlayCoreBuildAni();
-                    Locator.DataManager.SetCommonValueOperation(2, 1);
+                    Locator.DataManager.SetCommonValueOperation((int)COMMON_VALUE_TYPE.CoreBuildAnimation, 1);
                 }
             }
         }

@@ -1,4 +1,5 @@
 using GameBase;
+using GameScripts.Enum;
 using GameScripts.EventDefines;
 using GameScripts.GameActor;
 using UnityEngine;
@@ -53,14 +54,14 @@ namespace GameScripts.GameAgent
 
         private float GetCoreDamageReduceRate()
         {
-            int reduceRate = _attributeDic.ContainsKey(2) ? _attributeDic[2] : 0;
+            int reduceRate = _attributeDic.ContainsKey((int)CORE_ATTRIBUTE_TYPE.DAMAGE_REDUCE) ? _attributeDic[(int)CORE_ATTRIBUTE_TYPE.DAMAGE_REDUCE] : 0;
             Debug.Log($"print reduceRate: {reduceRate}");
             return reduceRate / 10000f;
         }
 
         private int GetCoreMaxHp()
         {
-            int rate = _attributeDic.ContainsKey(1) ? _attributeDic[1] : 0;
+            int rate = _attributeDic.ContainsKey((int)CORE_ATTRIBUTE_TYPE.HP) ? _attributeDic[(int)CORE_ATTRIBUTE_TYPE.HP] : 0;
             int defaultHp = GameBase.Locator.ConfigManager.GetGlobalConfig().CoreHp;
             float newHp = defaultHp * (1 + rate / 10000f);
             Debug.Log($"print hp: {defaultHp} {rate} {newHp}");
@@ -82,14 +83,14 @@ namespace GameScripts.GameAgent
         private void InitAchievementEffect()
         {
             _achievementCoreDefence = 0;
-            if (!CommonFunc.GetIsFuncOpen(1005)) return;
+            if (!CommonFunc.GetIsFuncOpen((int)FUNCTION.Achievement)) return;
             Dictionary<int, int> stateDic =  GameBase.Locator.DataManager.GetAchievementStateDic();
             foreach (var item in stateDic)
             {
-                if(item.Value != 1) continue;
+                if(item.Value != (int)ACHIEVEMENT_STATE.COMPLETE) continue;
 
                 cfg.Achievement config = GameBase.Locator.ConfigManager.GetAchievement(item.Key);
-                if (config.EffectType == 2)
+                if (config.EffectType == (int)ACHIEVEMENT_EFFECT_TYPE.CoreDefence)
                 {
                     _achievementCoreDefence += config.EffectParam;
                 }
@@ -120,7 +121,7 @@ namespace GameScripts.GameAgent
         {
             if (this.IsDead)
             {
-                GameBase.Locator.DataManager.AddAchievementValueOperation(2, 1);
+                GameBase.Locator.DataManager.AddAchievementValueOperation((int)ACHIEVEMENT_TYPE.CoreDestroyed, 1);
                 GameBase.Locator.BattleManager.EndBattle(false, true);
             }
         }
@@ -194,13 +195,13 @@ namespace GameScripts.GameAgent
             {
                 switch (skillId)
                 {
-                    case 1:
+                    case (int)SKILL_TYPE.RECOVER_HP:
                         UseSkillRecover();
                         break;
-                    case 2:
+                    case (int)SKILL_TYPE.KILL_ALL_MONSTER:
                         UseSkillKillAllMonster();
                         break;
-                    case 3:
+                    case (int)SKILL_TYPE.IMMUNE_SHIELD:
                         UseSkillImmuneShield();
                         break;
                 }
@@ -226,7 +227,7 @@ namespace GameScripts.GameAgent
         private CoreSkill1EffectActor _recoverHpEffectActor;
         private void UseSkillRecover()
         {
-            List<int> skillParams = CheckCoreSkill(1);
+            List<int> skillParams = CheckCoreSkill((int)SKILL_TYPE.RECOVER_HP);
 
             if (skillParams == null)
             {
@@ -296,7 +297,7 @@ namespace GameScripts.GameAgent
         private void UseSkillKillAllMonster()
         {
             float skillRadius = 3f;
-            List<int> skillParams = CheckCoreSkill(2);
+            List<int> skillParams = CheckCoreSkill((int)SKILL_TYPE.KILL_ALL_MONSTER);
             if(skillParams == null) return;
             CoreSkill2EffectActor coreSkill2EffectActor = new CoreSkill2EffectActor();
             GameBase.Locator.TimerManager.CreateOnceTimer(coreSkill2EffectActor.LifeTime, () =>
@@ -317,7 +318,7 @@ namespace GameScripts.GameAgent
         private CoreSkill3EffectActor _immuneShieldEffectActor;
         private void UseSkillImmuneShield()
         {
-            List<int> skillParams = CheckCoreSkill(3);
+            List<int> skillParams = CheckCoreSkill((int)SKILL_TYPE.IMMUNE_SHIELD);
             if(skillParams == null) return;
             
             _immuneShieldEffectActor = new CoreSkill3EffectActor();

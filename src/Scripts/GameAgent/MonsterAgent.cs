@@ -365,7 +365,7 @@ public class MonsterAgent : BaseAgent
     {
         if (_monsterType == MONSTER_TYPE.BOSS) // boss不受致死影响
         {
-            TakeDamage("0", 1, Convert.ToInt32(_maxHp * (bossHpPercent / 10000.0f)));
+            TakeDamage("0", (int)DAMAGE_TYPE.Physical, Convert.ToInt32(_maxHp * (bossHpPercent / 10000.0f)));
             ToStun(stunTime);
         }
         else
@@ -382,7 +382,7 @@ public class MonsterAgent : BaseAgent
 
     public void ToDead()
     {
-        ToDead("0", 1);
+        ToDead("0", (int)DAMAGE_TYPE.Physical);
     }
 
     public void ToStun(float stunTime)
@@ -407,7 +407,7 @@ public class MonsterAgent : BaseAgent
 
     public void ApplyBuff(GameBattle.MonsterBuff.MonsterBuffBase buff)
     {
-        if(_skillManager.IsResistSlow && buff.ID == 1)return;
+        if(_skillManager.IsResistSlow && buff.ID == (int)MONSTER_BUFF.SlowingBuff)return;
         _buffManager.AddBuff(buff);
     }
 

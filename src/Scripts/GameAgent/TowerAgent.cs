@@ -475,7 +475,7 @@ namespace GameScripts.GameAgent
         private void ResetAchievementEffect()
         {
             _achievementTowerDefence = 0;
-            if (!CommonFunc.GetIsFuncOpen(1005))
+            if (!CommonFunc.GetIsFuncOpen((int)FUNCTION.Achievement))
             {
                 return;
             }

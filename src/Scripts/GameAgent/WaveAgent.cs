@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using cfg;
 using GameBase;
+using GameScripts.Enum;
 using GameScripts.EventDefines;
 using UnityEngine;
 
@@ -13,7 +14,7 @@ namespace GameScripts.GameAgent
                 var result = false;
                 _monsterList.ForEach(item =>
                 {
-                    if (GameBase.Locator.ConfigManager.GetMonster(item.ItemId).Type == 3)
+                    if (GameBase.Locator.ConfigManager.GetMonster(item.ItemId).Type == (int)MONSTER_TYPE.BOSS)
                     {
                         result = true;
                     }

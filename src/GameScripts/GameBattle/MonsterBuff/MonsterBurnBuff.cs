@@ -1,3 +1,4 @@
+using GameScripts.Enum;
 using GameScripts.GameAgent;
 
 namespace GameScripts.GameBattle.MonsterBuff
@@ -11,7 +12,7 @@ namespace GameScripts.GameBattle.MonsterBuff
 
         public MonsterBurnBuff(string towerGuid, MonsterAgent owner, int burnDamage, float interval, int duration) : base( towerGuid, owner, duration)
         {
-            ID = 2;
+            ID = (int)MONSTER_BUFF.BurnBuff;
             _interval = interval;
             _burnDamage = burnDamage;
             value = burnDamage;
@@ -29,7 +30,7 @@ namespace GameScripts.GameBattle.MonsterBuff
             // 定时执行燃烧造成伤害
             if (UnityEngine.Time.time - _lastUpdateTime >= _interval)
             {
-                _owner.TakeDamage(TowerGuid, 2, _burnDamage);
+                _owner.TakeDamage(TowerGuid, (int)DAMAGE_TYPE.Fire, _burnDamage);
                 _lastUpdateTime = UnityEngine.Time.time;
             }
         }

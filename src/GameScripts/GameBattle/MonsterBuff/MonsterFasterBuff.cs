@@ -1,4 +1,5 @@
 using UnityEngine;
+using GameScripts.Enum;
 using GameScripts.GameAgent;
 using GameBase;
 using GameScripts.EventDefines;
@@ -11,7 +12,7 @@ namespace GameScripts.GameBattle.MonsterBuff
 
         public MonsterFasterBuff(string towerGuid, MonsterAgent owner, float fasterRate, int duration) : base(towerGuid, owner, duration)
         {
-            ID = 3;
+            ID = (int)MONSTER_BUFF.FasterBuff;
             _fasterRate = fasterRate;
             value = Mathf.FloorToInt(fasterRate * 10000);
         }

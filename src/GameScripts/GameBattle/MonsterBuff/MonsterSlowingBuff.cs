@@ -1,4 +1,5 @@
 using UnityEngine;
+using GameScripts.Enum;
 using GameScripts.GameAgent;
 using GameBase;
 using GameScripts.EventDefines;
@@ -11,7 +12,7 @@ namespace GameScripts.GameBattle.MonsterBuff
 
         public MonsterSlowingBuff(string towerGuid, MonsterAgent owner, float slowRate, int duration) : base(towerGuid, owner, duration)
         {
-            ID = 1;
+            ID = (int)MONSTER_BUFF.SlowingBuff;
             _slowRate = -slowRate;
             value = Mathf.FloorToInt(slowRate * 10000);
         }

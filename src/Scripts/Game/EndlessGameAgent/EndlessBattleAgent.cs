@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UniFramework.Event;
+using GameScripts.Enum;
 using GameScripts.GameAgent;
 using GameScripts.GameData;
 using static GameScripts.EventDefines.EndlessEventDefine;
@@ -82,7 +83,7 @@ namespace GameScripts.EndlessGameAgent
             SaveReviveData();
             // 塔建造信息
             SendTowerBuildInfoText();
-            if (_reviveState == 1)
+            if (_reviveState == (int)ENDLESS_DATA_REVIVE_STATE.ReviveAvailable)
             {
                 EndlessFunc.ReviveData.ReviveState = 2;
                 _reviveState = 2;
@@ -101,7 +102,7 @@ namespace GameScripts.EndlessGameAgent
             foreach (int entryId in entryIdList)
             {
                 EndlessEntry entry = GameBase.Locator.ConfigManager.GetEndlessEntry(entryId);
-                if (entry.EffectType == 1)
+                if (entry.EffectType == (int)ENDLESS_ENTRY_TYPE.Tower)
                 {
                     int towerId = EndlessFunc.GetInitEntryByTowerType(entry.EffectValue);
                     towerTypeList.Add(towerId);
@@ -163,12 +164,12 @@ namespace GameScripts.EndlessGameAgent
                 _entryDictionary[entryId] += 1;
             }
             EndlessEntry entry = GameBase.Locator.ConfigManager.GetEndlessEntry(entryId);
-            if (entry.EffectType == 1) // 建造塔
+            if (entry.EffectType == (int)ENDLESS_ENTRY_TYPE.Tower) // 建造塔
             {
                 _entryPool.UnlockTowerType(entry.EffectValue);
                 OnTowerBuildCountAdd(entry.EffectValue);
             }
-            else if (entry.EffectType == 21) // 塔升级
+            else if (entry.EffectType == (int)ENDLESS_ENTRY_TYPE.TowerLevelUp) // 塔升级
             {
                 OnTowerBuildLevelAdd(entry.TowerType, entry.EffectValue);
                 GameBase.Locator.DataManager.EndlessTowerUpgradeOperation(entry.TowerType);
@@ -183,7 +184,7 @@ namespace GameScripts.EndlessGameAgent
                 OnTowerAttributeAdd(entry.TowerType, entry.EffectType, entry.EffectValue);
                 EndlessTowerAttributeUpdateEvent.SendEventMessage(entry.TowerType);
             }
-            else if (entry.EffectType == 26) // 核心恢复
+            else if (entry.EffectType == (int)ENDLESS_ENTRY_TYPE.CoreHpRecover) // 核心恢复
             {
                 EndlessCoreHpRecoverEvent.SendEventMessage(GameUtils.GetPermyriad(entry.EffectValue));
             }
@@ -445,7 +446,7 @@ namespace GameScripts.EndlessGameAgent
             List<EndlessEntry> entryList = GameBase.Locator.ConfigManager.GetAllEndlessEntry();
             foreach (EndlessEntry entry in entryList)
             {
-                if (entry.EffectType == 1 && entry.EffectValue == towerType)
+                if (entry.EffectType == (int)ENDLESS_ENTRY_TYPE.Tower && entry.EffectValue == towerType)
                 {
                     return entry.EntryId;
                 }

@@ -203,7 +203,7 @@ namespace GameScripts.EndlessGameAgent
         private void OnEntrySelectEvent(int entryId)
         {
             EndlessEntry entry = GameBase.Locator.ConfigManager.GetEndlessEntry(entryId);
-            if (_towerAgentDic.Count == 0 && entry.EffectType == 1)
+            if (_towerAgentDic.Count == 0 && entry.EffectType == (int)Enum.ENDLESS_ENTRY_TYPE.Tower)
             {
                 BuildTower(FirstRandomPlotIndex(), entry.EffectValue);
             }

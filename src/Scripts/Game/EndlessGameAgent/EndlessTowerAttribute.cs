@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using GameScripts.EndlessGameAgent;
+using GameScripts.Enum;
 
 namespace GameScripts.EndlessGameAgent
 {
@@ -27,11 +28,11 @@ namespace GameScripts.EndlessGameAgent
             {
                 switch (kv.Key)
                 {
-                    case 22: _hpIncreasePercent = kv.Value / 10000f; break;
-                    case 20: _damageIncreasePercent = kv.Value / 10000f; break;
-                    case 23: _criticalPercent = kv.Value / 10000f; break;
-                    case 24: _criticalDamagePercent = kv.Value / 10000f; break;
-                    case 25: _hitDecreasePercent = kv.Value / 10000f; break;
+                    case (int)ENDLESS_ENTRY_TYPE.TowerHpIncrease: _hpIncreasePercent = kv.Value / 10000f; break;
+                    case (int)ENDLESS_ENTRY_TYPE.TowerDamageIncrease: _damageIncreasePercent = kv.Value / 10000f; break;
+                    case (int)ENDLESS_ENTRY_TYPE.TowerCritRate: _criticalPercent = kv.Value / 10000f; break;
+                    case (int)ENDLESS_ENTRY_TYPE.TowerCritDamage: _criticalDamagePercent = kv.Value / 10000f; break;
+                    case (int)ENDLESS_ENTRY_TYPE.TowerHitDecrease: _hitDecreasePercent = kv.Value / 10000f; break;
                 }
             }
         }

@@ -45,14 +45,14 @@ namespace GameScripts.GameAgent
         private void InitCollectionExtraDamage()
         {
             _achievementDamage = 0;
-            if (GameFunc.CommonFunc.GetIsFuncOpen(1005))
+            if (GameFunc.CommonFunc.GetIsFuncOpen((int)Enum.FUNCTION.Achievement))
             {
                 foreach ((int achievementId, int value) in GameBase.Locator.DataManager.GetAchievementStateDic())
                 {
-                    if (value == 1)
+                    if (value == (int)Enum.ACHIEVEMENT_STATE.COMPLETE)
                     {
                         Achievement achievement = GameBase.Locator.ConfigManager.GetAchievement(achievementId);
-                        if (achievement.EffectType == 1)
+                        if (achievement.EffectType == (int)Enum.ACHIEVEMENT_EFFECT_TYPE.ExtraDamage)
                         {
                             _achievementDamage += achievement.EffectParam;
                         }
@@ -61,11 +61,11 @@ namespace GameScripts.GameAgent
             }
 
             this._galleryDamageDic = new Dictionary<int, int>();
-            if (GameFunc.CommonFunc.GetIsFuncOpen(1003))
+            if (GameFunc.CommonFunc.GetIsFuncOpen((int)Enum.FUNCTION.Gallery))
             {
                 foreach ((int galleryId, int value) in GameBase.Locator.DataManager.GetGalleryStateDic())
                 {
-                    if (value == 1)
+                    if (value == (int)Enum.GALLERY_STATE.UNLOCK)
                     {
                         Gallery gallery = GameBase.Locator.ConfigManager.GetGallery(galleryId);
                         if (!_galleryDamageDic.ContainsKey(gallery.MonsterId))
@@ -263,7 +263,7 @@ namespace GameScripts.GameAgent
         public void KillStatistics()
         {
             GameBase.Locator.DataManager.AddDailyTaskValueOperation(Enum.TASK_TYPE.KillMonster, _killMonsterCount);
-            GameBase.Locator.DataManager.AddAchievementValueOperation(1,
+            GameBase.Locator.DataManager.AddAchievementValueOperation((int)Enum.ACHIEVEMENT_TYPE.KillMonster,
                 _killMonsterCount);
             foreach ((int monsterId, int value) in _killMonsterCountDic)
             {
