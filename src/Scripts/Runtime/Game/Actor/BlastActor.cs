@@ -1,4 +1,5 @@
 using DG.Tweening;
+using GameScripts.Enum;
 using UnityEngine;
 
 namespace GameScripts.GameActor
@@ -83,7 +84,7 @@ namespace GameScripts.GameActor
             _spriteRenderer = _imgObject.GetComponent<SpriteRenderer>();
 
             InnerSetWidth();
-            GameUtils.SetSpriteRendererSorting(go, "BattleEntity", 6);
+            GameUtils.SetSpriteRendererSorting(go, "BattleEntity", (int)SORTING_SORT.Bullet);
         }
 
         private void PlayScaleAnimation()

@@ -1,3 +1,4 @@
+using GameScripts.Enum;
 using UnityEngine;
 
 namespace GameScripts.GameActor
@@ -56,7 +57,7 @@ namespace GameScripts.GameActor
             _imgObject.transform.parent = Transform;
             _imgObject.transform.localPosition = Vector3.zero;
             _imgObject.transform.localRotation = Quaternion.identity;
-            GameUtils.SetSpriteRendererSorting(go, "BattleEntity", 6);
+            GameUtils.SetSpriteRendererSorting(go, "BattleEntity", (int)SORTING_SORT.Bullet);
             if (_isDisposed)
             {
                 ReleaseImgObject();

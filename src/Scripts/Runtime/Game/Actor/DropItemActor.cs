@@ -1,4 +1,5 @@
 using DG.Tweening;
+using GameScripts.Enum;
 using UnityEngine;
 using UnityEngine.Events;
 
@@ -21,7 +22,7 @@ namespace GameScripts.GameActor
         protected override void Inited()
         {
             base.Inited();
-            ActorObject.layer = 6;
+            ActorObject.layer = (int)OBJECT_LAYER.Battle;
             _spriteRenderer = ActorObject.GetComponent<SpriteRenderer>();
             if (_spriteRenderer)
             {

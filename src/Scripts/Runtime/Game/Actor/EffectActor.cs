@@ -1,3 +1,4 @@
+using GameScripts.Enum;
 using UniFramework.Utility;
 using UnityEngine;
 using UnityEngine.Events;
@@ -22,7 +23,7 @@ namespace GameScripts.GameActor
         protected override void Inited()
         {
             base.Inited();
-            ActorObject.layer = 6;
+            ActorObject.layer = (int)OBJECT_LAYER.Battle;
             _spriteRenderer = ActorObject.GetComponent<SpriteRenderer>();
             _animator = ActorObject.GetComponent<Animator>();
             _durationTime = _animator.GetCurrentAnimatorStateInfo(0).length;

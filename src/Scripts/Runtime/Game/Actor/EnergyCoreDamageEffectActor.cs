@@ -1,3 +1,4 @@
+using GameScripts.Enum;
 using UnityEngine;
 
 namespace GameScripts.GameActor
@@ -17,7 +18,7 @@ namespace GameScripts.GameActor
         protected override void Inited()
         {
             base.Inited();
-            ActorObject.layer = 6;
+            ActorObject.layer = (int)OBJECT_LAYER.Battle;
             _spriteRenderer = ActorObject.GetComponent<SpriteRenderer>();
             if (_spriteRenderer)
             {

@@ -1,3 +1,4 @@
+using GameScripts.Enum;
 using UnityEngine;
 
 namespace GameScripts.GameActor
@@ -79,7 +80,7 @@ namespace GameScripts.GameActor
             _imgObject.transform.localScale = new Vector3(1, 1, 1);
             _spriteRenderer = _imgObject.GetComponent<SpriteRenderer>();
             InnerSetLength();
-            GameUtils.SetSpriteRendererSorting(go, "BattleEntity", 6);
+            GameUtils.SetSpriteRendererSorting(go, "BattleEntity", (int)SORTING_SORT.Bullet);
         }
 
         protected override void OnUnload()

@@ -1,4 +1,5 @@
 using DG.Tweening;
+using GameScripts.Enum;
 using GameScripts.GameFunc;
 using UnityEngine;
 
@@ -97,7 +98,7 @@ namespace GameScripts.GameActor
             _animator = _imgObject.GetComponent<Animator>();
             InnerSetFlipY();
             PlayAnimation("walk");
-            GameUtils.SetSpriteRendererSorting(go, "BattleEntity", 5);
+            GameUtils.SetSpriteRendererSorting(go, "BattleEntity", (int)SORTING_SORT.Monster);
         }
 
         /// <summary>

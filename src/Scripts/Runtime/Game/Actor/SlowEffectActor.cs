@@ -1,3 +1,4 @@
+using GameScripts.Enum;
 using UnityEngine;
 
 namespace GameScripts.GameActor
@@ -17,12 +18,12 @@ namespace GameScripts.GameActor
         protected override void Inited()
         {
             base.Inited();
-            ActorObject.layer = 6;
+            ActorObject.layer = (int)OBJECT_LAYER.Battle;
             _spriteRenderer = ActorObject.GetComponent<SpriteRenderer>();
             if (_spriteRenderer)
             {
                 _spriteRenderer.sortingLayerName = "BattleEntity";
-                _spriteRenderer.sortingOrder = 4;
+                _spriteRenderer.sortingOrder = (int)SORTING_SORT.MonsterFootEffect;
             }
         }
     }

@@ -1,3 +1,4 @@
+using GameScripts.Enum;
 using UnityEngine;
 
 namespace GameScripts.GameActor
@@ -17,7 +18,7 @@ namespace GameScripts.GameActor
         protected override void Inited()
         {
             SortLayer = "BattleEntity";
-            SortOrder = 3;
+            SortOrder = (int)SORTING_SORT.Tower;
             _spriteRenderer = Transform.GetComponent<SpriteRenderer>();
             InnerSetTransparent();
         }

@@ -1,3 +1,5 @@
+using GameScripts.Enum;
+
 namespace GameScripts.GameActor
 {
     /// <summary>
@@ -13,7 +15,7 @@ namespace GameScripts.GameActor
         protected override void Inited()
         {
             SortLayer = "BattleEntity";
-            SortOrder = 2;
+            SortOrder = (int)SORTING_SORT.TowerRange;
         }
     }
 }
