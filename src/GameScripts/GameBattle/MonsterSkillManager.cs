@@ -236,8 +236,8 @@ namespace GameScripts.GameBattle
 
         public void OnShieldBreak()
         {
-            _monsterAgent.RemoveSpeedFactor(-0.66f);
-            _monsterAgent.AddSpeedFactor(1);
+            _monsterAgent.RemoveSpeedFactor(-CodeConfig.MonsterShieldSlowRate);
+            _monsterAgent.AddSpeedFactor(CodeConfig.MonsterShieldQuickRate);
             _monsterAgent.RemoveBossShieldEffectActor();
         }
     }

@@ -416,7 +416,7 @@ namespace GameScripts.GameAgent
             buildRobotAgent.Position = Vector3.zero;
             PlotAgent plotAgent = _plotAgentDic[plotIndex];
             buildRobotAgent.SetTargetPos(plotAgent.Position);
-            return Vector3.Distance(plotAgent.Position, Vector3.zero) / 1f + 0.3f;
+            return Vector3.Distance(plotAgent.Position, Vector3.zero) / CodeConfig.BuildRobotMoveSpeed + CodeConfig.BuildRobotRotateTime;
         }
 
         public Vector3 GetAnyOneFoundationPlotPosition()

@@ -204,7 +204,7 @@ public class MonsterAgent : BaseAgent
         
         if (_skillManager.IsSkillShield)
         {
-            AddSpeedFactor(-0.66f);
+            AddSpeedFactor(-CodeConfig.MonsterShieldSlowRate);
         }
     }
 

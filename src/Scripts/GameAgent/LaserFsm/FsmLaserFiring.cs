@@ -30,7 +30,7 @@ namespace GameScripts.GameAgent.LaserFsm
         public void OnEnter()
         {
             InitSlowBuffData();
-            _damageTimer = _damageInterval - 0.1f;//瞄准后的延迟
+            _damageTimer = _damageInterval - CodeConfig.LaserTowerPreTime;//瞄准后的延迟
         }
 
         public void OnUpdate()

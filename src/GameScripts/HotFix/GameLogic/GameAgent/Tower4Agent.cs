@@ -25,7 +25,7 @@ namespace GameScripts.GameAgent
         
         // 击退几格
         int KnockBackCoefficient => _defaultKnockBack + _skillKnockBack + _techKnockBack + _equipKnockBack;
-        public float KnockBack => 0.1f * KnockBackCoefficient;
+        public float KnockBack => CodeConfig.KnockBackFactor * KnockBackCoefficient;
         public float Range => _skillRange + _techRange + _equipRange;
 
         private int ExtraReleaseCount => _skillReleaseCount + _techReleaseCount;

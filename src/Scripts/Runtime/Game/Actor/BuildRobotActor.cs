@@ -38,13 +38,13 @@ namespace GameScripts.GameActor
             }
 
             UpdateDirection();
-            float flyDuration = Vector3.Distance(Transform.position, _targetPos) / 1f;
+            float flyDuration = Vector3.Distance(Transform.position, _targetPos) / CodeConfig.BuildRobotMoveSpeed;
             _sequence = DOTween.Sequence();
             var targetUpPos = _targetPos + new Vector3(0, 0.2f, 0);
             var targetDownPos = _targetPos + new Vector3(0, -0.2f, 0);
             _sequence.Append(Transform.DOMove(targetDownPos, flyDuration));
             // 达到目标后，做摆头动作
-            _sequence.Append(Transform.DORotate(Vector3.zero, 0.3f));
+            _sequence.Append(Transform.DORotate(Vector3.zero, CodeConfig.BuildRobotRotateTime));
             // 左右两次挖土动作
             for (int i = 0; i < 2; i++)
             {
@@ -55,7 +55,7 @@ namespace GameScripts.GameActor
                 _sequence.Append(Transform.DOMove(targetDownPos, 0.5f));
             }
 
-            _sequence.Append(Transform.DORotate(GetBackDirection(targetDownPos), 0.3f));
+            _sequence.Append(Transform.DORotate(GetBackDirection(targetDownPos), CodeConfig.BuildRobotRotateTime));
             _sequence.Append(Transform.DOMove(Vector3.zero, flyDuration));
             _sequence.OnComplete(Dispose);
         }
