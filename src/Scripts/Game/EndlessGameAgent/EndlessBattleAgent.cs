@@ -98,23 +98,23 @@ namespace GameScripts.EndlessGameAgent
         private List<object> GetEntryDataList()
         {
             List<int> entryIdList = GetRandomEntryList();
-            List<int> towerTypeList = new List<int>();
+            List<int> subEntryIdList = new List<int>();
             foreach (int entryId in entryIdList)
             {
                 EndlessEntry entry = GameBase.Locator.ConfigManager.GetEndlessEntry(entryId);
                 if (entry.EffectType == (int)ENDLESS_ENTRY_TYPE.Tower)
                 {
-                    int towerId = EndlessFunc.GetInitEntryByTowerType(entry.EffectValue);
-                    towerTypeList.Add(towerId);
+                    int subEntryId = EndlessFunc.GetInitEntryByTowerType(entry.EffectValue);
+                    subEntryIdList.Add(subEntryId);
                 }
                 else
                 {
-                    towerTypeList.Add(0);
+                    subEntryIdList.Add(0);
                 }
             }
             List<object> dataList = new List<object>();
             dataList.Add(entryIdList);
-            dataList.Add(towerTypeList);
+            dataList.Add(subEntryIdList);
             return dataList;
         }
 
