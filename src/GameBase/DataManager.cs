@@ -806,7 +806,7 @@ namespace GameBase
         /// <summary>
         /// 获取三倍老速时间是否有效
         /// </summary>
-        public bool GetIsTripeSpeedValid()
+        public bool GetIsTripleSpeedValid()
         {
             var endTimestamp = GetTimestampValue((int)GameScripts.Enum.TIMESTAMP_TYPE.TripleSpeed);
             var nowTimestamp = GameUtils.GetUnixTimestamp();

@@ -20,7 +20,7 @@ namespace GameBase
 
         private int GetBattleTimeSpeedUp()
         {
-            if (Locator.DataManager.GetIsTripeSpeedValid())
+            if (Locator.DataManager.GetIsTripleSpeedValid())
             {
                 return 3;
             }

@@ -23,7 +23,7 @@ namespace GameBase
 
         private void InitIsTripleSpeed()
         {
-            _isTripleSpeed = Locator.DataManager.GetIsTripeSpeedValid();
+            _isTripleSpeed = Locator.DataManager.GetIsTripleSpeedValid();
         }
 
         private void InitEnergyRecover()
@@ -77,7 +77,7 @@ namespace GameBase
 
         private void CheckTripleSpeed()
         {
-            var value = Locator.DataManager.GetIsTripeSpeedValid();
+            var value = Locator.DataManager.GetIsTripleSpeedValid();
             if (_isTripleSpeed != value)
             {
                 if (value)

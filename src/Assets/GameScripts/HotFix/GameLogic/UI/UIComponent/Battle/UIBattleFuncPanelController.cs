@@ -79,7 +79,7 @@ public class UIBattleFuncPanelController : UIWidgetController
     {
         bool isOpen = CommonFunc.GetIsFuncOpen(2001);
         _view.SetTimeScaleText(GameBase.Locator.PlayerConfigManager.GetBattleTimeScale());
-        bool isTripleSpeedValid = GameBase.Locator.DataManager.GetIsTripeSpeedValid();
+        bool isTripleSpeedValid = GameBase.Locator.DataManager.GetIsTripleSpeedValid();
         _view.AdWatchBtn.gameObject.SetActive(isOpen && !isTripleSpeedValid);
 
         if (isTripleSpeedValid)
