@@ -505,18 +505,18 @@ namespace GameBase
                 return null;
             }
 
-            var towerEquipKvp = this.EquipMapSaveData.TowerEquipMap[towerType];
-            if (towerEquipKvp == null)
+            var towerEquipDic = this.EquipMapSaveData.TowerEquipMap[towerType];
+            if (towerEquipDic == null)
             {
                 return null;
             }
 
-            if (!towerEquipKvp.ContainsKey(type))
+            if (!towerEquipDic.ContainsKey(type))
             {
                 return null;
             }
 
-            return towerEquipKvp[type];
+            return towerEquipDic[type];
         }
 
         public long GetTimestampValue(int key)
@@ -918,11 +918,11 @@ namespace GameBase
         public bool EndlessTowerUpgradeOperation(int towerType)
         {
             var towerGuidList = new List<string>();
-            foreach (var t in _endlessSaveData.TowerSaveDataDic.Keys)
+            foreach (var guid in _endlessSaveData.TowerSaveDataDic.Keys)
             {
-                if (_endlessSaveData.TowerSaveDataDic[t].Type == towerType)
+                if (_endlessSaveData.TowerSaveDataDic[guid].Type == towerType)
                 {
-                    towerGuidList.Add(t);
+                    towerGuidList.Add(guid);
                 }
             }
 
@@ -1649,10 +1649,10 @@ namespace GameBase
                 return false;
             }
 
-            var equipedEquipGuid = GetTowerEquipGuid(towerType, type);
-            if (!string.IsNullOrEmpty(equipedEquipGuid))
+            var equippedEquipGuid = GetTowerEquipGuid(towerType, type);
+            if (!string.IsNullOrEmpty(equippedEquipGuid))
             {
-                UnloadEquipOperation(towerType, equipedEquipGuid);
+                UnloadEquipOperation(towerType, equippedEquipGuid);
             }
 
             Debug.Log($"装备装备{equipGuid}到{towerType}的{type}位置");
@@ -1771,32 +1771,32 @@ namespace GameBase
                 return false;
             }
             
-            int minusCount = 1;
-            for (; equipData.Level + minusCount <= levelLimit; minusCount++)
+            int upgradeCount = 1;
+            for (; equipData.Level + upgradeCount <= levelLimit; upgradeCount++)
             {
                 var equipLevelConfig =
-                    Locator.ConfigManager.GetEquipLevel(equipConfig.Type, equipData.Level + minusCount);
+                    Locator.ConfigManager.GetEquipLevel(equipConfig.Type, equipData.Level + upgradeCount);
                 var (checkResult, _) = CheckItemEnough(equipLevelConfig.UpgradeCost);
                 if (!checkResult)
                 {
-                    minusCount--;
+                    upgradeCount--;
                     break;
                 }
 
                 PayItemOperation(equipLevelConfig.UpgradeCost);
             }
-            minusCount = Math.Min(minusCount, levelLimit - equipData.Level);
+            upgradeCount = Math.Min(upgradeCount, levelLimit - equipData.Level);
 
             var equipSaveData = new EquipSaveData(
                 equipGuid,
                 equipId,
-                equipData.Level + minusCount,
+                equipData.Level + upgradeCount,
                 equipData.DicEquipEntry
             );
 
             _equipSaveDataDic[equipSaveData.Guid] = equipSaveData;
             Locator.DataSaveManager.EquipDataSaving();
-            AddDailyTaskValueOperation(GameScripts.Enum.TASK_TYPE.EquipEnhance, minusCount);
+            AddDailyTaskValueOperation(GameScripts.Enum.TASK_TYPE.EquipEnhance, upgradeCount);
             UpdateAchievementEquipTotalLevel();
             GameEventDefine.EquipInfoUpdateEvent.SendEventMessage(equipGuid);
             Locator.RedDotManager.OnEquipUpdate();
@@ -2488,9 +2488,9 @@ namespace GameBase
         // 商店
         public bool ShopItemListRefreshOperation()
         {
-            var value = GameScripts.GameFunc.ShopFunc.GetRandomShopItemSaveDataList();
+            var shopItemList = GameScripts.GameFunc.ShopFunc.GetRandomShopItemSaveDataList();
             _shopItemSaveDataDic = new Dictionary<int, ShopItemSaveData>();
-            foreach (var item in value)
+            foreach (var item in shopItemList)
             {
                 _shopItemSaveDataDic[item.Id] = item;
             }

@@ -60,12 +60,12 @@ namespace GameScripts.EventDefines
             public int PlotIndex;
             public string TowerGuid;
 
-            public static void SendEventMessage(int plotIndex, string TowerGuid)
+            public static void SendEventMessage(int plotIndex, string towerGuid)
             {
                 UniEvent.SendMessage(new BuildTowerEvent()
                 {
                     PlotIndex = plotIndex,
-                    TowerGuid = TowerGuid
+                    TowerGuid = towerGuid
                 });
             }
         }

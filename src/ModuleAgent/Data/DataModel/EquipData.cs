@@ -11,28 +11,28 @@ namespace GameScripts.DataModel
 {
     public class EquipData
     {
-        private EquipSaveData SaveData;
+        private EquipSaveData _saveData;
         
         private Dictionary<int, int> _attributeDic;
         
-        public string Guid => SaveData.Guid;
-        public int Id => SaveData.Id;
-        public int Level => SaveData.Level;
-        public Dictionary<int, EquipEntrySaveData> DicEquipEntry => SaveData.DicEquipEntry;
+        public string Guid => _saveData.Guid;
+        public int Id => _saveData.Id;
+        public int Level => _saveData.Level;
+        public Dictionary<int, EquipEntrySaveData> DicEquipEntry => _saveData.DicEquipEntry;
         public List<KeyValuePair<int, int>> AttributeList { get;private set; }
 
         public EquipData(EquipSaveData saveData)
         {
-            SaveData = saveData;
+            _saveData = saveData;
             InitAttributes();
             ProcessEquipEntry();
         }
 
         void InitAttributes()
         {
-            Equip equip = GameBase.Locator.ConfigManager.GetEquip(SaveData.Id);
+            Equip equip = GameBase.Locator.ConfigManager.GetEquip(_saveData.Id);
             int type = equip.Type;
-            int level = SaveData.Level;
+            int level = _saveData.Level;
             _attributeDic = new Dictionary<int, int>();
             // 规则1 ， 基础属性全加上一遍
             foreach (ItemValue itemValue in equip.BaseAttribute)

@@ -78,8 +78,8 @@ namespace GameBase
         private const string STAGE_SAVE_DATA = "STAGE_SAVE_DATA";
         private const string CORE_TECH_SAVE_DATA = "CORE_TECH_SAVE_DATA";
         private const string TOWER_TECH_SAVE_DATA = "TOWER_TECH_SAVE_DATA";
-        private const string EQUIP_SAVA_DATA = "EQUIP_SAVA_DATA";
-        private const string EQUIP_MAP_SAVA_DATA = "EQUIP_MAP_SAVA_DATA";
+        private const string EQUIP_SAVE_DATA = "EQUIP_SAVA_DATA";
+        private const string EQUIP_MAP_SAVE_DATA = "EQUIP_MAP_SAVA_DATA";
         private const string TIMESTAMP_SAVE_DATA = "TIMESTAMP_SAVE_DATA";
         private const string COMMON_VALUE_SAVE_DATA = "COMMON_VALUE_SAVE_DATA";
         private const string DAILY_TASK_SAVE_DATA = "DAILY_TASK_SAVE_DATA";
@@ -90,7 +90,7 @@ namespace GameBase
         private const string TREASURE_SAVE_DATA = "TREASURE_SAVE_DATA";
         private const string SHOP_SAVE_DATA = "SHOP_SAVE_DATA";
         private const string ENDLESS_SAVE_DATA = "ENDLESS_SAVE_DATA";
-        private const string AdV_WATCH_SAVE_DATA = "AdV_WATCH_SAVE_DATA";
+        private const string ADV_WATCH_SAVE_DATA = "AdV_WATCH_SAVE_DATA";
         private const string GIFT_SAVE_DATA = "GIFT_SAVE_DATA";
 
         public void Init()
@@ -105,14 +105,14 @@ namespace GameBase
             _giftSaveData = ToolBox.Serialization.DataSerializer.TryLoad(GIFT_SAVE_DATA, out GiftSaveData savedGiftSaveData) ? savedGiftSaveData : new GiftSaveData(null);
             _treasureSaveData = ToolBox.Serialization.DataSerializer.TryLoad(TREASURE_SAVE_DATA, out TreasureSaveData savedTreasureSaveData) ? savedTreasureSaveData : new TreasureSaveData(null, null, null);
             _endlessSaveData = ToolBox.Serialization.DataSerializer.TryLoad(ENDLESS_SAVE_DATA, out EndlessSaveData savedEndlessSaveData) ? savedEndlessSaveData : new EndlessSaveData(0, 0, 0, 0, 0, null, null, null);
-            _equipMapSaveData = ToolBox.Serialization.DataSerializer.TryLoad(EQUIP_MAP_SAVA_DATA, out EquipMapSaveData savedEquipMapSaveData) ? savedEquipMapSaveData : new EquipMapSaveData(null, null);
+            _equipMapSaveData = ToolBox.Serialization.DataSerializer.TryLoad(EQUIP_MAP_SAVE_DATA, out EquipMapSaveData savedEquipMapSaveData) ? savedEquipMapSaveData : new EquipMapSaveData(null, null);
             _timestampSaveData = ToolBox.Serialization.DataSerializer.TryLoad(TIMESTAMP_SAVE_DATA, out TimestampSaveData savedTimestampSaveData) ? savedTimestampSaveData : new TimestampSaveData(null);
             _achievementSaveData = ToolBox.Serialization.DataSerializer.TryLoad(ACHIEVEMENT_SAVE_DATA, out AchievementSaveData savedAchievementSaveData) ? savedAchievementSaveData : new AchievementSaveData(null, null);
             _gallerySaveData = ToolBox.Serialization.DataSerializer.TryLoad(GALLERY_SAVE_DATA, out GallerySaveData savedGallerySaveData) ? savedGallerySaveData : new GallerySaveData(null, null);
             _commonValueSaveData = ToolBox.Serialization.DataSerializer.TryLoad(COMMON_VALUE_SAVE_DATA, out CommonValueSaveData savedCommonValueSaveData) ? savedCommonValueSaveData : new CommonValueSaveData(null);
             _dailyTaskSaveData = ToolBox.Serialization.DataSerializer.TryLoad(DAILY_TASK_SAVE_DATA, out DailyTaskSaveData savedDailyTaskSaveData) ? savedDailyTaskSaveData : new DailyTaskSaveData(null, null);
             _dailyRefreshSaveData = ToolBox.Serialization.DataSerializer.TryLoad(DAILY_REFRESH_SAVE_DATA, out DailyRefreshSaveData savedDailyRefreshSaveData) ? savedDailyRefreshSaveData : new DailyRefreshSaveData(null);
-            _advWatchSaveData = ToolBox.Serialization.DataSerializer.TryLoad(AdV_WATCH_SAVE_DATA, out AdvWatchSaveData savedAdvWatchSaveData) ? savedAdvWatchSaveData : new AdvWatchSaveData(null);
+            _advWatchSaveData = ToolBox.Serialization.DataSerializer.TryLoad(ADV_WATCH_SAVE_DATA, out AdvWatchSaveData savedAdvWatchSaveData) ? savedAdvWatchSaveData : new AdvWatchSaveData(null);
         
             _plotSaveDataList = ToolBox.Serialization.DataSerializer.TryLoad(PLOT_SAVE_DATA, out List<PlotSaveData> savedPlotSaveDataList) ? savedPlotSaveDataList : new List<PlotSaveData>();
             _towerSaveDataList = ToolBox.Serialization.DataSerializer.TryLoad(TOWER_SAVE_DATA, out List<TowerSaveData> savedTowerSaveDataList) ? savedTowerSaveDataList : new List<TowerSaveData>();
@@ -120,7 +120,7 @@ namespace GameBase
             _stageSaveDataList = ToolBox.Serialization.DataSerializer.TryLoad(STAGE_SAVE_DATA, out List<StageSaveData> savedStageSaveDataList) ? savedStageSaveDataList : new List<StageSaveData>();
             _coreTechSaveDataList = ToolBox.Serialization.DataSerializer.TryLoad(CORE_TECH_SAVE_DATA, out List<CoreTechSaveData> savedCoreTechDataList) ? savedCoreTechDataList : new List<CoreTechSaveData>();
             _towerTechSaveDataList = ToolBox.Serialization.DataSerializer.TryLoad(TOWER_TECH_SAVE_DATA, out List<TowerTechSaveData> savedTowerTechDataList) ? savedTowerTechDataList : new List<TowerTechSaveData>();
-            _equipSaveDataList = ToolBox.Serialization.DataSerializer.TryLoad(EQUIP_SAVA_DATA, out List<EquipSaveData> savedEquipSaveDataList) ? savedEquipSaveDataList : new List<EquipSaveData>();
+            _equipSaveDataList = ToolBox.Serialization.DataSerializer.TryLoad(EQUIP_SAVE_DATA, out List<EquipSaveData> savedEquipSaveDataList) ? savedEquipSaveDataList : new List<EquipSaveData>();
             _shopItemSaveDataList = ToolBox.Serialization.DataSerializer.TryLoad(SHOP_SAVE_DATA, out List<ShopItemSaveData> savedShopItemDataList) ? savedShopItemDataList : new List<ShopItemSaveData>();
         }
 
@@ -134,7 +134,7 @@ namespace GameBase
         public void EquipMapSaveDataSaving()
         {
             var data = Locator.DataManager.EquipMapSaveData;
-            ToolBox.Serialization.DataSerializer.Save(EQUIP_MAP_SAVA_DATA, data);
+            ToolBox.Serialization.DataSerializer.Save(EQUIP_MAP_SAVE_DATA, data);
             ToSave();
         }
 
@@ -176,7 +176,7 @@ namespace GameBase
         public void AdvWatchSaveDataSaving()
         {
             var data = Locator.DataManager.AdvWatchSaveData;
-            ToolBox.Serialization.DataSerializer.Save(AdV_WATCH_SAVE_DATA, data);
+            ToolBox.Serialization.DataSerializer.Save(ADV_WATCH_SAVE_DATA, data);
             ToSave();
         }
 
@@ -225,7 +225,7 @@ namespace GameBase
         public void EquipDataSaving()
         {
             var savedEquipData = Locator.DataManager.EquipSaveDataList;
-            ToolBox.Serialization.DataSerializer.Save(EQUIP_SAVA_DATA, savedEquipData);
+            ToolBox.Serialization.DataSerializer.Save(EQUIP_SAVE_DATA, savedEquipData);
             ToSave();
         }
     

@@ -197,9 +197,9 @@ namespace GameBase
                 _towerTechTable[data.TowerType][data.Id].Add(data);
             }
 
-            foreach (var index in _towerTechTable.Values)
+            foreach (var techTable in _towerTechTable.Values)
             {
-                foreach (var levelList in index.Values)
+                foreach (var levelList in techTable.Values)
                 {
                     levelList.Sort((a, b) => a.Level.CompareTo(b.Level));
                 }
@@ -457,7 +457,7 @@ namespace GameBase
         
         public List<EquipEntry> GetEquipEntryList(int libId)
         {
-            return _tables.TBEquipEntry.DataList.FindAll(wave => wave.LibId == libId);
+            return _tables.TBEquipEntry.DataList.FindAll(entry => entry.LibId == libId);
         }
         
         public EquipRefine GetEquipRefine(int lockCount)
@@ -498,7 +498,7 @@ namespace GameBase
         }
         public List<EndlessEntry> GetEndlessEntryList(int libId)
         {
-            return _tables.TBEndlessEntry.DataList.FindAll(wave => wave.LibId == libId);
+            return _tables.TBEndlessEntry.DataList.FindAll(entry => entry.LibId == libId);
         }
         public EndlessEntry GetEndlessEntry(int entryId)
         {

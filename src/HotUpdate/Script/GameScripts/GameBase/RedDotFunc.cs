@@ -87,22 +87,22 @@ namespace GameBase
                 return;
             }
 
-            var isCounted = Locator.DataManager.GetIsTodayLoginRewardPicked();
-            var value2 = DailyLoginFunc.GetIsCumulativeRewardEnablePick();
-            var result = isCounted == false || value2 ? 1 : 0;
+            var isTodayRewardPicked = Locator.DataManager.GetIsTodayLoginRewardPicked();
+            var isCumulativeRewardEnablePick = DailyLoginFunc.GetIsCumulativeRewardEnablePick();
+            var result = isTodayRewardPicked == false || isCumulativeRewardEnablePick ? 1 : 0;
             Locator.RedDotManager.UpdateValue("DailyLogin", result);
         }
 
         public static void ExecuteDailyRefresh()
         {
-            var funcDic = new List<int>
+            var funcIdList = new List<int>
             {
                 (int)FUNCTION.Shop,
                 (int)FUNCTION.Treasure,
                 (int)FUNCTION.Endless,
             };
             
-            foreach (var funcId in funcDic)
+            foreach (var funcId in funcIdList)
             {
                 if (!CommonFunc.GetIsFuncOpen(funcId))
                 {

@@ -49,10 +49,10 @@ namespace GameScripts.GameFunc
         public static List<ItemValue> GetTreasureCollectionAttributeList(int bondId)
         {
             int level = 1;
-            var SaveData = Locator.DataManager.GetTreasureBondSaveData(bondId);
-            if (SaveData.BondId == bondId)
+            var saveData = Locator.DataManager.GetTreasureBondSaveData(bondId);
+            if (saveData.BondId == bondId)
             {
-                level = SaveData.Level;
+                level = saveData.Level;
             }
 
             return Locator.ConfigManager.GetTreasureBond(bondId, level).Attribute;

@@ -150,10 +150,10 @@ namespace GameScripts.GameFunc
 
         public static List<int> GetRandomValue(List<(int key, int weight)> dataList, int count)
         {
-            List<(int, int)> l = new(dataList);
+            List<(int, int)> candidateList = new(dataList);
             List<int> ret = new();
             int total = 0;
-            foreach (var data in l)
+            foreach (var data in candidateList)
             {
                 total += data.Item2;
             }
@@ -161,16 +161,16 @@ namespace GameScripts.GameFunc
             for (int i = 0; i < count; i++)
             {
                 int num = ra.Next(0, total);
-                int s = 0;
-                for(int j = 0;j < l.Count; j++)
+                int weightSum = 0;
+                for(int j = 0;j < candidateList.Count; j++)
                 {
-                    var data = l[j];
-                    s += data.Item2;
-                    if(num < s)
+                    var data = candidateList[j];
+                    weightSum += data.Item2;
+                    if(num < weightSum)
                     {
                         ret.Add(data.Item1);
                         total -= data.Item2;
-                        l.RemoveAt(j);
+                        candidateList.RemoveAt(j);
                         break;
                     }
                 }

@@ -37,7 +37,7 @@ namespace GameScripts.GameFunc
 
         public static int GetMaxTowerCount()
         {
-            int level =5;
+            int baseCount =5;
             int count = 0;
             foreach (var coreTechSaveData in Locator.DataManager.CoreTechSaveDataList)
             {
@@ -45,7 +45,7 @@ namespace GameScripts.GameFunc
                 var item = Locator.ConfigManager.GetCoreTech(techId);
                 count += item.TowerCount;
             }
-            return level + count;
+            return baseCount + count;
         }
         public static Dictionary<int, List<int>> GetSkillDic()
         {

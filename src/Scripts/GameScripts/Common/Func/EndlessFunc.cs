@@ -78,10 +78,10 @@ namespace GameScripts.GameFunc
                     dataList.Add((cfg.EntryId, cfg.Rate));
                 }
             }
-            var l= CommonFunc.GetRandomValue(dataList, 1);
-            if(l.Count > 0)
+            var entryIdList = CommonFunc.GetRandomValue(dataList, 1);
+            if(entryIdList.Count > 0)
             {
-                return l[0];
+                return entryIdList[0];
             }
             return 0;
         }
@@ -215,11 +215,11 @@ namespace GameScripts.GameFunc
             dataList.Add(((int)DAMAGE_TYPE.Pulse, 1));
             dataList.Add(((int)DAMAGE_TYPE.Electric, 1));
             dataList.Add(((int)DAMAGE_TYPE.Thermal, 1));
-            var l = CommonFunc.GetRandomValue(dataList, count);
+            var damageTypeList = CommonFunc.GetRandomValue(dataList, count);
             Dictionary<int, float> ret = new();
-            foreach (var i in l)
+            foreach (var damageType in damageTypeList)
             {
-                ret[i] = GameUtils.GetPermyriad(value);
+                ret[damageType] = GameUtils.GetPermyriad(value);
             }
             return ret;
         }

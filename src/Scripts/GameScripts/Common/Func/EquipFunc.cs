@@ -95,7 +95,7 @@ namespace GameScripts.GameFunc
         public static (int, Dictionary<int, List<string>>) GetEnableCompositeEquipId()
         {
             var equipSaveDataList = GameBase.Locator.DataManager.GetAvailableEquipSaveDataList();
-            int tempEquipType = 0;
+            int compositeEquipId = 0;
             Dictionary<int, List<string>> equipDic = new Dictionary<int, List<string>>();
             foreach(var equipSaveData in equipSaveDataList)
             {
@@ -106,12 +106,12 @@ namespace GameScripts.GameFunc
                     equipDic[equipId] = new List<string>();
                 }
                 equipDic[equipId].Add(equipSaveData.Guid);
-                if(tempEquipType == 0 && equipDic[equipId].Count >= 4)
+                if(compositeEquipId == 0 && equipDic[equipId].Count >= 4)
                 {
-                    tempEquipType = equipId;
+                    compositeEquipId = equipId;
                 }
             }
-            return (tempEquipType, equipDic);
+            return (compositeEquipId, equipDic);
         }
 
         /// <summary>
@@ -123,14 +123,14 @@ namespace GameScripts.GameFunc
         {
             List<string> guidList = new List<string>();
             // 塔已穿戴的装备Id
-            var equipIdDic = new Dictionary<int, string>();
+            var equipGuidDic = new Dictionary<int, string>();
             for(var i = 1; i <= 6; i++)
             {
                 var equipGuid =
                     GameBase.Locator.DataManager.GetTowerEquipGuid(towerType,i);
                 if(!string.IsNullOrEmpty(equipGuid))
                 {
-                    equipIdDic[i] = equipGuid;
+                    equipGuidDic[i] = equipGuid;
                 }
             }
             var equipSaveDataList = GameBase.Locator.DataManager.GetAvailableEquipSaveDataList();
@@ -157,9 +157,9 @@ namespace GameScripts.GameFunc
             {
                 var equipType = availableEquipKv.Key;
                 var availableEquipSaveData = availableEquipKv.Value;
-                if(equipIdDic.ContainsKey(equipType))
+                if(equipGuidDic.ContainsKey(equipType))
                 {
-                    var equipGuid = equipIdDic[equipType];
+                    var equipGuid = equipGuidDic[equipType];
                     var equipSaveData =
                         GameBase.Locator.DataManager.GetEquipSaveData(equipGuid);
                     var equipConfig =

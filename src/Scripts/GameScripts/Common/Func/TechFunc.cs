@@ -12,8 +12,8 @@ namespace GameScripts.GameFunc
         /// <returns></returns>
         public static bool GetIsCoreTechEnableUpgrade()
         {
-            var nextLevel = GameBase.Locator.DataManager.GetNextTechId();
-            var coreTechConfig = GameBase.Locator.ConfigManager.GetCoreTech(nextLevel);
+            var nextTechId = GameBase.Locator.DataManager.GetNextTechId();
+            var coreTechConfig = GameBase.Locator.ConfigManager.GetCoreTech(nextTechId);
             if(coreTechConfig == null)
             {
                 return false;

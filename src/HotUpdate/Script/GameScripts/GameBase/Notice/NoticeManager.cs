@@ -11,7 +11,7 @@ namespace GameBase.Notice
         private List<UINoticeItemController> _noticeItems;
 
         private const float NoticeInterval = 0.5f;
-        private float _interValTime;
+        private float _intervalTime;
 
         public void Init()
         {
@@ -60,15 +60,15 @@ namespace GameBase.Notice
                 }
             }
             
-            if(_interValTime > 0)
+            if(_intervalTime > 0)
             {
-                _interValTime -= deltaTime;
+                _intervalTime -= deltaTime;
                 return;
             }
             
             if(_noticeQueue.Count > 0)
             {
-                _interValTime = NoticeInterval;
+                _intervalTime = NoticeInterval;
                 var notice = _noticeQueue.Dequeue();
                 var content = notice.GetNoticeContent();
                 

@@ -117,8 +117,8 @@ namespace GameScripts
         {
             AdvEntry entry = Locator.ConfigManager.GetAdvEntry(_advId);
             int count = entry.Count;
-            int eachWatch = Locator.DataManager.GetAdvWatchValue(_advId);
-            if (count != 0 && eachWatch >= count)
+            int watchCount = Locator.DataManager.GetAdvWatchValue(_advId);
+            if (count != 0 && watchCount >= count)
             {
                 Locator.NoticeManager.OnNotice("今日观看次数已达上限");
                 return false;
