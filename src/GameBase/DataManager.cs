@@ -545,7 +545,7 @@ namespace GameBase
         public int GetTodayEnergyPurchaseCount()
         {
             var timestampValue = GetTimestampValue((int)GameScripts.Enum.TIMESTAMP_TYPE.EnergyBuyTime);
-            var time = GameUtils.FromUnixTimestamp((long)timestampValue);
+            var time = GameUtils.FromUnixTimestamp(timestampValue);
             var today = DateTime.Today;
             if (time.Date == today.Date)
             {
@@ -700,7 +700,7 @@ namespace GameBase
         public List<ShopItemSaveData> GetShopItemSaveDataList()
         {
             var timestampValue = GetTimestampValue((int)GameScripts.Enum.TIMESTAMP_TYPE.ShopRefresh);
-            var time = GameUtils.FromUnixTimestamp((long)timestampValue);
+            var time = GameUtils.FromUnixTimestamp(timestampValue);
             var today = DateTime.Today;
             if (time.Date != today.Date)
             {
@@ -1305,7 +1305,7 @@ namespace GameBase
         public bool SetStageStateOperation(float coreHpPercent)
         {
             var stageId = Locator.BattleManager.CurStageId;
-            var curBattleStageState = (int)((GameScripts.Enum.STAGE_STATE)CodeConfig.GetStageState(coreHpPercent));
+            var curBattleStageState = (int)CodeConfig.GetStageState(coreHpPercent);
             if (!this._stageSaveDataDic.ContainsKey(stageId))
             {
                 _stageSaveDataDic[stageId] = new StageSaveData(stageId);
@@ -1994,7 +1994,7 @@ namespace GameBase
                 return false;
             }
 
-            var maxAddCount = globalConfig.MaxEnergy - (int)count;
+            var maxAddCount = globalConfig.MaxEnergy - count;
             if (maxAddCount <= 0)
             {
                 return false;
