@@ -366,8 +366,7 @@ namespace GameBase
         public TowerData GetTowerDataByPlot(int plotIndex)
         {
             PlotData plotData = _plotDataDic[plotIndex];
-            TowerData towerData = _towerDataDic[plotData.TowerGuid];
-            return towerData;
+            return _towerDataDic[plotData.TowerGuid];
         }
 
         public TowerData GetTowerData(string towerGuid)
@@ -663,8 +662,7 @@ namespace GameBase
 
         public Dictionary<int, int> GetAchievementStateDic()
         {
-            var dic = AchievementSaveData.StateDic;
-            return dic;
+            return AchievementSaveData.StateDic;
         }
 
         public int GetGalleryValue(int galleryId)
@@ -869,11 +867,10 @@ namespace GameBase
         public bool EndlessDataSaveOperation(int coreHp, int waveIndex, int level, int exp,
             int reviveState, Dictionary<string, int> towerHpDic)
         {
-            var endlessSaveData = new EndlessSaveData(coreHp, waveIndex, level, exp, reviveState,
+            _endlessSaveData = new EndlessSaveData(coreHp, waveIndex, level, exp, reviveState,
                 _endlessSaveData.TowerSaveDataDic, towerHpDic,
                 _endlessSaveData.EntryCountDic);
 
-            _endlessSaveData = endlessSaveData;
             Locator.DataSaveManager.EndlessDataSaving();
             return true;
         }
@@ -2007,8 +2004,7 @@ namespace GameBase
             cfg.TypeItemValue energyItem = new cfg.TypeItemValue((int)GameScripts.Enum.ITEM_TYPE.Noraml,
                 (int)GameScripts.Enum.VALUE_ITEM_TYPE.Energy, resultAddCount);
             typeItemValueList.Add(energyItem);
-            var val = GainItemOperation(typeItemValueList, false);
-            return val;
+            return GainItemOperation(typeItemValueList, false);
         }
 
         public bool BuyEnergyOperation()

@@ -9,10 +9,9 @@ namespace GameScripts.GM
     {
         public static void GainItem(int type, int itemId, int count)
         {
-            var dataManager = Locator.DataManager;
             List<TypeItemValue> list = new();
             list.Add(new TypeItemValue(type, itemId, count));
-            dataManager.GainItemOperation(list, true);
+            Locator.DataManager.GainItemOperation(list, true);
         }
         public static void GainEquip(int equipId, int level)
         {

@@ -100,8 +100,7 @@ namespace GameScripts
             {
                 a = byte.Parse(hex.Substring(6, 2), System.Globalization.NumberStyles.HexNumber);
             }
-            Color color32 = new Color32(r, g, b, a);
-            return color32;
+            return new Color32(r, g, b, a);
         }
         
         /// <summary>

@@ -76,8 +76,7 @@ namespace GameBase
         {
             if (_prefabDic.ContainsKey(prefabPath))
             {
-                var go = GetGameObject(prefabPath);
-                onPrefabLoaded(go);
+                onPrefabLoaded(GetGameObject(prefabPath));
                 return;
             }
             else
@@ -102,8 +101,7 @@ namespace GameBase
                 }
                 foreach (var action in _loadedAction[prefabPath])
                 {
-                    var goobj = GetGameObject(prefabPath);
-                    action(goobj);
+                    action(GetGameObject(prefabPath));
                 }
 
                 _loadedAction.Remove(prefabPath);

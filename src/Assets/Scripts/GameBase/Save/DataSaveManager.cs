@@ -126,134 +126,115 @@ namespace GameBase
 
         public void PlayerSaveDataSaving()
         {
-            var playerSaveData = Locator.DataManager.PlayerSaveData;
-            ToolBox.Serialization.DataSerializer.Save(PLAYER_SAVE_DATA, playerSaveData);
+            ToolBox.Serialization.DataSerializer.Save(PLAYER_SAVE_DATA, Locator.DataManager.PlayerSaveData);
             ToSave();
         }
 
         public void EquipMapSaveDataSaving()
         {
-            var data = Locator.DataManager.EquipMapSaveData;
-            ToolBox.Serialization.DataSerializer.Save(EQUIP_MAP_SAVE_DATA, data);
+            ToolBox.Serialization.DataSerializer.Save(EQUIP_MAP_SAVE_DATA, Locator.DataManager.EquipMapSaveData);
             ToSave();
         }
 
         public void TreasureSaveDataSaving()
         {
-            var data = Locator.DataManager.TreasureSaveData;
-            ToolBox.Serialization.DataSerializer.Save(TREASURE_SAVE_DATA, data);
+            ToolBox.Serialization.DataSerializer.Save(TREASURE_SAVE_DATA, Locator.DataManager.TreasureSaveData);
             ToSave();
         }
     
         public void TimestampSaveDataSaving()
         {
-            var data = Locator.DataManager.TimestampSaveData;
-            ToolBox.Serialization.DataSerializer.Save(TIMESTAMP_SAVE_DATA, data);
+            ToolBox.Serialization.DataSerializer.Save(TIMESTAMP_SAVE_DATA, Locator.DataManager.TimestampSaveData);
             ToSave();
         }
 
         public void CommonValueSaveDataSaving()
         {
-            var data = Locator.DataManager.CommonValueSaveData;
-            ToolBox.Serialization.DataSerializer.Save(COMMON_VALUE_SAVE_DATA, data);
+            ToolBox.Serialization.DataSerializer.Save(COMMON_VALUE_SAVE_DATA, Locator.DataManager.CommonValueSaveData);
             ToSave();
         }
         
         public void DailyTaskSaveDataSaving()
         {
-            var data = Locator.DataManager.DailyTaskSaveData;
-            ToolBox.Serialization.DataSerializer.Save(DAILY_TASK_SAVE_DATA, data);
+            ToolBox.Serialization.DataSerializer.Save(DAILY_TASK_SAVE_DATA, Locator.DataManager.DailyTaskSaveData);
             ToSave();
         }
         
         public void DailyRefreshSaveDataSaving()
         {
-            var data = Locator.DataManager.DailyRefreshSaveData;
-            ToolBox.Serialization.DataSerializer.Save(DAILY_REFRESH_SAVE_DATA, data);
+            ToolBox.Serialization.DataSerializer.Save(DAILY_REFRESH_SAVE_DATA, Locator.DataManager.DailyRefreshSaveData);
             ToSave();
         }
 
         public void AdvWatchSaveDataSaving()
         {
-            var data = Locator.DataManager.AdvWatchSaveData;
-            ToolBox.Serialization.DataSerializer.Save(ADV_WATCH_SAVE_DATA, data);
+            ToolBox.Serialization.DataSerializer.Save(ADV_WATCH_SAVE_DATA, Locator.DataManager.AdvWatchSaveData);
             ToSave();
         }
 
         public void DailyLoginSaveDataSaving()
         {
-            var data = Locator.DataManager.DailyLoginSaveData;
-            ToolBox.Serialization.DataSerializer.Save(DAILY_LOGIN_SAVE_DATA, data);
+            ToolBox.Serialization.DataSerializer.Save(DAILY_LOGIN_SAVE_DATA, Locator.DataManager.DailyLoginSaveData);
             ToSave();
         }
 
         public void PlotSaveDataSaving()
         {
-            var plotSaveData = Locator.DataManager.PlotSaveDataList;
-            ToolBox.Serialization.DataSerializer.Save(PLOT_SAVE_DATA, plotSaveData);
+            ToolBox.Serialization.DataSerializer.Save(PLOT_SAVE_DATA, Locator.DataManager.PlotSaveDataList);
             ToSave();
         }
 
         public void TowerSaveDataSaving()
         {
-            var savedTowerSaveData = Locator.DataManager.TowerSaveDataList;
-            ToolBox.Serialization.DataSerializer.Save(TOWER_SAVE_DATA, savedTowerSaveData);
+            ToolBox.Serialization.DataSerializer.Save(TOWER_SAVE_DATA, Locator.DataManager.TowerSaveDataList);
             ToSave();
         }
 
         public void ItemSaveDataSaving()
         {
-            var savedItemSaveData = Locator.DataManager.ItemSaveDataList;
-            ToolBox.Serialization.DataSerializer.Save(ITEM_SAVE_DATA, savedItemSaveData);
+            ToolBox.Serialization.DataSerializer.Save(ITEM_SAVE_DATA, Locator.DataManager.ItemSaveDataList);
             ToSave();
         }
     
         public void StageDataSaving()
         {
-            var savedStageSaveData = Locator.DataManager.StageSaveDataList;
-            ToolBox.Serialization.DataSerializer.Save(STAGE_SAVE_DATA, savedStageSaveData);
+            ToolBox.Serialization.DataSerializer.Save(STAGE_SAVE_DATA, Locator.DataManager.StageSaveDataList);
             ToSave();
         }
 
         public void CoreTechDataSaving()
         {
-            var savedCoreTechData = Locator.DataManager.CoreTechSaveDataList;
-            ToolBox.Serialization.DataSerializer.Save(CORE_TECH_SAVE_DATA, savedCoreTechData);
+            ToolBox.Serialization.DataSerializer.Save(CORE_TECH_SAVE_DATA, Locator.DataManager.CoreTechSaveDataList);
             ToSave();
         }
 
         public void EquipDataSaving()
         {
-            var savedEquipData = Locator.DataManager.EquipSaveDataList;
-            ToolBox.Serialization.DataSerializer.Save(EQUIP_SAVE_DATA, savedEquipData);
+            ToolBox.Serialization.DataSerializer.Save(EQUIP_SAVE_DATA, Locator.DataManager.EquipSaveDataList);
             ToSave();
         }
     
         public void TowerTechDataSaving()
         {
-            var savedTowerTechData = Locator.DataManager.TowerTechSaveDataList;
-            ToolBox.Serialization.DataSerializer.Save(TOWER_TECH_SAVE_DATA, savedTowerTechData);
+            ToolBox.Serialization.DataSerializer.Save(TOWER_TECH_SAVE_DATA, Locator.DataManager.TowerTechSaveDataList);
             ToSave();
         }
 
         public void AchievementDataSaving()
         {
-            var savedAchievementData = Locator.DataManager.AchievementSaveData;
-            ToolBox.Serialization.DataSerializer.Save(ACHIEVEMENT_SAVE_DATA, savedAchievementData);
+            ToolBox.Serialization.DataSerializer.Save(ACHIEVEMENT_SAVE_DATA, Locator.DataManager.AchievementSaveData);
             ToSave();
         }
         
         public void GalleryDataSaving()
         {
-            var data = Locator.DataManager.GallerySaveData;
-            ToolBox.Serialization.DataSerializer.Save(GALLERY_SAVE_DATA, data);
+            ToolBox.Serialization.DataSerializer.Save(GALLERY_SAVE_DATA, Locator.DataManager.GallerySaveData);
             ToSave();
         }
     
         public void ShopDataSaving()
         {
-            var data = Locator.DataManager.ShopItemSaveDataList;
-            ToolBox.Serialization.DataSerializer.Save(SHOP_SAVE_DATA, data);
+            ToolBox.Serialization.DataSerializer.Save(SHOP_SAVE_DATA, Locator.DataManager.ShopItemSaveDataList);
             ToSave();
         }
     
@@ -267,8 +248,7 @@ namespace GameBase
         
         public void GiftDataSaving()
         {
-            var data = Locator.DataManager.GiftSaveData;
-            ToolBox.Serialization.DataSerializer.Save(GIFT_SAVE_DATA, data);
+            ToolBox.Serialization.DataSerializer.Save(GIFT_SAVE_DATA, Locator.DataManager.GiftSaveData);
             ToSave();
         }
     

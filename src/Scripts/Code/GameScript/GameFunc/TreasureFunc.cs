@@ -38,8 +38,7 @@ namespace GameScripts.GameFunc
             }
 
             // Generate a random number between 0 and totalWeight - 1
-            System.Random random = CommonFunc.SharedRandom;
-            int randomValue = random.Next(0, totalWeight);
+            int randomValue = CommonFunc.SharedRandom.Next(0, totalWeight);
 
             // Find the treasure ID based on random value
             int cumulativeWeight = 0;

@@ -79,11 +79,10 @@ namespace GameScripts.GameFunc
             {
                 rateCount += item.Rate;
             }
-            Random ra = SharedRandom;
             HashSet<int> isUsedIndex = new();
             for(int i = 0;i<itemCount;i++)
             {
-                int num = ra.Next(0, rateCount);
+                int num = SharedRandom.Next(0, rateCount);
                 int count = 0;
                 for(int j = 0;j < itemList.Count; j++)
                 {
@@ -157,10 +156,9 @@ namespace GameScripts.GameFunc
             {
                 total += data.Item2;
             }
-            Random ra = SharedRandom;
             for (int i = 0; i < count; i++)
             {
-                int num = ra.Next(0, total);
+                int num = SharedRandom.Next(0, total);
                 int weightSum = 0;
                 for(int j = 0;j < candidateList.Count; j++)
                 {

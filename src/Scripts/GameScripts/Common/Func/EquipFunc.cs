@@ -463,8 +463,7 @@ namespace GameScripts.GameFunc
         /// <returns></returns>
         public static bool IsValidInRate(int rate)
         {
-            var random = CommonFunc.SharedRandom;
-            int randomValue = random.Next(1, 10001);
+            int randomValue = CommonFunc.SharedRandom.Next(1, 10001);
             return randomValue <= rate;
         }
 
@@ -476,9 +475,7 @@ namespace GameScripts.GameFunc
         /// <returns></returns>
         public static int GetRandomValue(int min,int max)
         {
-            var random = CommonFunc.SharedRandom;
-            int randomValue = random.Next(min, max + 1);
-            return randomValue;
+            return CommonFunc.SharedRandom.Next(min, max + 1);
         }
 
         /// <summary>

@@ -60,10 +60,9 @@ namespace GameScripts.GameFunc
             // 获取关卡的体力消耗
             var energyCost = GameBase.Locator.ConfigManager.GetStage(stageId).EnergyCost;
             // 检查玩家体力够不够
-            var playerData = GameBase.Locator.DataManager;
             var costList = new List<TypeItemValue>();
             costList.Add(new TypeItemValue(1, 1003, energyCost));
-            if(!playerData.CheckItemEnough(costList).Item1)
+            if(!GameBase.Locator.DataManager.CheckItemEnough(costList).Item1)
             {
                 GameBase.Locator.UIManager.OpenWindow(global::UI.WINDOWSIGN.ENERGY_PURCHASE,
                                                       null);
