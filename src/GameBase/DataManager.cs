@@ -774,7 +774,7 @@ namespace GameBase
             {
                 if (GetTreasureCollectionIsActive(kvp.Key))
                 {
-                    itemDataList.Add(new cfg.TypeItemValue(3, kvp.Key, kvp.Value));
+                    itemDataList.Add(new cfg.TypeItemValue((int)GameScripts.Enum.ITEM_TYPE.TreasureCollection, kvp.Key, kvp.Value));
                 }
             }
 
@@ -1314,7 +1314,7 @@ namespace GameBase
 
             if (curBattleStageState > stageSaveData.State)
             {
-                if (stageSaveData.State == 0)
+                if (stageSaveData.State == (int)GameScripts.Enum.STAGE_STATE.Unfinished)
                 {
                     // 成就 通关自然数增加
                     Locator.DataManager.AddAchievementValueOperation(
@@ -1397,13 +1397,13 @@ namespace GameBase
             var stageSaveData = GetStageSaveData(stageIndex);
             var stageConfig = Locator.ConfigManager.GetStage(stageIndex);
             int stageRewardState = GetStageRewardState(stageIndex, stageRewardIndex);
-            if (stageRewardState == 2)
+            if (stageRewardState == (int)GameScripts.Enum.TASK_STATE.Received)
             {
                 Locator.NoticeManager.OnNotice("奖励已领取");
                 return false;
             }
 
-            if (stageRewardState == 0)
+            if (stageRewardState == (int)GameScripts.Enum.TASK_STATE.Unfinished)
             {
                 Locator.NoticeManager.OnNotice("目标未完成");
                 return false;
@@ -1960,7 +1960,7 @@ namespace GameBase
         private void UpdateAchievementEquipTotalLevel()
         {
             int totalLevel = GetEquipLoadedTotalLevel();
-            SetAchievementValueOperation(6, totalLevel);
+            SetAchievementValueOperation((int)GameScripts.Enum.ACHIEVEMENT_TYPE.EquipTotalLevel, totalLevel);
         }
 
         public bool PayEnergyOperation(int value)
@@ -2009,7 +2009,7 @@ namespace GameBase
 
         public bool BuyEnergyOperation()
         {
-            var diamondTypeItemValue = new cfg.TypeItemValue(1,
+            var diamondTypeItemValue = new cfg.TypeItemValue((int)GameScripts.Enum.ITEM_TYPE.Noraml,
                 (int)GameScripts.Enum.VALUE_ITEM_TYPE.Diamond, 0);
 
             var globalConfig = Locator.ConfigManager.GetGlobalConfig();
@@ -2029,7 +2029,7 @@ namespace GameBase
                 return false;
             }
 
-            var energyTypeItemValue = new cfg.TypeItemValue(1,
+            var energyTypeItemValue = new cfg.TypeItemValue((int)GameScripts.Enum.ITEM_TYPE.Noraml,
                 (int)GameScripts.Enum.VALUE_ITEM_TYPE.Energy, globalConfig.DiamondPurchaseEnergy);
             typeItemValueList.Clear();
             typeItemValueList.Add(energyTypeItemValue);
@@ -2657,7 +2657,7 @@ namespace GameBase
                 return false;
             }
 
-            var treasureCollectionTypeValue = new cfg.TypeItemValue(3, collectionId, 1);
+            var treasureCollectionTypeValue = new cfg.TypeItemValue((int)GameScripts.Enum.ITEM_TYPE.TreasureCollection, collectionId, 1);
 
             List<cfg.TypeItemValue> typeItemValueList = new List<cfg.TypeItemValue>();
             typeItemValueList.Add(treasureCollectionTypeValue);

@@ -19,7 +19,7 @@ namespace GameScripts.GM
         }
         public static void GainCollection(int collectionId, int count)
         {
-            Locator.DataManager.GainTreasureCollectionOperation(new TypeItemValue(3, collectionId, count));
+            Locator.DataManager.GainTreasureCollectionOperation(new TypeItemValue((int)ITEM_TYPE.TreasureCollection, collectionId, count));
         }
         public static void PlayerUpgrade()
         {

@@ -141,7 +141,7 @@ namespace GameBase
         
         public List<Monster> GetMonsterBossList()
         {
-            return _tables.TBMonster.DataList.FindAll(data => data.Type == 3);
+            return _tables.TBMonster.DataList.FindAll(data => data.Type == (int)GameScripts.Enum.MONSTER_TYPE.BOSS);
         }
         
         public MonsterSkill GetMonsterSkill(int skillId)

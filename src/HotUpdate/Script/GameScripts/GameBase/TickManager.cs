@@ -1,5 +1,6 @@
 using System;
 using GameScripts;
+using GameScripts.Enum;
 using GameScripts.EventDefines;
 using GameScripts.GameFunc;
 
@@ -32,18 +33,18 @@ namespace GameBase
             _energyRecoverInterval = globalConfig.EnergyRecoveryTime;
             
             var nowTime = GameUtils.GetUnixTimestamp();
-            _energyRecoverTime = Locator.DataManager.GetTimestampValue(0);
+            _energyRecoverTime = Locator.DataManager.GetTimestampValue((int)TIMESTAMP_TYPE.EnergyRecover);
 
             if (_energyRecoverTime == 0)
             {
                 _energyRecoverTime = nowTime;
-                Locator.DataManager.SetTimestampOperation(0,nowTime);
+                Locator.DataManager.SetTimestampOperation((int)TIMESTAMP_TYPE.EnergyRecover,nowTime);
             }
             else
             {
                 var tickValue = (int)(nowTime - _energyRecoverTime) / _energyRecoverInterval;
                 _energyRecoverTime += tickValue * _energyRecoverInterval;
-                Locator.DataManager.SetTimestampOperation(0,_energyRecoverTime);
+                Locator.DataManager.SetTimestampOperation((int)TIMESTAMP_TYPE.EnergyRecover,_energyRecoverTime);
                 Locator.DataManager.RecoverEnergyOperation(tickValue);
             }
         }
@@ -70,7 +71,7 @@ namespace GameBase
             {
                 var tickValue = (int)(nowTime - _energyRecoverTime) / _energyRecoverInterval;
                 _energyRecoverTime += tickValue * _energyRecoverInterval;
-                Locator.DataManager.SetTimestampOperation(0, _energyRecoverTime);
+                Locator.DataManager.SetTimestampOperation((int)TIMESTAMP_TYPE.EnergyRecover, _energyRecoverTime);
                 Locator.DataManager.RecoverEnergyOperation(tickValue);
             }
         }

@@ -19,7 +19,7 @@ namespace GameScripts.GameFunc
 
         public static void UseItem(int type, int itemId)
         {
-            if (type == 1)
+            if (type == (int)ITEM_TYPE.Noraml)
             {
                 Item item = Locator.ConfigManager.GetItem(type, itemId);
                 if (item.ItemType == (int)ITEM_TYPE_SUB.RandomPackage)

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using cfg;
 using GameBase;
 using GameScripts.Enum;
+using GameScripts.GameAgent;
 
 
 namespace GameScripts.GameFunc
@@ -66,14 +67,14 @@ namespace GameScripts.GameFunc
         }
         public static string GetSkillDes(int skillId,List<int> skillParams)
         {
-            if(skillId == 1) { //补血技能
+            if(skillId == (int)SKILL_TYPE.RECOVER_HP) { //补血技能
                 return $"大本营血量低于{skillParams[0]/100}%时，每秒回复{skillParams[1]/100}%最大血量，持续{skillParams[2]}秒";
             }
-            else if(skillId == 2)
+            else if(skillId == (int)SKILL_TYPE.KILL_ALL_MONSTER)
             {
                 return $"大本营血量低于{skillParams[0]/100}%时，释放火焰弹，消灭周围所有小怪，boss减少最大血量的{skillParams[1]/100}%并眩晕{skillParams[2]}秒";
             }
-            else if(skillId == 3) // 免疫技能
+            else if(skillId == (int)SKILL_TYPE.IMMUNE_SHIELD) // 免疫技能
             {
                 return $"基地血量低于{skillParams[0]/100}%时，开启免疫护盾持续{skillParams[1]}秒";
             }
@@ -85,11 +86,11 @@ namespace GameScripts.GameFunc
         {
             switch (skillType)
             {
-                case 1:
+                case (int)SKILL_TYPE.RECOVER_HP:
                     return $"dby_sjicon_05";
-                case 2:
+                case (int)SKILL_TYPE.KILL_ALL_MONSTER:
                     return $"dby_sjicon_06";
-                case 3:
+                case (int)SKILL_TYPE.IMMUNE_SHIELD:
                     return $"dby_sjicon_04";
             }
             return $"dby_sjicon_05";
@@ -103,9 +104,9 @@ namespace GameScripts.GameFunc
             }
             switch (cfg.Attribute.ItemId)
             {
-                case 1:
+                case (int)CORE_ATTRIBUTE_TYPE.HP:
                     return $"dby_sjicon_01";
-                case 2:
+                case (int)CORE_ATTRIBUTE_TYPE.DAMAGE_REDUCE:
                     return $"dby_sjicon_02";
             }
             return $"dby_sjicon_01";

@@ -16,7 +16,7 @@ namespace GameScripts.GameFunc
         public static List<ShopItemSaveData> GetRandomShopItemSaveDataList()
         {
             // 随机道具
-            var shopItemIdList = GetRandomShopItemIdList(6);
+            var shopItemIdList = GetRandomShopItemIdList(CodeConfig.ShopItemCount);
             var shopItemList = new List<ShopItemSaveData>();
             foreach(var shopItemId in shopItemIdList)
             {

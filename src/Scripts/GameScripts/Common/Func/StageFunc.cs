@@ -5,6 +5,7 @@ namespace GameScripts.GameFunc
     using System.Collections.Generic;
     using cfg;
     using GameScripts.GameData;
+    using GameScripts.Enum;
 
     public class StageFunc
     {
@@ -61,7 +62,7 @@ namespace GameScripts.GameFunc
             var energyCost = GameBase.Locator.ConfigManager.GetStage(stageId).EnergyCost;
             // 检查玩家体力够不够
             var costList = new List<TypeItemValue>();
-            costList.Add(new TypeItemValue(1, 1003, energyCost));
+            costList.Add(new TypeItemValue((int)ITEM_TYPE.Noraml, (int)VALUE_ITEM_TYPE.Energy, energyCost));
             if(!GameBase.Locator.DataManager.CheckItemEnough(costList).Item1)
             {
                 GameBase.Locator.UIManager.OpenWindow(global::UI.WINDOWSIGN.ENERGY_PURCHASE,

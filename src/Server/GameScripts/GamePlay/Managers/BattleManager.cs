@@ -76,7 +76,7 @@ namespace GameScripts
                 ShowResultAndGainEndlessReward(rewardList);
             }
             
-            Locator.DataManager.SetAchievementValueOperation(8, EndlessBattleAgent.LastWaveIndex);
+            Locator.DataManager.SetAchievementValueOperation((int)GameScripts.Enum.ACHIEVEMENT_TYPE.EndlessPass, EndlessBattleAgent.LastWaveIndex);
 
             _battleAgent.Clear();
             Locator.DataManager.ClearEndlessSaveData();

@@ -137,24 +137,24 @@ namespace GameScripts
             AdvEntry entry = Locator.ConfigManager.GetAdvEntry(_advId);
             switch (entry.Type)
             {
-                case 1: // 领取奖励
+                case (int)ADV_EFFECT_TYPE.GetItem: // 领取奖励
                     Locator.DataManager.GainItemOperation(entry.RewardList, true);
                     break;
-                case 2: // 复活
+                case (int)ADV_EFFECT_TYPE.EndlessRevive: // 复活
                     Locator.BattleManager.ReviveEndlessBattle();
                     break;
-                case 3: // 下一关
+                case (int)ADV_EFFECT_TYPE.EndlessChallengeCount: // 下一关
                     Locator.DataManager.AddDailyTaskValueOperation(TASK_TYPE.EndlessGame, 1);
                     Locator.BattleManager.StartEndlessBattle();
                     break;
-                case 4: // 刷新词条
+                case (int)ADV_EFFECT_TYPE.EndlessRefresh: // 刷新词条
                     Locator.BattleManager.EndlessBattleAgent?.RefreshRandomEntry();
                     break;
-                case 5: //商店刷新
+                case (int)ADV_EFFECT_TYPE.ShopRefresh: //商店刷新
                     Locator.DataManager.ShopItemListRefreshOperation();
                     Locator.DataManager.AddAchievementValueOperation((int)ACHIEVEMENT_TYPE.ShopRefresh, 1);
                     break;
-                case 6:
+                case (int)ADV_EFFECT_TYPE.DoubleReward:
                     //无尽模式领取奖励翻倍
                     //_paramList里面存放这次通关的奖励
                     if (_paramList != null && _paramList.Count > 0)
@@ -164,7 +164,7 @@ namespace GameScripts
                             
                     }
                     break;
-                case 7:
+                case (int)ADV_EFFECT_TYPE.TripleSpeed:
                     Locator.DataManager.ActivateTripleSpeedOperation(entry.Value);
                     break;
                 default:

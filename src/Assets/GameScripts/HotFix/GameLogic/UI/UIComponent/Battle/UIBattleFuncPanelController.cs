@@ -43,7 +43,7 @@ public class UIBattleFuncPanelController : UIWidgetController
 
     private void UpdateCountDown()
     {
-        long timeStamp = GameBase.Locator.DataManager.GetTimestampValue(10);
+        long timeStamp = GameBase.Locator.DataManager.GetTimestampValue((int)GameScripts.Enum.TIMESTAMP_TYPE.TripleSpeed);
         long curTimeStamp = GameUtils.GetUnixTimestamp();
         if (timeStamp <= curTimeStamp)
         {
@@ -59,7 +59,7 @@ public class UIBattleFuncPanelController : UIWidgetController
 
     private void UpdateTimeScaleBtnState()
     {
-        bool isOpen = CommonFunc.GetIsFuncOpen(2001);
+        bool isOpen = CommonFunc.GetIsFuncOpen((int)GameScripts.Enum.FUNCTION.BattleSpeed);
         _view.TimeScaleBtn.gameObject.SetActive(isOpen);
         _view.AdWatchBtn.gameObject.SetActive(isOpen);
     }
@@ -77,7 +77,7 @@ public class UIBattleFuncPanelController : UIWidgetController
 
     private void UpdateBattleTimeScale()
     {
-        bool isOpen = CommonFunc.GetIsFuncOpen(2001);
+        bool isOpen = CommonFunc.GetIsFuncOpen((int)GameScripts.Enum.FUNCTION.BattleSpeed);
         _view.SetTimeScaleText(GameBase.Locator.PlayerConfigManager.GetBattleTimeScale());
         bool isTripleSpeedValid = GameBase.Locator.DataManager.GetIsTripleSpeedValid();
         _view.AdWatchBtn.gameObject.SetActive(isOpen && !isTripleSpeedValid);

@@ -58,7 +58,7 @@ public class UIDebugPanelController : UIWidgetController
 
     private void OnEndlessClick()
     {
-        GameBase.Locator.DataManager.SetCommonValueOperation(4,0);
+        GameBase.Locator.DataManager.SetCommonValueOperation((int)GameScripts.Enum.COMMON_VALUE_TYPE.EndlessBattleCount,0);
     }
     
     private void OnStartStageClick()
