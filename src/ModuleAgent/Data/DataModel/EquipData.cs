@@ -74,7 +74,7 @@ namespace GameScripts.DataModel
                 if (!GameFunc.EquipFunc.GetEntryIsValid(Id, kvp.Key)) continue;
 
                 EquipEntry equipEntry = GameBase.Locator.ConfigManager.GetEquipEntry(kvp.Value.EntryId);
-                if (equipEntry.Type == 1)
+                if (equipEntry.Type == (int)EQUIP_ENTRY_TYPE.AttackPercent)
                 {
                     // 攻击力加成%类型
                     int index  = -1;
@@ -92,7 +92,7 @@ namespace GameScripts.DataModel
                     AttributeList[index] = new KeyValuePair<int, int>(item.Key, val);
                 }
 
-                if (equipEntry.Type == 2)
+                if (equipEntry.Type == (int)EQUIP_ENTRY_TYPE.AttackSpeedPercent)
                 {
                     // 攻速增加类型
                     AttributeList.Add(new KeyValuePair<int, int>((int)ATTRIBUTE_TYPE.ATTACK_SPEED,kvp.Value.UsedParams[0]));

@@ -14,77 +14,77 @@ namespace GameScripts.GameFunc
             {
                 return ""; 
             }
-            else if (skillId == 1)
+            else if (skillId == (int)Tower_1_Feature.Trajectory)
             {
                 return string.Format("弹道: {0}", param);
 
             }
-            else if (skillId == 2)
+            else if (skillId == (int)Tower_1_Feature.AttackSpeed)
             {
                 return string.Format("攻速: {0}%", Math.Floor(param/100f));
 
             }
-            else if (skillId == 3)
+            else if (skillId == (int)Tower_1_Feature.Rebound)
             {
                 return string.Format("弹射: {0}", param);
             }
-            else if (skillId == 4)
+            else if (skillId == (int)Tower_2_Feature.ExplosionRange)
             {
                 return string.Format("爆炸范围: {0}%", Math.Floor(param / 100f));
             }
-            else if (skillId == 5)
+            else if (skillId == (int)Tower_2_Feature.ExplosionDamage)
             {
                 return string.Format("爆炸伤害: {0}%", Math.Floor(param / 100f));
             }
-            else if (skillId == 6)
+            else if (skillId == (int)Tower_2_Feature.BurnDamage)
             {
                 return string.Format("灼烧伤害: {0}%", Math.Floor(param / 100f));
             }
-            else if (skillId == 7)
+            else if (skillId == (int)Tower_3_Feature.SlowRange)
             {
                 return string.Format("减速范围: {0}%", Math.Floor(param / 100f));
             }
-            else if (skillId == 8)
+            else if (skillId == (int)Tower_3_Feature.SlowRate)
             {
                 return string.Format("减速效果: {0}%", Math.Floor(param / 100f));
             }
-            else if (skillId == 9)
+            else if (skillId == (int)Tower_3_Feature.Trajectory)
             {
                 return string.Format("弹道: {0}", param);
             }
-            else if (skillId == 10)
+            else if (skillId == (int)Tower_4_Feature.KnockBack)
             {
                 return string.Format("击退: {0}", param);
             }
-            else if (skillId == 11)
+            else if (skillId == (int)Tower_4_Feature.Range)
             {
                 return string.Format("范围: {0}%", Math.Floor(param / 100f));
             }
-            else if (skillId == 12)
+            else if (skillId == (int)Tower_4_Feature.ReleaseCount)
             {
                 return string.Format("释放次数: {0}", param);
             }
-            else if (skillId == 13)
+            else if (skillId == (int)Tower_5_Feature.LaserDuration)
             {
                 return string.Format("持续时间: {0}s", param);
             }
-            else if (skillId == 14)
+            else if (skillId == (int)Tower_5_Feature.ExtraDamage)
             {
                 return string.Format("伤害: {0}%", Math.Floor(param / 100f));
             }
-            else if (skillId == 15)
+            else if (skillId == (int)Tower_5_Feature.SlowRate)
             {
                 return string.Format("减速效果: {0}%", Math.Floor(param / 100f));
             }
-            else if (skillId == 16)
+            else if (skillId == (int)Tower_6_Feature.LinkCount)
             {
                 return string.Format("闪电链: {0}", param);
             }
-            else if (skillId == 17)
+            else if (skillId == (int)Tower_6_Feature.ExtraDamage)
             {
                 return string.Format("闪电伤害: {0}%", Math.Floor(param / 100f));
             }
-            else if (skillId == 18)
+            else if (skillId == (int)Tower_6_Feature.LittleLightning)
             {
                 return string.Format("小闪电: {0}", param);
             }

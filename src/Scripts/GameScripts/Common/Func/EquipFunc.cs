@@ -6,6 +6,7 @@ namespace GameScripts.GameFunc
     using cfg;
     using GameData;
     using GameAgent;
+    using GameScripts.Enum;
     using UnityEngine;
 
     public class EquipFunc
@@ -308,131 +309,131 @@ namespace GameScripts.GameFunc
         public static string GetEquipEntryStr(int equipEntryEffectType,List<int> entryParams)
         {
             // 攻击
-            if(equipEntryEffectType == 1)
+            if(equipEntryEffectType == (int)EQUIP_ENTRY_TYPE.AttackPercent)
             {
                 return $"增加攻击 <color=#3ebb5a>{entryParams[0] / 100}%</color>";
             }
             // 攻速
-            else if(equipEntryEffectType == 2)
+            else if(equipEntryEffectType == (int)EQUIP_ENTRY_TYPE.AttackSpeedPercent)
             {
                 return $"增加攻速 <color=#3ebb5a>{entryParams[0] / 100}%</color>";
             }
             // 3%概率额外造成伤害
-            else if(equipEntryEffectType == 3)
+            else if(equipEntryEffectType == (int)EQUIP_ENTRY_TYPE.ExtraDamage1)
             {
                 return $"3%概率造成额外 <color=#3ebb5a>{entryParams[0] / 100}%</color> 伤害 ";
             }
             // 6%概率额外造成伤害
-            else if(equipEntryEffectType == 4)
+            else if(equipEntryEffectType == (int)EQUIP_ENTRY_TYPE.ExtraDamage2)
             {
                 return $"6%概率造成额外 <color=#3ebb5a>{entryParams[0] / 100}%</color> 伤害 ";
             }
             // 9%概率额外造成伤害
-            else if(equipEntryEffectType == 5)
+            else if(equipEntryEffectType == (int)EQUIP_ENTRY_TYPE.ExtraDamage3)
             {
                 return $"9%概率造成额外 <color=#3ebb5a>{entryParams[0] / 100}%</color> 伤害 ";
             }
             // 概率击杀普通怪
-            else if(equipEntryEffectType == 6)
+            else if(equipEntryEffectType == (int)EQUIP_ENTRY_TYPE.KillMonster)
             {
                 return $"<color=#3ebb5a>{entryParams[0] / 100}%</color> 概率秒杀普通怪 ";
             }
             // 满血增加攻击
-            else if(equipEntryEffectType == 7)
+            else if(equipEntryEffectType == (int)EQUIP_ENTRY_TYPE.ExtraAttack1)
             {
                 return $"满血时，增加 <color=#3ebb5a>{entryParams[0] / 100}%</color> 额外攻击";
             }
             // 低于30%血量增加攻击
-            else if(equipEntryEffectType == 8)
+            else if(equipEntryEffectType == (int)EQUIP_ENTRY_TYPE.ExtraAttack2)
             {
                 return $"低于30%血量，增加 <color=#3ebb5a>{entryParams[0] / 100}%</color> 额外攻击";
             }
             // 每10次攻击增加攻击
-            else if(equipEntryEffectType == 9)
+            else if(equipEntryEffectType == (int)EQUIP_ENTRY_TYPE.ExtraAttack3)
             {
                 return $"一场战斗中，每进行10次攻击增加 <color=#3ebb5a>{entryParams[0] / 100}%</color> 攻击";
             }
             // 眩晕
-            else if(equipEntryEffectType == 10)
+            else if(equipEntryEffectType == (int)EQUIP_ENTRY_TYPE.Stun)
             {
                 return $"<color=#3ebb5a>{entryParams[0] / 100}%</color> 概率对敌人（非boss）造成眩晕0.7s";
             }
             // 随机区间
-            else if(equipEntryEffectType == 11)
+            else if(equipEntryEffectType == (int)EQUIP_ENTRY_TYPE.DamageAdjust)
             {
                 return $"防御塔造成的伤害随机进行调整，范围为<color=#3ebb5a>{entryParams[0] / 100}%-{entryParams[1] / 100}%</color>";
             }
             // 额外货币
-            else if(equipEntryEffectType == 12)
+            else if(equipEntryEffectType == (int)EQUIP_ENTRY_TYPE.GainCoin)
             {
                 return $"攻击时 <color=#3ebb5a>{entryParams[0] / 100}%</color> 几率获得10星际币";
             }
-            else if(equipEntryEffectType == 13)
+            else if(equipEntryEffectType == (int)EQUIP_ENTRY_TYPE.GainDiamond)
             {
                 return $"攻击时 <color=#3ebb5a>{entryParams[0] / 100}%</color> 几率获得1钻石";
             }
             // 3%概率额外造成怪物当前血量的x%伤害
-            else if(equipEntryEffectType == 14)
+            else if(equipEntryEffectType == (int)EQUIP_ENTRY_TYPE.ExtraDamage4)
             {
                 return $"3%概率额外造成怪物当前血量 <color=#3ebb5a>{entryParams[0] / 100}%</color> 的伤害";
             }
             // 动能塔-弹道弹射
-            else if(equipEntryEffectType == 15)
+            else if(equipEntryEffectType == (int)EQUIP_ENTRY_TYPE.Rebound)
             {
                 return $"弹道弹射+1（动能塔专用）";
             }
             // 动能塔-额外弹道
-            else if(equipEntryEffectType == 16)
+            else if(equipEntryEffectType == (int)EQUIP_ENTRY_TYPE.Trajectory)
             {
                 return $"弹道数量+1（动能塔专用）";
             }
             // 导弹塔-爆炸范围
-            else if(equipEntryEffectType == 17)
+            else if(equipEntryEffectType == (int)EQUIP_ENTRY_TYPE.ExplosionRange)
             {
                 return $"爆炸范围加 <color=#3ebb5a>{entryParams[0] / 100}%</color>（导弹塔专用）";
             }
             // 导弹塔-爆炸伤害
-            else if(equipEntryEffectType == 18)
+            else if(equipEntryEffectType == (int)EQUIP_ENTRY_TYPE.ExplosionDamage)
             {
                 return $"爆炸伤害加 <color=#3ebb5a>{entryParams[0] / 100}%</color>（导弹塔专用）";
             }
             // 冰晶塔-减速范围
-            else if(equipEntryEffectType == 19)
+            else if(equipEntryEffectType == (int)EQUIP_ENTRY_TYPE.SlowRange)
             {
                 return $"减速范围加 <color=#3ebb5a>{entryParams[0] / 100}%</color>（冰晶塔专用）";
             }
             // 冰晶塔-减速效果
-            else if(equipEntryEffectType == 20)
+            else if(equipEntryEffectType == (int)EQUIP_ENTRY_TYPE.SlowRate)
             {
                 return $"减速效果加 <color=#3ebb5a>{entryParams[0] / 100}%</color>（冰晶塔专用）";
             }
             // 辐能塔-击退
-            else if(equipEntryEffectType == 21)
+            else if(equipEntryEffectType == (int)EQUIP_ENTRY_TYPE.KnockBack)
             {
                 return $"击退+1（辐能塔专用）";
             }
             // 辐能塔-弹道范围
-            else if(equipEntryEffectType == 22)
+            else if(equipEntryEffectType == (int)EQUIP_ENTRY_TYPE.Range)
             {
                 return $"弹道范围加 <color=#3ebb5a>{entryParams[0] / 100}%</color>（辐能塔专用）";
             }
             // 激光塔-持续时间
-            else if(equipEntryEffectType == 23)
+            else if(equipEntryEffectType == (int)EQUIP_ENTRY_TYPE.LaserDuration)
             {
                 return $"激光持续时间加 <color=#3ebb5a>{entryParams[0]}s</color>（激光塔专用）";
             }
             // 激光塔-激光伤害
-            else if(equipEntryEffectType == 24)
+            else if(equipEntryEffectType == (int)EQUIP_ENTRY_TYPE.ExtraDamage5)
             {
                 return $"激光伤害加 <color=#3ebb5a>{entryParams[0] / 100}%</color>（激光塔专用）";
             }
             // 闪电塔-闪电链
-            else if(equipEntryEffectType == 25)
+            else if(equipEntryEffectType == (int)EQUIP_ENTRY_TYPE.LinkCount)
             {
                 return $"闪电链+1（闪电塔专用）";
             }
             // 闪电塔-随机伤害
-            else if(equipEntryEffectType == 26)
+            else if(equipEntryEffectType == (int)EQUIP_ENTRY_TYPE.ExtraDamage6)
             {
                 return $"闪电伤害加 <color=#3ebb5a>{entryParams[0] / 100}%</color>（闪电塔专用）";
             }
@@ -495,7 +496,7 @@ namespace GameScripts.GameFunc
                 var equipEntryConfig = GameBase.Locator.ConfigManager.GetEquipEntry(equipEntry.EntryId);
                 switch(equipEntryConfig.Type)
                 {
-                    case 3:
+                    case (int)EQUIP_ENTRY_TYPE.ExtraDamage1:
                     {
                         if(IsValidInRate(300))
                         {
@@ -505,7 +506,7 @@ namespace GameScripts.GameFunc
 
                         break;
                     }
-                    case 4:
+                    case (int)EQUIP_ENTRY_TYPE.ExtraDamage2:
                     {
                         if(IsValidInRate(600))
                         {
@@ -515,7 +516,7 @@ namespace GameScripts.GameFunc
 
                         break;
                     }
-                    case 5:
+                    case (int)EQUIP_ENTRY_TYPE.ExtraDamage3:
                     {
                         if(IsValidInRate(900))
                         {
@@ -547,7 +548,7 @@ namespace GameScripts.GameFunc
             foreach(var equipEntry in tower.EquipEntryList)
             {
                 var equipEntryConfig = GameBase.Locator.ConfigManager.GetEquipEntry(equipEntry.EntryId);
-                if(equipEntryConfig.Type == 14)
+                if(equipEntryConfig.Type == (int)EQUIP_ENTRY_TYPE.ExtraDamage4)
                 {
                     if(IsValidInRate(300))
                     {
@@ -566,7 +567,7 @@ namespace GameScripts.GameFunc
         public static bool GetMonsterOnTakeDamageIsInstantKill(string towerGuid,int monsterType)
         {
             // 不可秒杀Boss
-            if(monsterType == 3)
+            if(monsterType == (int)MONSTER_TYPE.BOSS)
             {
                 return false;
             }
@@ -578,7 +579,7 @@ namespace GameScripts.GameFunc
             foreach(var equipEntry in tower.EquipEntryList)
             {
                 var equipEntryConfig = GameBase.Locator.ConfigManager.GetEquipEntry(equipEntry.EntryId);
-                if(equipEntryConfig.Type == 6 && IsValidInRate(equipEntry.UsedParams[0]))
+                if(equipEntryConfig.Type == (int)EQUIP_ENTRY_TYPE.KillMonster && IsValidInRate(equipEntry.UsedParams[0]))
                 {
                     return true;
                 }
@@ -605,21 +606,21 @@ namespace GameScripts.GameFunc
                 switch(equipEntryConfig.Type)
                 {
                     // 额外获取货币
-                    case 12:
+                    case (int)EQUIP_ENTRY_TYPE.GainCoin:
                 {
                     if(IsValidInRate(equipEntry.UsedParams[0]))
                     {
-                        gainItemList.Add(new TypeItemValue(1, 1000, 10));
+                        gainItemList.Add(new TypeItemValue((int)ITEM_TYPE.Noraml, (int)VALUE_ITEM_TYPE.Coin, 10));
                     }
 
                     break;
                 }
                     // 获取钻石
-                    case 13:
+                    case (int)EQUIP_ENTRY_TYPE.GainDiamond:
                     {
                         if(IsValidInRate(equipEntry.UsedParams[0]))
                         {
-                            gainItemList.Add(new TypeItemValue(1, 1001, 1));
+                            gainItemList.Add(new TypeItemValue((int)ITEM_TYPE.Noraml, (int)VALUE_ITEM_TYPE.Diamond, 1));
                         }
 
                         break;
@@ -638,7 +639,7 @@ namespace GameScripts.GameFunc
         public static bool GetMonsterOnTakeDamageIsStun(string towerGuid, int monsterType)
         {
             // 不可眩晕boss
-            if(monsterType == 3)
+            if(monsterType == (int)MONSTER_TYPE.BOSS)
             {
                 return false;
             }
@@ -650,7 +651,7 @@ namespace GameScripts.GameFunc
             foreach(var equipEntry in tower.EquipEntryList)
             {
                 var equipEntryConfig = GameBase.Locator.ConfigManager.GetEquipEntry(equipEntry.EntryId);
-                if(equipEntryConfig.Type == 10 && IsValidInRate(equipEntry.UsedParams[0]))
+                if(equipEntryConfig.Type == (int)EQUIP_ENTRY_TYPE.Stun && IsValidInRate(equipEntry.UsedParams[0]))
                 {
                     return true;
                 }
@@ -675,7 +676,7 @@ namespace GameScripts.GameFunc
                 var equipEntryConfig = GameBase.Locator.ConfigManager.GetEquipEntry(equipEntry.EntryId);
                 switch(equipEntryConfig.Type)
                 {
-                    case 7:
+                    case (int)EQUIP_ENTRY_TYPE.ExtraAttack1:
                     {
                         if(Mathf.Approximately(tower.HpPercent, 1))
                         {
@@ -684,7 +685,7 @@ namespace GameScripts.GameFunc
 
                         break;
                     }
-                    case 8:
+                    case (int)EQUIP_ENTRY_TYPE.ExtraAttack2:
                     {
                         if(tower.HpPercent <= 0.3f)
                         {
@@ -693,9 +694,9 @@ namespace GameScripts.GameFunc
 
                         break;
                     }
-                    case 9:
+                    case (int)EQUIP_ENTRY_TYPE.ExtraAttack3:
                     {
-                        int times = Mathf.Min(10, tower.AttackIncreaseByAttackTimes);
+                        int times = Mathf.Min(CodeConfig.EquipEntryAttackIncreaseByTimesMax, tower.AttackIncreaseByAttackTimes);
                         extraRate += times * equipEntry.UsedParams[0] / 10000f;
 
                         break;
@@ -722,7 +723,7 @@ namespace GameScripts.GameFunc
             foreach(var equipEntry in tower.EquipEntryList)
             {
                 var equipEntryConfig = GameBase.Locator.ConfigManager.GetEquipEntry(equipEntry.EntryId);
-                if(equipEntryConfig.Type == 11)
+                if(equipEntryConfig.Type == (int)EQUIP_ENTRY_TYPE.DamageAdjust)
                 {
                     randomPermyriad = GetRandomValue(equipEntry.UsedParams[0], equipEntry.UsedParams[1]);
                 }
